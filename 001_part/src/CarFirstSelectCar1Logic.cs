@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CarFirstSelectCar1Logic : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	public void OnSelect(){
+		AppGlobal.self.SetSelectedMyCar( 1 );
+	}
+}

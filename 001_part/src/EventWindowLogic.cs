@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public class EventWindowLogic : MonoBehaviour
+{
+    public GameObject objectPopup;
+    public GameObject objectOffScreen;
+    public GameObject[] objectButtons;
+
+    bool    isMoving;
+    bool    isShow;
+
+	// Use this for initialization
+	void Start ()
+    {
+        EnablePopup();
+	}
+
+    /// <summary>
+    /// Returns false while a tween is running, so the caller knows no open began.
+    /// </summary>
+    public bool EnablePopup()
+    {
+        if (isMoving)
+            return false;
+
+        isMoving = true;
+        isShow = true;
+
+        objectPopup.SetActive(true);
+        objectPopup.GetComponent<TweenPosition>().PlayForward();
+        objectPopup.GetComponent<TweenScale>().PlayForward();
+        objectPopup.GetComponent<TweenAlpha>().PlayForward();
+
+        return true;
+    }
+
+    public void OnFinished()
+    {
+        isMoving = false;
+
+        // Called at the end of each tween; the off-screen object follows whether the popup is
+        // shown or hidden.
+        objectOffScreen.SetActive(isShow);
+
+        if (!isShow)
+        {
+            // restore event button
+            GameObject eventButtonObject = GameObject.Find("EventButton");
+            if (eventButtonObject)
+            {
+                eventButtonObject.GetComponent<UIButton>().isEnabled = true;
+            }
+
+            objectPopup.SetActive(false);
+        }
+        else
+        {
+            for (int i = 0; i < objectButtons.Length; ++i)
+            {
+                if (objectButtons[i])
+                {
+                    objectButtons[i].GetComponent<TweenScale>().PlayForward();
+                }
+            }
+        }
+    }
+    
+    public void OnClick()
+    {
+        if (isMoving)
+            return;
+
+        for (int i = 0; i < objectButtons.Length; ++i)
+        {            
+            objectButtons[i].GetComponent<TweenScale>().PlayReverse();
+        }
+        
+        isMoving = true;
+        isShow = false;
+
+        objectPopup.GetComponent<TweenPosition>().PlayReverse();
+        objectPopup.GetComponent<TweenScale>().PlayReverse();
+        objectPopup.GetComponent<TweenAlpha>().PlayReverse();
+    }
+}

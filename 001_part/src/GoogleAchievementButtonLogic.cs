@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GoogleAchievementButtonLogic : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED)
+		{
+			GetComponent<UIButton>().isEnabled = false;
+		}
+	}
+	
+	void OnClick () {
+		GoogleManager.self.ShowAchievement();
+	}
+}

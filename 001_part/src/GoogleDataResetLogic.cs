@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoogleDataResetLogic : MonoBehaviour {
+	
+	void OnClick () {
+		PlayerPrefs.DeleteAll();
+		GoogleManager.self.DeleteState();
+	}
+}

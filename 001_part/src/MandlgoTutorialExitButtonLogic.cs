@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class MandlgoTutorialExitButtonLogic : MonoBehaviour {
+
+    public GameObject tutorialWindow;
+
+    void OnEnable()
+    {
+        // Registers the tutorial as the active popup each time it opens.
+        Workbench.self.SetPopup(gameObject);
+    }
+
+    void OnClick()
+    {
+        tutorialWindow.SetActive(false);
+    }
+}

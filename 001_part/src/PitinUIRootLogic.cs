@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class PitinUIRootLogic : MonoBehaviour
+{
+    public GameObject   mainUI;
+    public GameObject   mainCamera;
+
+	// Use this for initialization
+	void Start ()
+    {
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+	
+	}
+
+    /// <summary>
+    /// While the pit UI is active, the main camera and UI are hidden and come back when it is
+    /// disabled.
+    /// </summary>
+    void OnEnable()
+    {
+        if (mainCamera)
+        {
+            mainCamera.SetActive(false);
+        }
+
+        if (mainUI)
+        {
+            mainUI.SetActive(false);
+        }
+    }
+
+    void OnDisable()
+    {
+        if (mainCamera)
+        {
+            mainCamera.SetActive(true);
+        }
+
+        if (mainUI)
+        {
+            mainUI.SetActive(true);
+        }
+    }
+}

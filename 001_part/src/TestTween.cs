@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class TestTween : MonoBehaviour {
+
+    float time0;
+    float checkTime = 1.0f;
+
+    bool isMove;
+
+    void Start () {}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // Every checkTime seconds the tween alternates between forward and reverse, moving back
+        // and forth.
+        if(Time.time - time0 > checkTime)
+        {
+            time0 = Time.time;
+            if(isMove)
+            {
+                isMove = false;
+                GetComponent<TweenPosition>().PlayReverse();
+            }
+            else
+            {
+                isMove = true;
+                GetComponent<TweenPosition>().PlayForward();
+            }
+        }
+	}
+}
