@@ -548,10 +548,10 @@ public class AppGlobal : MonoBehaviour {
 
 	public void CalcDalligoResult(RunMainLogic.RUSH_MODE mode, int runLevel) {
 		AccumulatedRun++;
-		if (resultTotalScore > 10000000 && mode == global::RunMainLogic.RUSH_MODE.NORMAL && runLevel < 7) {
+		if (resultTotalScore > 10000000 && mode == global::RunMainLogic.RUSH_MODE.PITIN && runLevel < 7) {
 			resultTotalScore = 0;
 		}
-		else if (resultTotalScore > 5000000 && mode == global::RunMainLogic.RUSH_MODE.NORMAL && runLevel < 5) {
+		else if (resultTotalScore > 5000000 && mode == global::RunMainLogic.RUSH_MODE.PITIN && runLevel < 5) {
 			resultTotalScore = 0;
 		}
 		
@@ -582,7 +582,7 @@ public class AppGlobal : MonoBehaviour {
 			AddGem(resultGem);
 		}
 
-		MyCoin += resultCoin;
+		MyCoin += resultCoin + missionCoin;
 
 		SaveToPlayPrefs(myCarID);
 	}

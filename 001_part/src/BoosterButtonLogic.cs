@@ -53,7 +53,7 @@ public class BoosterButtonLogic : MonoBehaviour {
 			
 			GetComponent<UIImageButton>().isEnabled = true;
 			
-			if(AppGlobal.self.TutorialStep == 2 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+			if(AppGlobal.self.TutorialStep == 2 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 			{
 				objectAlert2.SetActive(true);
 				// Freezing time pauses the game until the booster press at tutorial step 2
@@ -77,7 +77,7 @@ public class BoosterButtonLogic : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		if(AppGlobal.self.TutorialStep == 1 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+		if(AppGlobal.self.TutorialStep == 1 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 		{
 			GetComponent<UIImageButton>().isEnabled = true;
 			objectAlert1.SetActive(true);
@@ -104,7 +104,7 @@ public class BoosterButtonLogic : MonoBehaviour {
 				
 				RunMainLogic.self.UseBooster();
 				boosterGuageWindowLogic.ReChargeGuage();
-				if(AppGlobal.self.TutorialStep == 2 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+				if(AppGlobal.self.TutorialStep == 2 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 				{
 					objectAlert2.SetActive(false);
 					Time.timeScale = 1.0f;
@@ -115,7 +115,7 @@ public class BoosterButtonLogic : MonoBehaviour {
 				RunMainLogic.self.UseBooster();
 				boosterGuageWindowLogic.UseBooster();
 				
-				if(AppGlobal.self.TutorialStep == 1 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+				if(AppGlobal.self.TutorialStep == 1 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 				{
 					objectAlert1.SetActive(false);
 					Time.timeScale = 1.0f;

@@ -36,7 +36,7 @@ public class ChallengeMissionButtonLogic : MonoBehaviour {
   /// </summary>
   IEnumerator TaskHideChallengeMissionButton() {
     while (true) {
-      if (RunMainLogic.self.GameState != GAME_PLAY_STATE.PLAY)
+      if (RunMainLogic.self.GameState != RunMainLogic.GAMESTATE.START)
 	yield return 0;
       else 
 	break;

@@ -23,7 +23,7 @@ public class DalligoEventBreakButtonLogic : MonoBehaviour {
 			Time.timeScale = 1.0f;
 		}else{
 			// In tutorial step 4, releasing the button freezes the game until the next press.
-			if(AppGlobal.self.TutorialStep == 4 && !press && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+			if(AppGlobal.self.TutorialStep == 4 && !press && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 			{
 				Time.timeScale = 0.0f;
 			}

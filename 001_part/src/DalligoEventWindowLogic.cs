@@ -120,11 +120,11 @@ public class DalligoEventWindowLogic : MonoBehaviour {
 		{
 			// Step 3 keeps both buttons disabled; step 4 keeps only brake disabled, so each prompt
 			// lets just one button be used.
-			if(AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL)
+			if(AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
 			{
 				objectAccel.GetComponent<UIImageButton>().isEnabled = false;
 				objectBreak.GetComponent<UIImageButton>().isEnabled = false;
-			}else if(AppGlobal.self.TutorialStep == 4 && RunMainLogic.self.mode == RunMainLogic.MODE.LOCAL){
+			}else if(AppGlobal.self.TutorialStep == 4 && RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE){
 				objectBreak.GetComponent<UIImageButton>().isEnabled = false;
 			}else{
 				objectBreak.GetComponent<UIImageButton>().isEnabled = active;
@@ -191,7 +191,7 @@ public class DalligoEventWindowLogic : MonoBehaviour {
 		objectCameraShake.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
 		
 		// Local tutorial runs skip gauge damage until the tutorial passes step 4.
-		if(RunMainLogic.self.mode != RunMainLogic.MODE.LOCAL)
+		if(RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.BATTLE)
 		{
 			MotorGuageWindowLogic.self.DecreaseGuage();
 		}else{
@@ -208,7 +208,7 @@ public class DalligoEventWindowLogic : MonoBehaviour {
         SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 9);
 		objectCameraShake.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
 
-		if(RunMainLogic.self.mode != RunMainLogic.MODE.LOCAL)
+		if(RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.BATTLE)
 		{
 			TireGuageWindowLogic.self.DecreaseGuage();			
 		}else{

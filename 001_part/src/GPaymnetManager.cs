@@ -49,7 +49,7 @@ public class GPaymnetManager : MonoBehaviour
 	{
 		for(int i = 0; i < SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases.Count; i++)
 		{
-			if(SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases[i].state == BillingPurchaseState.Purchased)
+			if(SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases[i].state == GooglePurchaseState.PURCHASED)
 			{
 				SA_Singleton<AndroidInAppPurchaseManager>.instance.consume(SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.purchases[i].SKU);
 			}

@@ -87,7 +87,7 @@ public class InputManager : MonoBehaviour
 		// below.
 		if(RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.RESET
 			|| RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.OVER
-			|| RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.NONE)
+			|| RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.READY)
 		{	
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{

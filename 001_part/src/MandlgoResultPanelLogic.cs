@@ -96,7 +96,7 @@ public class MandlgoResultPanelLogic : MonoBehaviour {
 
         // give ballon
         int ballon = -1;
-        string prefs = "car" + AppGlobal.self.myCarID.ToString() + "Ballon";
+        string prefs = "car" + AppGlobal.self.myCarID.ToString() + "Balloon";
         PlayerPrefs.SetInt(prefs, ballon);
         
         if(ballon >= 0) {

@@ -53,7 +53,7 @@ public class MaximumChallengeButtonLogic : MonoBehaviour
 		{
 			if(GBilling.self)
 			{
-				GBilling.self.Purchase("gem0");
+				GBilling.self.sku = "gem0"; ObveniaHash.PayLoad(GBilling.self.sku);
 			}
 			
 			return;

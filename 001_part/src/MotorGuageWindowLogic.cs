@@ -43,8 +43,8 @@ public class MotorGuageWindowLogic : MonoBehaviour {
 
     public void    SetGuageForMaximum(int index, int grade)
     {
-        // Takes its max from the battery stat lookup for the given car and grade.
-        maxGuageValue   = AppGlobal.self.GetCarBattery(index, grade);
+        // Takes its max from the motor stat lookup for the given car and grade.
+        maxGuageValue   = AppGlobal.self.GetCarMotor(index, grade);
         guageValue      = maxGuageValue;
     }
 	

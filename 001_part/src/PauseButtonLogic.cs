@@ -8,8 +8,8 @@ public class PauseButtonLogic : MonoBehaviour
 
     void OnClick()
     {
-        // Pausing is blocked during the signal, reset and null states, and always in battle mode.
-        if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.SIGNAL || RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.NULL ||
+        // Pausing is blocked during the ready, signal and reset states, and always in battle mode.
+        if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.SIGNAL || RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.READY ||
             RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.RESET)
         {
             return;

@@ -178,14 +178,14 @@ public class RunBotLogic : MonoBehaviour
 	{
 		realCar.GetComponent<CarLogic>().ActiveBooster(true);
 		Camera.main.GetComponent<CameraEffectLogic>().ActiveWind(true);
-		((Camera.main.transform.parent).GetComponent<DallatraSmothFollow>()).UseBooster = true;
+		((Camera.main.transform.parent).GetComponent<SmoothFollow>()).UseBooster = true;
 	}
 	
 	public void StopBooster()
 	{
 		realCar.GetComponent<CarLogic>().ActiveBooster(false);
 		Camera.main.GetComponent<CameraEffectLogic>().ActiveWind(false);
-		((Camera.main.transform.parent).GetComponent<DallatraSmothFollow>()).UseBooster = false;
+		((Camera.main.transform.parent).GetComponent<SmoothFollow>()).UseBooster = false;
 	}
 	
 	public void DetachBooster()

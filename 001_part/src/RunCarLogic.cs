@@ -136,7 +136,7 @@ public class RunCarLogic : MonoBehaviour {
     void Start()
     {
         // 다갈리 미션과 게임대기화면을 통해 들어온 경우는 여기서 Speed Max 설정
-        if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO || RunMainLogic.self.mode ==RunMainLogic.RUSH_MODE.BATTLE)
+        if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN || RunMainLogic.self.mode ==RunMainLogic.RUSH_MODE.BATTLE)
         {
             AppGlobal.self.myCarTempID = AppGlobal.self.myCarID;
             AppGlobal.self.SelectModel = AppGlobal.self.selectModelLast;
@@ -382,7 +382,7 @@ public class RunCarLogic : MonoBehaviour {
         speedWindowLogic.Velocity = 0;
         
         // Display.
-        if(RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO || RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.MAXIMUM)
+        if(RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN || RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.MAXIMUM)
         {
             objectDalligoResultWindow.SetActive(true);
             boosterGuageWindowLogic.GameOver();
@@ -530,7 +530,7 @@ public class RunCarLogic : MonoBehaviour {
                     AppGlobal.self.resultBolt++;
                     RunMainLogic.self.boltCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -545,7 +545,7 @@ public class RunCarLogic : MonoBehaviour {
                     AppGlobal.self.resultCoin += 1 * AppGlobal.self.CoinMultifly;
                     RunMainLogic.self.coinCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -560,7 +560,7 @@ public class RunCarLogic : MonoBehaviour {
                     batteryGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.batteryCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -608,7 +608,7 @@ public class RunCarLogic : MonoBehaviour {
                     tireGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.tireCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -622,7 +622,7 @@ public class RunCarLogic : MonoBehaviour {
                     motorGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.motorCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -699,13 +699,13 @@ public class RunCarLogic : MonoBehaviour {
                     RunMainLogic.self.EventOut();
                     RunMainLogic.self.eventPass = true;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
 
                     // Passing a drift or hill event moves the tutorial from step 4 to 5.
-                    if (AppGlobal.self.TutorialStep == 4 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (AppGlobal.self.TutorialStep == 4 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         AppGlobal.self.TutorialStep += 1;
                     }
@@ -729,11 +729,11 @@ public class RunCarLogic : MonoBehaviour {
                     objectSnowEffect.SetActive(false);
                     RunMainLogic.self.PitinReady();
 
-                    Camera.main.transform.parent.transform.GetComponent<DallatraSmothFollow>().cameraState = DallatraSmothFollow.CAMERA_STATUS.STATE_PITINREADY;
+                    Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().cameraState = CAMERA_STATUS.STATE_B;
                     
                     RunMainLogic.self.pitinCount++;
 
-                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (DalligoMissionWindowLogic.self && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                     {
                         DalligoMissionWindowLogic.self.CheckMission();
                     }
@@ -745,10 +745,10 @@ public class RunCarLogic : MonoBehaviour {
                     objectSnowEffect.SetActive(true);
                     RunMainLogic.self.TunnelOut();
                     Camera.main.GetComponent<CameraEffectLogic>().ActiveStars(false);
-                    Camera.main.transform.parent.transform.GetComponent<DallatraSmothFollow>().StartPitoutEnd();
+                    Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().StartPitoutEnd();
                     break;
                 case "TutorialEventObjectBlue":
-                    if (AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
     	            {
         	            // Pausing time stops the run until the tooltip resumes it.
         	            Time.timeScale = 0.0f;
@@ -756,7 +756,7 @@ public class RunCarLogic : MonoBehaviour {
 		            }
 					break;
                 case "TutorialEventObjectRed":
-                    if (AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.DALLIGO)
+                    if (AppGlobal.self.TutorialStep == 3 && RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
     	            {
                         // Only the red tutorial object advances the step, so blue shows tooltip 3
                         // and red moves on to step 4.
@@ -779,7 +779,7 @@ public class RunCarLogic : MonoBehaviour {
         realCar.GetComponent<CarLogic>().ActiveBooster(true);
         
         Camera.main.GetComponent<CameraEffectLogic>().ActiveWind(true);
-        Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = true;
+        Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = true;
     }
 	
 	public void		StopBooster()
@@ -787,7 +787,7 @@ public class RunCarLogic : MonoBehaviour {
         realCar.GetComponent<CarLogic>().ActiveBooster(false);
         
         Camera.main.GetComponent<CameraEffectLogic>().ActiveWind(false);
-        Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = false;
+        Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = false;
     }
 	
 	public void		DetachBooster()
@@ -848,7 +848,7 @@ public class RunCarLogic : MonoBehaviour {
 
 	    running = true;
 
-        Camera.main.transform.parent.transform.GetComponent<DallatraSmothFollow>().StartPitout();
+        Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().StartPitout();
 	    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, 0 );
 	
 	    // A shield carried through the pit is shown again on exit since Pitin hid its visual.
@@ -963,7 +963,7 @@ public class RunCarLogic : MonoBehaviour {
 	public	void	ChangeTrack( int dir, bool force = false )
     {
         // Lane changes are blocked before the race and around the pit unless forced.
-        if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.NONE ||
+        if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.READY ||
             RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.PITIN ||
             RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.PITIN_READY)
         {

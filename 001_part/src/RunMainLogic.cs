@@ -305,22 +305,22 @@ public class RunMainLogic : MonoBehaviour {
 
 	public void StartDriftBooster() {
 		driftBoost = true;
-		Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = true;
+		Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = true;
 	}
 
 	public void StopDriftBooster() {
 		driftBoost = false;
-		Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = false;
+		Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = false;
 	}
 
 	public void StartPitinBooster() {
 		pitinBoost = true;
-		Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = true;
+		Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = true;
 	}
 
 	public void StopPitinBooster() {
 		pitinBoost = false;
-		Camera.main.transform.parent.GetComponent<DallatraSmothFollow>().UseBooster = false;
+		Camera.main.transform.parent.GetComponent<SmoothFollow>().UseBooster = false;
 	}
 
 	/// <summary>

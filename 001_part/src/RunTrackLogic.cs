@@ -537,7 +537,7 @@ public class RunTrackLogic : MonoBehaviour
 
         // The name picker is chosen once per run. Normal mode uses pitins, battle mode uses the
         // set given by trackType, and other modes pick a random model set.
-        if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.NORMAL)
+        if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
         {
             delegateMakeNameByMode = new DelegateMakeNameByMode(MakeTrackName);
         }
@@ -561,7 +561,7 @@ public class RunTrackLogic : MonoBehaviour
 
         // A normal-mode run below level 3 that has not passed tutorial step 2 starts on the
         // tutorial start piece.
-        if (mode == RunMainLogic.RUSH_MODE.NORMAL && RunMainLogic.self.runLevel < 3 && AppGlobal.self.TutorialStep <= 2)
+        if (mode == RunMainLogic.RUSH_MODE.PITIN && RunMainLogic.self.runLevel < 3 && AppGlobal.self.TutorialStep <= 2)
         {
             trackname = "TrackStartTutorial";
         }
@@ -1261,7 +1261,7 @@ public class RunTrackLogic : MonoBehaviour
                 
                 coinValue = 0;
 
-                if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.NORMAL)
+                if (RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.PITIN)
                 {
                     // Only normal mode rolls a coin value. In other modes it stays 0, so row slots
                     // always get bolts rather than coins.

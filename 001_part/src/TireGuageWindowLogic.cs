@@ -42,8 +42,8 @@ public class TireGuageWindowLogic : MonoBehaviour {
 	}
     public void    SetGuageForMaximum(int index, int grade)
     {
-        // Reads its max from the battery stat lookup for the given car and grade.
-        maxGuageValue   = AppGlobal.self.GetCarBattery(index, grade);
+        // Reads its max from the tire stat lookup for the given car and grade.
+        maxGuageValue   = AppGlobal.self.GetCarTire(index, grade);
         guageValue      = maxGuageValue;
     }
 	

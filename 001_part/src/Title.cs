@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using ObleNix;
+using UnionAssets.FLE;
 
 public class Title : MonoBehaviour
 {

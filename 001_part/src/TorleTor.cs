@@ -426,7 +426,7 @@ public class TorleTor
     /// <returns></returns>
     public static bool IsLinkage()
     {
-        if(data.Linkage != DALLATRA_LINKAGE.NONE) return true;
+        if(data.Linkage != DALLATRA_LINKAGE.NOTHING) return true;
         return false;
     }
     /// <summary>
@@ -435,7 +435,7 @@ public class TorleTor
     /// <returns></returns>
     public static bool IsLinkageLogin()
     {
-        if(data.LoginLinkage != DALLATRA_LINKAGE.NONE) return true;
+        if(data.LoginLinkage != DALLATRA_LINKAGE.NOTHING) return true;
         return false;
     }
     /// <summary>
@@ -611,7 +611,7 @@ public class TorleTor
     /// <param name="id"></param>
     public static void MarketLogin(DALLATRA_LINKAGE market, string id)
     {
-        if(market == DALLATRA_LINKAGE.NONE) return;
+        if(market == DALLATRA_LINKAGE.NOTHING) return;
         if(id == null) return;
 
         TorleTorHTTPPost	post	= new TorleTorHTTPPost();
@@ -641,7 +641,7 @@ public class TorleTor
     }
     public static string GetLinkageBaseToString(DALLATRA_LINKAGE_BASE Base)
     {
-        if(Base == DALLATRA_LINKAGE_BASE.NONE) return data.LoginLinkage.ToString();
+        if(Base == DALLATRA_LINKAGE_BASE.NOTHING) return data.LoginLinkage.ToString();
         else                    return GetLinkageBase(Base).ToString();
     }
     public static DALLATRA_LINKAGE GetLinkageBase(DALLATRA_LINKAGE_BASE Base)

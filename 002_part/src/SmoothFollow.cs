@@ -22,6 +22,7 @@ public class SmoothFollow : MonoBehaviour {
     public float rotationDamping = 3f;
     public Vector3 cameraPivot;
     public CAMERA_STATUS cameraState = CAMERA_STATUS.STATE_A;
+    public bool UseBooster;
 
     public SmoothFollow()
     {
@@ -189,5 +190,17 @@ public class SmoothFollow : MonoBehaviour {
             distance = minDistance;
         }
         CameraStateA();
+    }
+
+    // Leaving the pit: glide back to cameraPivot, then E and F return to A.
+    public void StartPitout()
+    {
+        this.cameraState = CAMERA_STATUS.STATE_E;
+    }
+
+    // Out of the tunnel: back on the cameraPosition mount.
+    public void StartPitoutEnd()
+    {
+        this.cameraState = CAMERA_STATUS.STATE_A;
     }
 }

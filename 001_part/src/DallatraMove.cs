@@ -1,0 +1,102 @@
+/*
+ * Drives its object (the player's or the bot's car) along the waypoints of a DallatraPathManager at
+ * the speed its owner sets with ChangeSpeedByOut, from GameStart on. currentPoint is the index of the
+ * waypoint being driven to and maxPoint the path's count, so currentPoint reaches maxPoint at the end
+ * of the path; the owner hands on the next piece's path (SetPath) two points before that. With no
+ * path, both are 0, which asks for a path at once. The car turns smoothly to face where it goes.
+ */
+using UnityEngine;
+
+public class DallatraMove : MonoBehaviour
+{
+	[HideInInspector]
+	public int currentPoint;
+	[HideInInspector]
+	public int maxPoint;
+	/// <summary>
+	/// True: the next SetPath drives on from where the car is to the path's first point. False: the
+	/// car is put on the first point at once (a continued run starting on a new road).
+	/// </summary>
+	[HideInInspector]
+	public bool moveToPath = true;
+
+	public float turnSpeed = 10.0f;
+
+	DallatraPathManager path;
+	float speed;
+	bool started;
+
+	public void SetPath(DallatraPathManager nextPath)
+	{
+		path = nextPath;
+		currentPoint = 0;
+		maxPoint = path != null ? path.Count : 0;
+
+		if (path == null)
+		{
+			Debug.LogWarning("DallatraMove: no path for " + name);
+			return;
+		}
+
+		if (!moveToPath && maxPoint > 0)
+		{
+			transform.position = path.GetPoint(0);
+			currentPoint = 1;
+			if (maxPoint > 1)
+			{
+				Vector3 direction = path.GetPoint(1) - transform.position;
+				if (direction.sqrMagnitude > 0.0001f)
+				{
+					transform.rotation = Quaternion.LookRotation(direction);
+				}
+			}
+		}
+	}
+
+	public void GameStart()
+	{
+		started = true;
+	}
+
+	public void ChangeSpeedByOut(float value)
+	{
+		speed = value;
+	}
+
+	void Update()
+	{
+		if (!started || path == null) return;
+
+		float step = speed * Time.deltaTime;
+		Vector3 heading = Vector3.zero;
+
+		while (step > 0.0f && currentPoint < maxPoint)
+		{
+			Vector3 position = transform.position;
+			Vector3 delta = path.GetPoint(currentPoint) - position;
+			float distance = delta.magnitude;
+
+			if (distance > 0.0001f)
+			{
+				heading = delta / distance;
+			}
+
+			if (distance <= step)
+			{
+				transform.position = path.GetPoint(currentPoint);
+				step -= distance;
+				currentPoint++;
+			}
+			else
+			{
+				transform.position = position + heading * step;
+				step = 0.0f;
+			}
+		}
+
+		if (heading != Vector3.zero)
+		{
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(heading), Mathf.Clamp01(Time.deltaTime * turnSpeed));
+		}
+	}
+}

@@ -1,0 +1,266 @@
+// Stand-in for Stan's Assets Android Native's GooglePlayManager: achievements, leaderboards, players and the
+// native Play Games screens (recorded in shownUI). Progress and scores are kept in files under
+// persistentDataPath/GooglePlay; requests need the connection and are answered on a later frame.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+public class GooglePlayManager : SA_Singleton<GooglePlayManager>
+{
+	class BoardRow
+	{
+		public string playerId, name, weekKey, dayKey;
+		public long allTime, week, today;
+	}
+
+	public static event Action<GooglePlayResult> ActionScoresListLoaded;
+
+	public Dictionary<string, GPAchievement> achievements = new Dictionary<string, GPAchievement>();
+	public Dictionary<string, GPLeaderBoard> leaderboards = new Dictionary<string, GPLeaderBoard>();
+	public List<string> shownUI = new List<string>();
+
+	Dictionary<string, GooglePlayerTemplate> players = new Dictionary<string, GooglePlayerTemplate>();
+
+	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
+
+	// The signed-in player, from GooglePlay/player.txt (id, then name).
+	public GooglePlayerTemplate player
+	{
+		get
+		{
+			string path = Path.Combine(GooglePlayStorage.Dir(""), "player.txt");
+			if (!File.Exists(path))
+				File.WriteAllLines(path, new string[] { "player0", "Player" });
+			string[] lines = File.ReadAllLines(path);
+			return Template(lines[0], lines.Length > 1 ? lines[1] : lines[0]);
+		}
+	}
+
+	public GooglePlayerTemplate GetPlayerById(string playerId)
+	{
+		GooglePlayerTemplate found;
+		if (playerId == player.playerId)
+			return player;
+		return players.TryGetValue(playerId, out found) ? found : null;
+	}
+
+	GooglePlayerTemplate Template(string playerId, string name)
+	{
+		GooglePlayerTemplate t;
+		if (!players.TryGetValue(playerId, out t))
+		{
+			t = new GooglePlayerTemplate(playerId, name);
+			players[playerId] = t;
+		}
+		t.name = name;
+		return t;
+	}
+
+	// Achievements
+
+	public void LoadAchievements()
+	{
+		if (!Connected)
+			return;
+		NextFrame(() => {
+			Dictionary<string, int[]> progress = ReadProgress();
+			foreach (GooglePlayGamesConsole.Achievement def in GooglePlayGamesConsole.achievements)
+			{
+				GPAchievement a;
+				if (!achievements.TryGetValue(def.id, out a))
+					achievements[def.id] = a = new GPAchievement();
+				int[] p;
+				progress.TryGetValue(def.id, out p);
+				a.id = def.id;
+				a.type = def.type;
+				a.totalSteps = def.totalSteps;
+				a.currentSteps = p != null ? p[0] : 0;
+				a.state = p != null && p[1] == 1 ? GPAchievementState.STATE_UNLOCKED : GPAchievementState.STATE_REVEALED;
+			}
+		});
+	}
+
+	public void UnlockAchievement(string id)
+	{
+		ChangeAchievement(id, int.MaxValue, true);
+	}
+
+	// Raises the steps of an incremental achievement to at least `steps`; it unlocks at its total.
+	public void SetAchievementSteps(string id, int steps)
+	{
+		ChangeAchievement(id, steps, false);
+	}
+
+	void ChangeAchievement(string id, int steps, bool unlock)
+	{
+		GooglePlayGamesConsole.Achievement def = GooglePlayGamesConsole.achievements.Find(d => d.id == id);
+		if (!Connected || def == null)
+			return;
+		NextFrame(() => {
+			Dictionary<string, int[]> progress = ReadProgress();
+			int[] p;
+			if (!progress.TryGetValue(id, out p))
+				progress[id] = p = new int[2];
+			p[0] = Math.Max(p[0], Math.Min(steps, def.totalSteps));
+			if (unlock || p[0] >= def.totalSteps)
+				p[1] = 1;
+			WriteProgress(progress);
+
+			GPAchievement a;
+			if (achievements.TryGetValue(id, out a))
+			{
+				a.currentSteps = p[0];
+				a.state = p[1] == 1 ? GPAchievementState.STATE_UNLOCKED : GPAchievementState.STATE_REVEALED;
+			}
+		});
+	}
+
+	static string ProgressPath { get { return Path.Combine(GooglePlayStorage.Dir(""), "achievements.txt"); } }
+
+	static Dictionary<string, int[]> ReadProgress()
+	{
+		Dictionary<string, int[]> progress = new Dictionary<string, int[]>();
+		if (!File.Exists(ProgressPath))
+			return progress;
+		foreach (string line in File.ReadAllLines(ProgressPath))
+		{
+			string[] f = line.Split('\t');
+			if (f.Length == 3)
+				progress[f[0]] = new int[] { int.Parse(f[1]), int.Parse(f[2]) };
+		}
+		return progress;
+	}
+
+	static void WriteProgress(Dictionary<string, int[]> progress)
+	{
+		List<string> lines = new List<string>();
+		foreach (KeyValuePair<string, int[]> kv in progress)
+			lines.Add(kv.Key + "\t" + kv.Value[0] + "\t" + kv.Value[1]);
+		File.WriteAllLines(ProgressPath, lines);
+	}
+
+	// Leaderboards
+
+	public void SubmitScore(string leaderboardId, long score)
+	{
+		if (!Connected || !GooglePlayGamesConsole.leaderboards.Contains(leaderboardId))
+			return;
+		GooglePlayerTemplate me = player;
+		NextFrame(() => {
+			List<BoardRow> rows = ReadBoard(leaderboardId);
+			BoardRow row = rows.Find(r => r.playerId == me.playerId);
+			if (row == null)
+			{
+				row = new BoardRow();
+				row.playerId = me.playerId;
+				rows.Add(row);
+			}
+			row.name = me.name;
+			row.allTime = Math.Max(row.allTime, score);
+			row.week = row.weekKey == WeekKey ? Math.Max(row.week, score) : score;
+			row.weekKey = WeekKey;
+			row.today = row.dayKey == DayKey ? Math.Max(row.today, score) : score;
+			row.dayKey = DayKey;
+			WriteBoard(leaderboardId, rows);
+		});
+	}
+
+	public void LoadTopScores(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection, int maxResults)
+	{
+		bool ok = Connected && GooglePlayGamesConsole.leaderboards.Contains(leaderboardId);
+		NextFrame(() => {
+			if (ok)
+			{
+				List<BoardRow> rows = ReadBoard(leaderboardId);
+				GPLeaderBoard board = new GPLeaderBoard(leaderboardId);
+				board.SetScores(GPBoardTimeSpan.ALL_TIME, Ranked(rows, GPBoardTimeSpan.ALL_TIME, maxResults));
+				board.SetScores(GPBoardTimeSpan.WEEK, Ranked(rows, GPBoardTimeSpan.WEEK, maxResults));
+				board.SetScores(GPBoardTimeSpan.TODAY, Ranked(rows, GPBoardTimeSpan.TODAY, maxResults));
+				leaderboards[leaderboardId] = board;
+			}
+			if (ActionScoresListLoaded != null)
+				ActionScoresListLoaded(new GooglePlayResult(ok));
+		});
+	}
+
+	public GPLeaderBoard GetLeaderBoard(string leaderboardId)
+	{
+		GPLeaderBoard board;
+		return leaderboards.TryGetValue(leaderboardId, out board) ? board : null;
+	}
+
+	List<GPScore> Ranked(List<BoardRow> rows, GPBoardTimeSpan span, int maxResults)
+	{
+		List<GPScore> scores = new List<GPScore>();
+		foreach (BoardRow r in rows)
+		{
+			Template(r.playerId, r.name);
+			if (span == GPBoardTimeSpan.ALL_TIME)
+				scores.Add(new GPScore(r.allTime, r.playerId));
+			else if (span == GPBoardTimeSpan.WEEK && r.weekKey == WeekKey)
+				scores.Add(new GPScore(r.week, r.playerId));
+			else if (span == GPBoardTimeSpan.TODAY && r.dayKey == DayKey)
+				scores.Add(new GPScore(r.today, r.playerId));
+		}
+		scores.Sort((a, b) => b.score.CompareTo(a.score));
+		if (scores.Count > maxResults)
+			scores.RemoveRange(maxResults, scores.Count - maxResults);
+		return scores;
+	}
+
+	static string DayKey { get { return DateTime.UtcNow.ToString("yyyyMMdd"); } }
+
+	static string WeekKey { get { return DateTime.UtcNow.Date.AddDays(-(int)DateTime.UtcNow.DayOfWeek).ToString("yyyyMMdd"); } }
+
+	static string BoardPath(string leaderboardId)
+	{
+		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), GooglePlayStorage.FileName(leaderboardId) + ".txt");
+	}
+
+	// One line per player: id, name, all-time best, week best, week, today's best, day.
+	static List<BoardRow> ReadBoard(string leaderboardId)
+	{
+		List<BoardRow> rows = new List<BoardRow>();
+		string path = BoardPath(leaderboardId);
+		if (!File.Exists(path))
+			return rows;
+		foreach (string line in File.ReadAllLines(path))
+		{
+			string[] f = line.Split('\t');
+			if (f.Length != 7)
+				continue;
+			BoardRow r = new BoardRow();
+			r.playerId = f[0];
+			r.name = f[1];
+			r.allTime = long.Parse(f[2]);
+			r.week = long.Parse(f[3]);
+			r.weekKey = f[4];
+			r.today = long.Parse(f[5]);
+			r.dayKey = f[6];
+			rows.Add(r);
+		}
+		return rows;
+	}
+
+	static void WriteBoard(string leaderboardId, List<BoardRow> rows)
+	{
+		List<string> lines = new List<string>();
+		foreach (BoardRow r in rows)
+			lines.Add(string.Join("\t", r.playerId, r.name, r.allTime, r.week, r.weekKey, r.today, r.dayKey));
+		File.WriteAllLines(BoardPath(leaderboardId), lines);
+	}
+
+	// The native Play Games screens: recorded, as there is no screen to open.
+
+	public void ShowAchievementsUI()
+	{
+		if (Connected)
+			shownUI.Add("achievements");
+	}
+
+	public void ShowLeaderBoardById(string leaderboardId)
+	{
+		if (Connected)
+			shownUI.Add("leaderboard:" + leaderboardId);
+	}
+}

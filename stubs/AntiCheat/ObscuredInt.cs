@@ -1,0 +1,55 @@
+// Stand-in for CodeStage Anti-Cheat's ObscuredInt: an int kept XOR-ed with its own random key, so the plain
+// number is not in memory; converts to and from int implicitly, so it compares and counts like an int.
+using System;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+	public struct ObscuredInt : IFormattable, IEquatable<ObscuredInt>
+	{
+		readonly int key;
+		readonly int hiddenValue;
+
+		ObscuredInt(int value)
+		{
+			key = System.Random.Shared.Next();
+			hiddenValue = value ^ key;
+		}
+
+		int Value { get { return hiddenValue ^ key; } }
+
+		public static implicit operator ObscuredInt(int value)
+		{
+			return new ObscuredInt(value);
+		}
+
+		public static implicit operator int(ObscuredInt value)
+		{
+			return value.Value;
+		}
+
+		public bool Equals(ObscuredInt other)
+		{
+			return Value == other.Value;
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is ObscuredInt && Equals((ObscuredInt)obj);
+		}
+
+		public override int GetHashCode()
+		{
+			return Value.GetHashCode();
+		}
+
+		public override string ToString()
+		{
+			return Value.ToString();
+		}
+
+		public string ToString(string format, IFormatProvider formatProvider)
+		{
+			return Value.ToString(format, formatProvider);
+		}
+	}
+}

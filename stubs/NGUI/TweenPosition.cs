@@ -1,0 +1,13 @@
+// Stand-in for NGUI's TweenPosition (UI toolkit): tweens transform.localPosition from `from` to `to`.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void Sample(float factor)
+	{
+		transform.localPosition = from + (to - from) * factor;
+	}
+}
