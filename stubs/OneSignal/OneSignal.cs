@@ -13,16 +13,21 @@ public class OneSignal : MonoBehaviour
 
 	static OneSignalPlatform platform;
 	static NotificationReceived notificationDelegate;
+	static OneSignal receiver;
 
 	public static void Init(string appId, string googleProjectNumber, NotificationReceived inNotificationDelegate)
 	{
 		notificationDelegate = inNotificationDelegate;
+		// The receiving object is made again when the world it lived in is gone (a new test world).
+		if (receiver == null)
+		{
+			GameObject go = new GameObject("OneSignal");
+			receiver = go.AddComponent<OneSignal>();
+			DontDestroyOnLoad(go);
+		}
 		if (platform != null)
 			return;
 		platform = new OneSignalAndroid(appId, googleProjectNumber);
-		GameObject go = new GameObject("OneSignal");
-		go.AddComponent<OneSignal>();
-		DontDestroyOnLoad(go);
 		platform.RegisterForPushNotifications();
 	}
 
