@@ -7,7 +7,7 @@ public class MandlgoTutorialExitButtonLogic : MonoBehaviour {
     void OnEnable()
     {
         // Registers the tutorial as the active popup each time it opens.
-        Workbench.self.SetPopup(gameObject);
+        Workbench.self.SetPopup(tutorialWindow);
     }
 
     void OnClick()
