@@ -52,13 +52,10 @@ public class WorkbenchModel : MonoBehaviour
 		Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.DETACH);
 	}
 
-	/// <summary>
-	/// Puts back the part that is, or holds, the given transform; false when it is no part left to
-	/// put back.
-	/// </summary>
-	public bool Assemble(Transform part)
+	// Puts back the part that is, or holds, the given transform, unless it is back already.
+	public void Assemble(Transform part)
 	{
-		if (completedAssemble || auto || part == null) return false;
+		if (completedAssemble || auto || part == null) return;
 
 		for (Transform t = part; t != null; t = t.parent)
 		{
@@ -67,10 +64,9 @@ public class WorkbenchModel : MonoBehaviour
 			{
 				Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.SELECT);
 				StartCoroutine(TaskAttach(i));
-				return true;
+				return;
 			}
 		}
-		return false;
 	}
 
 	public void AssembleAT()
