@@ -7,6 +7,8 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		using var server = PublisherServer.Start();
+		Environment.SetEnvironmentVariable("TORLETOR_SERVER", server.url);
 		TitleScene.Load();
 		var stage = AppGlobal.self.CurTitleStatus;
 		Console.WriteLine("Title stage: " + stage);
