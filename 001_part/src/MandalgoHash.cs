@@ -1,7 +1,8 @@
 /*
  * Loads the stock of the shop's goods from the publisher's server (through ObveniaHash's request, page
  * GoodsStock, table {}). The answer "GoodsStock" gives a count per sku ("gem2=10&gem3=0..."); every
- * buy button of the open shop whose sku is listed is enabled while its count is above zero.
+ * buy button of the open shop whose sku is listed is enabled while its count is above zero, and the
+ * shop's waiting window, open while the stock loads, is closed.
  */
 using System.Collections;
 using UnityEngine;
@@ -25,6 +26,7 @@ public static class MandalgoHash
 	{
 		if (!TorleTorFunc.IsEquals(compile, "GoodsStock")) return false;
 
+		ObveniaHash.CloseWaiting();
 		ShopWindowLogic shop = Object.FindObjectOfType<ShopWindowLogic>();
 		if (shop == null) return true;
 

@@ -1,14 +1,15 @@
 /*
  * The shop's bridge to the publisher's server through TorleTor. Each request is a table of values
  * written as JSON and encoded with TorleTorFunc.encode into the field "hash" (as TorleTor.Login does),
- * posted to <server>/Mandalgo/<Name>.php; the server answers with a packet of the same Compile name:
+ * posted to <server>/Mandalgo/<Name>.php; the server answers with a packet of the same Compile name, or
+ * with a "Failed" packet when it refuses (an unknown sku, a receipt not issued or already used, ...):
  *   PayLoad           {sku}                                       -> sku, payload   -> the store purchase
- *   ReceiptSignature  {sku, orderId, payload}                     -> result=OK|NG   -> GBilling.consumePurchasesConfirm
- *   GoodsOrder        {sku, orderId, payload, name, address, phone} -> result=OK|NG -> ShopWindowLogic.SetNotifySuccessfullyOrder
+ *   ReceiptSignature  {sku, orderId, payload}                     -> result=OK      -> GBilling.consumePurchasesConfirm
+ *   GoodsOrder        {sku, orderId, payload, name, address, phone} -> result=OK    -> ShopWindowLogic.SetNotifySuccessfullyOrder
  *   GetVersion        {}                                          -> version        -> Title.VersionCheckResult
  * Until TorleTor is connected the requests wait; the first one connects to the server named by the
- * environment variable TORLETOR_SERVER (default http://127.0.0.1:8780/TorleTor/). A refused connection,
- * a "Failed" answer or an answer other than OK closes the shop's waiting window.
+ * setting (environment variable) TORLETOR_SERVER, TorleTor's folder on the server. No setting, a refused
+ * connection, a "Failed" answer or an answer other than OK closes the shop's waiting window.
  */
 using System;
 using System.Collections;
@@ -18,7 +19,6 @@ using UnityEngine;
 public static class ObveniaHash
 {
 	const string APP = "Mandalgo";
-	const string DEFAULT_SERVER = "http://127.0.0.1:8780/TorleTor/";
 
 	static readonly List<KeyValuePair<string, string>> waiting = new List<KeyValuePair<string, string>>();
 	static TorleTorEventListener listener;
@@ -68,14 +68,17 @@ public static class ObveniaHash
 	{
 		Listen();
 
-		if (TorleTor.IsConnect())
+		if (TorleTor.IsConnect() && TorleTor.data.http)
 		{
 			Post(name, table.toJson());
 			return;
 		}
 
+		// A connection is under way while its transport lives; else this request starts a new one.
+		bool fresh = !connecting || !TorleTor.data.http;
+		if (fresh) waiting.Clear();
 		waiting.Add(new KeyValuePair<string, string>(name, table.toJson()));
-		Connect();
+		if (fresh) Connect();
 	}
 
 	/// <summary>
@@ -91,7 +94,12 @@ public static class ObveniaHash
 
 	static void Connect()
 	{
-		if (connecting) return;
+		string server = Environment.GetEnvironmentVariable("TORLETOR_SERVER");
+		if (TorleTorFunc.IsBlank(server))
+		{
+			OnConnectFailed();
+			return;
+		}
 		connecting = true;
 
 		if (host == null)
@@ -99,9 +107,6 @@ public static class ObveniaHash
 			host = new GameObject("TorleTor");
 			UnityEngine.Object.DontDestroyOnLoad(host);
 		}
-
-		string server = Environment.GetEnvironmentVariable("TORLETOR_SERVER");
-		if (TorleTorFunc.IsBlank(server)) server = DEFAULT_SERVER;
 
 		TorleTor.Connect(host.transform, server, APP, APP);
 	}
@@ -134,7 +139,7 @@ public static class ObveniaHash
 	{
 		connecting = false;
 		waiting.Clear();
-		Debug.LogWarning("ObveniaHash: the server could not be reached");
+		Debug.LogWarning("ObveniaHash: no server set (TORLETOR_SERVER) or it could not be reached");
 		CloseWaiting();
 	}
 
@@ -159,7 +164,7 @@ public static class ObveniaHash
 		if (TorleTorFunc.IsEquals(compile, "PayLoad"))
 		{
 			// The purchase is made for the sku the shop set on GBilling, with the server's payload.
-			if (GBilling.self != null && GPaymnetManager.isInited)
+			if (GBilling.self != null && GPaymnetManager.isInited && !TorleTorFunc.IsBlank(col.Get("payload")))
 			{
 				GBilling.self.Purchase(col.Get("payload"));
 			}
@@ -204,9 +209,9 @@ public static class ObveniaHash
 	}
 
 	/// <summary>
-	/// The shop's waiting window, shown while a purchase or an order is under way.
+	/// The shop's waiting window, shown while the stock, a purchase or an order is under way.
 	/// </summary>
-	static void CloseWaiting()
+	public static void CloseWaiting()
 	{
 		GameObject objectWaiting = GameObject.Find("WaitingShop");
 		if (objectWaiting)
