@@ -1,10 +1,11 @@
 /*
  * Keeps the Google Play Games session for the whole game. Login connects, then walks the title through
  * its stages: CHECK_CLOUD_DATA reads the old cloud save, COPY_DATA_FROM_CLOUD_TO_SG copies it into the
- * saved game when there is none yet, LOAD_SG_DATA loads the saved game into AppGlobal, and FINISH marks
- * the login complete and shows the title's login buttons. Saves go out only once the account's save has
- * been read, so a fresh device never overwrites it; a save made while signed out is kept and written at
- * the next login instead of loading. Achievements and the weekly leaderboard are reported here too.
+ * saved game when there is none yet, LOAD_SG_DATA loads the saved game (with none, the cloud save) into
+ * AppGlobal, and FINISH marks the login complete and shows the title's login buttons. Saves go out only
+ * once the account's save has been read, so a fresh device never overwrites it; a save made while signed
+ * out is kept and written at the next login instead of loading. Achievements and the weekly leaderboard
+ * are reported here too.
  */
 using UnityEngine;
 using System;
@@ -36,7 +37,6 @@ public class GoogleManager : MonoBehaviour
 	private bool isLoggingIn;
 	private TITLE_STATUS loginStage = TITLE_STATUS.NONE;
 	private bool isSaveLoaded;
-	private bool hasSavedGame;
 	private string cloudData;
 	private string pendingSave;
 
@@ -161,7 +161,7 @@ public class GoogleManager : MonoBehaviour
 		if (loginStage != TITLE_STATUS.COPY_DATA_FROM_CLOUD_TO_SG)
 			return;
 
-		hasSavedGame = result.isSuccess && GooglePlaySavedGamesManager.instance.AvailableGameSaves.Exists(m => m.Title == SAVE_NAME);
+		bool hasSavedGame = result.isSuccess && GooglePlaySavedGamesManager.instance.AvailableGameSaves.Exists(m => m.Title == SAVE_NAME);
 		if (!hasSavedGame && cloudData != null)
 		{
 			// Answered in ActionGameSaveResult.
@@ -177,7 +177,6 @@ public class GoogleManager : MonoBehaviour
 		if (loginStage != TITLE_STATUS.COPY_DATA_FROM_CLOUD_TO_SG)
 			return;
 
-		hasSavedGame = result.isSuccess;
 		LoadSavedGame();
 	}
 
@@ -193,15 +192,9 @@ public class GoogleManager : MonoBehaviour
 			WriteSave(data);
 			FinishLogin();
 		}
-		else if (hasSavedGame)
-		{
-			GooglePlaySavedGamesManager.instance.LoadSpanshotByName(SAVE_NAME);
-		}
 		else
 		{
-			if (cloudData != null)
-				ParseSave(cloudData);
-			FinishLogin();
+			GooglePlaySavedGamesManager.instance.LoadSpanshotByName(SAVE_NAME);
 		}
 	}
 
@@ -211,8 +204,11 @@ public class GoogleManager : MonoBehaviour
 		if (loginStage != TITLE_STATUS.LOAD_SG_DATA)
 			return;
 
+		// With no saved game (none yet, or the copy failed) the cloud save is still the player's.
 		if (result.isSuccess && !string.IsNullOrEmpty(result.Snapshot.stringData))
 			ParseSave(result.Snapshot.stringData);
+		else if (cloudData != null)
+			ParseSave(cloudData);
 		FinishLogin();
 	}
 
