@@ -1178,7 +1178,7 @@ public class AppGlobal : MonoBehaviour {
 	}
 
 	public int ElapsedDay {
-		get { return DateTime.Now.DayOfYear - attendanceTime.DayOfYear; }
+		get { return (DateTime.Now.Date - attendanceTime.Date).Days; }
 	}
 
 	public void SetTitleStatus(TITLE_STATUS titleStatus) {
