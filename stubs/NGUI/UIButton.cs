@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIButton (UI toolkit): keeps whether the button takes taps, and the object whose
-// colour it tweens (its own object unless the scene names another); a tap runs the methods the scene
-// wired to onClick.
+// colour it tweens (its own object unless the scene names another); a tap runs the onClick list the
+// scene wires, while the button is enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
