@@ -582,7 +582,7 @@ public class AppGlobal : MonoBehaviour {
 			AddGem(resultGem);
 		}
 
-		MyCoin += resultCoin + missionCoin;
+		MyCoin += resultCoin;
 
 		SaveToPlayPrefs(myCarID);
 	}

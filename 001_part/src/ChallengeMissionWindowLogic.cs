@@ -199,6 +199,7 @@ public class ChallengeMissionWindowLogic : MonoBehaviour {
     // increased.
     AppGlobal.self.missionCoin += rewardCoin [step];
     AppGlobal.self.MissionStepIncrease (index);
+    AppGlobal.self.MyCoin += rewardCoin [step];
 
     objectSuccessWindow.GetComponent<ChallengeMissionSucessWindowLogic> ().SetLabel (index, step);
     objectSuccessWindow.SetActive (true);
