@@ -14,6 +14,7 @@ public static class World
 		foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
 			if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
 		Application.LoadLevel("scene_title");
+		Resources.UnloadUnusedAssets();
 		Time.timeScale = 1f;
 		var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);

@@ -18,6 +18,10 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly string[] textKinds = { ".txt", ".xml", ".csv", ".bytes", ".json" };
+		// A loaded placeholder stays the same asset for its path, as Unity's loaded assets do (the host may fill
+		// it in as the prefab); it lies under a hidden root, in no scene, so only its clones wake.
+		static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
+		static GameObject assets;
 
 		// The file's kind under Resources/ (matched without its extension) gives the asset: text is a
 		// TextAsset, a sound file a blank AudioClip, a picture a blank Texture2D; a missing asset (art and
@@ -31,9 +35,18 @@ namespace UnityEngine
 			if (textKinds.Contains(kind)) return new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
 			if (kind == ".wav" || kind == ".mp3" || kind == ".ogg") return new AudioClip { name = name };
 			if (kind == ".png" || kind == ".jpg") return new Texture2D(1, 1) { name = name };
+			if (placeholders.TryGetValue(path, out var loaded) && loaded) return loaded;
+			if (!assets) { assets = new GameObject("Assets"); Engine.objects.Remove(assets); assets.SetActive(false); }
 			var placeholder = new GameObject(name);
 			Engine.objects.Remove(placeholder);
-			return placeholder;
+			placeholder.transform.SetParentRaw(assets.transform);
+			return placeholders[path] = placeholder;
+		}
+		// Unloads the loaded placeholders, which a new world no longer uses: the next Load gives a blank one.
+		public static void UnloadUnusedAssets()
+		{
+			foreach (var p in placeholders.Values) Object.DestroyImmediate(p);
+			placeholders.Clear();
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
@@ -196,15 +209,23 @@ namespace UnityEngine
 	}
 
 	public class Collider : Component { }
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+	}
 
 	public static class LayerMask
 	{
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		// The built-in layers and the project's layer 10, "Collider" (the run's pickups and triggers).
+		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "Collider" };
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 
-	// Hits are the active objects of the masked layers that lie near the ray (within half a unit).
+	// Hits are the active objects of the masked layers whose box (its BoxCollider's, else a unit cube, scaled and
+	// turned with the object) holds the ray's point nearest the object; an object scaled to nothing has no
+	// collider left to hit.
 	public static class Physics
 	{
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask)
@@ -212,10 +233,14 @@ namespace UnityEngine
 			var ray = new Ray(origin, direction);
 			var hits = new List<RaycastHit>();
 			foreach (var go in Engine.objects.ToArray()) {
-				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0 || go.transform.lossyScale == Vector3.zero) continue;
 				var p = go.transform.position;
 				float along = Vector3.Dot(p - ray.origin, ray.direction);
-				if (along < 0f || along > distance || (ray.GetPoint(along) - p).magnitude > 0.5f) continue;
+				if (along < 0f || along > distance) continue;
+				var box = go.GetComponent<BoxCollider>();
+				var local = go.transform.InverseTransformPoint(ray.GetPoint(along)) - (box ? box.center : Vector3.zero);
+				var half = (box ? box.size : Vector3.one) * 0.5f;
+				if (Mathf.Abs(local.x) > half.x || Mathf.Abs(local.y) > half.y || Mathf.Abs(local.z) > half.z) continue;
 				hits.Add(new RaycastHit { point = ray.GetPoint(along), distance = along, transform = go.transform, collider = go.GetComponent<Collider>() });
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
