@@ -729,6 +729,7 @@ public class RunCarLogic : MonoBehaviour {
                     objectSnowEffect.SetActive(false);
                     RunMainLogic.self.PitinReady();
 
+                    Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().cameraPivot = RunTrackLogic.self.GetCameraPivot();
                     Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().cameraState = CAMERA_STATUS.STATE_B;
                     
                     RunMainLogic.self.pitinCount++;

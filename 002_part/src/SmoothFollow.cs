@@ -22,7 +22,17 @@ public class SmoothFollow : MonoBehaviour {
     public float rotationDamping = 3f;
     public Vector3 cameraPivot;
     public CAMERA_STATUS cameraState = CAMERA_STATUS.STATE_A;
-    public bool UseBooster;
+
+    // The booster pull-back belongs to the cameraPosition mount that state A follows (its
+    // CameraPositionLogic, when it has one).
+    public bool UseBooster
+    {
+        set
+        {
+            CameraPositionLogic mount = cameraPosition ? cameraPosition.GetComponent<CameraPositionLogic>() : null;
+            if (mount) mount.UseBooster = value;
+        }
+    }
 
     public SmoothFollow()
     {
