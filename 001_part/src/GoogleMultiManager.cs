@@ -2,7 +2,8 @@
  * The networked battle over Google Play real-time multiplayer, one opponent. When the room becomes
  * active each side sends its car as "car:index:grade", the stopwatch and the race start, and scores
  * go out as "score:points": RunMainLogic sends every 0.2 s while racing, and the final score is sent
- * once the race stops. Slot 0 is this player, slot 1 the opponent. IsWin compares the two last scores.
+ * once the race is over. Slot 0 is this player, slot 1 the opponent; a car is the index and the model
+ * raced (the car prefab's path). IsWin compares the two last scores.
  */
 using UnityEngine;
 using System.Text;
@@ -39,8 +40,8 @@ public class GoogleMultiManager : MonoBehaviour
 	{
 		if (!isPlaying || isFinalSent || !RunMainLogic.self)
 			return;
-		RunMainLogic.GAMESTATE state = RunMainLogic.self.GameState;
-		if (state == RunMainLogic.GAMESTATE.PREOVER || state == RunMainLogic.GAMESTATE.OVER || state == RunMainLogic.GAMESTATE.RESET)
+		// The score still grows while the car slows down (PREOVER); it is final once the race is over.
+		if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.RESET)
 		{
 			isFinalSent = true;
 			score[0] = RunMainLogic.self.TotalScore;
@@ -78,7 +79,7 @@ public class GoogleMultiManager : MonoBehaviour
 		isPlaying = true;
 		isFinalSent = false;
 		carIndex[0] = AppGlobal.self.myCarID;
-		carGrade[0] = AppGlobal.self.GetCarGrade(AppGlobal.self.myCarID);
+		carGrade[0] = AppGlobal.self.SelectModel;
 		carIndex[1] = carGrade[1] = 0;
 		score[0] = score[1] = 0;
 
