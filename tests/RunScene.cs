@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 using static TitleScene;
 
-public class RunScene
+public partial class RunScene
 {
 	public RunMainLogic main;
 	public RunTrackLogic track;
@@ -197,6 +197,7 @@ public class RunScene
 				typeof(DalligoResultWindowLogic).GetField("object" + name).SetValue(w, Hidden(name, s.resultWindow));
 		});
 		tween.onFinished.Add(new EventDelegate(result, "OnFinishedAnimation"));
+		s.ModeObjects(mode, ui, rig);
 
 		// The pit machine: three reels and the stop button (Object001, on the roulette layer 12).
 		s.pitMachine = Hidden("PitMachine");
@@ -257,7 +258,7 @@ public class RunScene
 			c.prefabEventBreak3 = Asset("Dalligo/Effect/EventBreak3");
 		});
 		s.move = Add<DallatraMove>(runCar);
-		CarPrefab();
+		CarPrefab(AppGlobal.self.myCarID, AppGlobal.self.selectModelLast);
 
 		s.track = Add<RunTrackLogic>(Make("RunTrack"), t => {
 			t.carLogic = s.car;
@@ -316,10 +317,9 @@ public class RunScene
 
 	// The car model the run loads by path ("Dalligo/Car/car" + car + grade): the parts CarLogic finds by name,
 	// and its effects.
-	static void CarPrefab()
+	static void CarPrefab(int id, int model)
 	{
-		var id = AppGlobal.self.myCarID;
-		Asset("Dalligo/Car/car" + id + AppGlobal.self.selectModelLast, car => {
+		Asset("Dalligo/Car/car" + id + model, car => {
 			Add<Animation>(car);
 			foreach (var name in new[] { "Chassis", "Body" }) Add<Renderer>(Make(name, car));
 			Make("wing_L_N_point", car);
