@@ -1,5 +1,6 @@
+// Stand-in for the Unity engine (host program, not rebuilt): the social API's namespace, which
+// RunMainLogic names; nothing in it is called.
 namespace UnityEngine.SocialPlatforms
 {
-	// Stand-in for the Unity engine (host program, not rebuilt): the social API's namespace.
 	public enum TimeScope { Today, Week, AllTime }
 }
