@@ -4,13 +4,11 @@ namespace UnionAssets.FLE
 {
 	public class CEvent
 	{
-		public string name;
 		public object data;
 		public EventDispatcher dispatcher;
 
-		public CEvent(string name, object data, EventDispatcher dispatcher)
+		public CEvent(object data, EventDispatcher dispatcher)
 		{
-			this.name = name;
 			this.data = data;
 			this.dispatcher = dispatcher;
 		}

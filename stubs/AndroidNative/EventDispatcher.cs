@@ -36,7 +36,7 @@ namespace UnionAssets.FLE
 			List<CEventHandler> list;
 			if (!listeners.TryGetValue(eventName, out list))
 				return;
-			CEvent e = new CEvent(eventName, data, this);
+			CEvent e = new CEvent(data, this);
 			foreach (CEventHandler handler in list.ToArray())
 				handler(e);
 		}

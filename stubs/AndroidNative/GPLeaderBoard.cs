@@ -4,13 +4,7 @@ using System.Collections.Generic;
 
 public class GPLeaderBoard
 {
-	public string id;
 	Dictionary<GPBoardTimeSpan, List<GPScore>> ranked = new Dictionary<GPBoardTimeSpan, List<GPScore>>();
-
-	public GPLeaderBoard(string id)
-	{
-		this.id = id;
-	}
 
 	// The scores come ranked, best first.
 	public void SetScores(GPBoardTimeSpan span, List<GPScore> scores)

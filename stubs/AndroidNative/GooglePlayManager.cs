@@ -71,10 +71,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 					achievements[def.id] = a = new GPAchievement();
 				int[] p;
 				progress.TryGetValue(def.id, out p);
-				a.id = def.id;
-				a.type = def.type;
-				a.totalSteps = def.totalSteps;
-				a.currentSteps = p != null ? p[0] : 0;
 				a.state = p != null && p[1] == 1 ? GPAchievementState.STATE_UNLOCKED : GPAchievementState.STATE_REVEALED;
 			}
 		});
@@ -109,7 +105,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 			GPAchievement a;
 			if (achievements.TryGetValue(id, out a))
 			{
-				a.currentSteps = p[0];
 				a.state = p[1] == 1 ? GPAchievementState.STATE_UNLOCKED : GPAchievementState.STATE_REVEALED;
 			}
 		});
@@ -172,7 +167,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 			if (ok)
 			{
 				List<BoardRow> rows = ReadBoard(leaderboardId);
-				GPLeaderBoard board = new GPLeaderBoard(leaderboardId);
+				GPLeaderBoard board = new GPLeaderBoard();
 				board.SetScores(GPBoardTimeSpan.ALL_TIME, Ranked(rows, GPBoardTimeSpan.ALL_TIME, maxResults));
 				board.SetScores(GPBoardTimeSpan.WEEK, Ranked(rows, GPBoardTimeSpan.WEEK, maxResults));
 				board.SetScores(GPBoardTimeSpan.TODAY, Ranked(rows, GPBoardTimeSpan.TODAY, maxResults));

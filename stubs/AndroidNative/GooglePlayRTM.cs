@@ -13,8 +13,6 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 	public GP_RTM_Room currentRoom = new GP_RTM_Room();
 	public List<byte[]> sentToOpponent = new List<byte[]>();
 
-	int roomCount;
-
 	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
 
 	public void FindMatch(int minOpponents, int maxOpponents)
@@ -31,11 +29,7 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 	{
 		currentRoom = new GP_RTM_Room();
 		if (Connected)
-		{
-			currentRoom.id = "room" + (++roomCount);
 			currentRoom.status = status;
-			currentRoom.participants.Add(GooglePlayManager.instance.player.playerId);
-		}
 		RoomUpdated();
 	}
 
@@ -59,7 +53,6 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 		if (room.status != GP_RTM_RoomStatus.ROOM_STATUS_AUTO_MATCHING && room.status != GP_RTM_RoomStatus.ROOM_STATUS_INVITING)
 			return;
 		room.status = GP_RTM_RoomStatus.ROOM_STATUS_CONNECTING;
-		room.participants.Add(playerId);
 		RoomUpdated();
 		NextFrame(() => {
 			if (room != currentRoom || room.status != GP_RTM_RoomStatus.ROOM_STATUS_CONNECTING)
@@ -75,10 +68,9 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 		GP_RTM_Room room = currentRoom;
 		if (room.status != GP_RTM_RoomStatus.ROOM_STATUS_ACTIVE)
 			return;
-		string sender = room.participants[room.participants.Count - 1];
 		NextFrame(() => {
 			if (room == currentRoom && ActionDataRecieved != null)
-				ActionDataRecieved(new GP_RTM_Network_Package(sender, data));
+				ActionDataRecieved(new GP_RTM_Network_Package(data));
 		});
 	}
 

@@ -4,7 +4,7 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-	public struct ObscuredInt : IFormattable, IEquatable<ObscuredInt>
+	public struct ObscuredInt : IFormattable
 	{
 		readonly int key;
 		readonly int hiddenValue;
@@ -25,21 +25,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator int(ObscuredInt value)
 		{
 			return value.Value;
-		}
-
-		public bool Equals(ObscuredInt other)
-		{
-			return Value == other.Value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredInt && Equals((ObscuredInt)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return Value.GetHashCode();
 		}
 
 		public override string ToString()

@@ -110,7 +110,7 @@ public class SPFacebookGame : SA_Singleton<SPFacebookGame>
 	public void PostImage(string message, Texture2D image)
 	{
 		if (IsLoggedIn)
-			posts.Add(new FacebookPost(message, image));
+			posts.Add(new FacebookPost());
 	}
 
 	// The friend to catch first: the lowest score.

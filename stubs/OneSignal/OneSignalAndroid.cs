@@ -12,7 +12,6 @@ public class OneSignalAndroid : OneSignalPlatform
 	readonly string appId;
 	readonly string googleProjectNumber;
 	OneSignal.LOG_LEVEL logLevel = OneSignal.LOG_LEVEL.INFO;
-	OneSignal.LOG_LEVEL visualLevel = OneSignal.LOG_LEVEL.NONE;
 	string playerId;
 	bool paused;
 	readonly Dictionary<string, string> tags = new Dictionary<string, string>();
@@ -26,7 +25,6 @@ public class OneSignalAndroid : OneSignalPlatform
 	public void SetLogLevel(OneSignal.LOG_LEVEL logLevel, OneSignal.LOG_LEVEL visualLevel)
 	{
 		this.logLevel = logLevel;
-		this.visualLevel = visualLevel;
 	}
 
 	public void RegisterForPushNotifications()

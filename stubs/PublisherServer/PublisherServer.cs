@@ -22,7 +22,7 @@ public class PublisherServer : IDisposable
 {
 	public class Order { public string sku, orderId, name, address, phone; }
 
-	class Session { public string app, platform, challenge, market; public bool connected; public Account account; }
+	class Session { public string app, platform, challenge; public bool connected; public Account account; }
 	class Account { public string linkage, id, name; public int best, cash, point; public Dictionary<string, int> storage = new Dictionary<string, int>(); public Dictionary<string, string> memo = new Dictionary<string, string>(); public List<string> friends = new List<string>(), purchases = new List<string>(); }
 	class Payment { public string sku, orderId; public bool redeemed, ordered; }
 	class Score { public Account account; public int score, time, milliSecond; }
@@ -132,7 +132,6 @@ public class PublisherServer : IDisposable
 			return Packet("Login", "linkage", linkage, "id", id, "name", account.name);
 		}
 		case "MarketLogin":
-			session.market = Decode(form, "market") + ":" + Decode(form, "id");
 			return Packet("SetMarket", "market", Decode(form, "market"));
 		case "LocalizeRegister": {
 			string id = Guid.NewGuid().ToString("N");

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct jvalue { public IntPtr l; }
+	public struct jvalue { }
 
 	public class AndroidJavaObject : IDisposable
 	{
@@ -13,7 +13,6 @@ namespace UnityEngine
 		protected void Record(string method, object[] args) { Debug.Log("Java " + className + "." + method + "(" + string.Join(", ", args) + ")"); }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public void Call(string methodName, params object[] args) { Record(methodName, args); }
 		public void Dispose() { }
 	}
 

@@ -94,7 +94,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -113,7 +112,6 @@ namespace UnityEngine
 		}
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Any(t => t.phase == TouchPhase.Began); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Any(t => t.phase == TouchPhase.Ended); }
 		public static int touchCount { get { return touches.Length; } }
@@ -156,12 +154,8 @@ namespace UnityEngine
 		{
 			return float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Get(key) != null; }
 		public static void DeleteKey(string key) { if (Values().Remove(key)) Save(); }
 		public static void DeleteAll() { Values().Clear(); Save(); }
 	}

@@ -88,19 +88,18 @@ namespace UnityEngine
 		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
 	}
 
-	public class Texture : Object { public int width { get; set; } public int height { get; set; } }
+	public class Texture : Object { }
 	public enum TextureFormat { RGB24, ARGB32 }
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 	public class RenderTexture : Texture
 	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		public RenderTexture(int width, int height, int depth) { }
 	}
 
 	public class Shader : Object
@@ -129,11 +128,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material materialValue;
-		public bool enabled { get; set; } = true;
 		public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
-	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
 		Vector3[] positions = new Vector3[0];
@@ -164,12 +161,11 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
-	public class AnimationState { public float speed { get; set; } = 1f; public float normalizedTime { get; set; } public string name { get; set; } }
+	public class AnimationState { public float speed { get; set; } = 1f; }
 
 	// Plays no frames: it keeps which clip was asked for.
 	public class Animation : Behaviour
@@ -179,12 +175,11 @@ namespace UnityEngine
 		public bool isPlaying { get { return clip != null; } }
 		public AnimationState this[string name]
 		{
-			get { return states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name }; }
+			get { return states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState(); }
 		}
 		public bool Play() { clip = clip ?? "default"; return true; }
 		public bool Play(string animation) { clip = animation; return true; }
 		public void PlayQueued(string animation) { clip = clip ?? animation; }
-		public void Stop() { clip = null; }
 	}
 
 	public static class RenderSettings
@@ -241,7 +236,7 @@ namespace UnityEngine
 				var local = go.transform.InverseTransformPoint(ray.GetPoint(along)) - (box ? box.center : Vector3.zero);
 				var half = (box ? box.size : Vector3.one) * 0.5f;
 				if (Mathf.Abs(local.x) > half.x || Mathf.Abs(local.y) > half.y || Mathf.Abs(local.z) > half.z) continue;
-				hits.Add(new RaycastHit { point = ray.GetPoint(along), distance = along, transform = go.transform, collider = go.GetComponent<Collider>() });
+				hits.Add(new RaycastHit { distance = along, transform = go.transform });
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}

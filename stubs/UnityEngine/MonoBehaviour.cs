@@ -21,18 +21,10 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 
 	public class Behaviour : Component
@@ -51,7 +43,6 @@ namespace UnityEngine
 				OnMessage(value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 
 		internal override void ResetRuntimeState() { base.ResetRuntimeState(); awoken = started = live = false; }
 		internal virtual void OnMessage(string name) { }
@@ -171,11 +162,6 @@ namespace UnityEngine
 		{
 			foreach (var c in coroutines.ToArray())
 				if (c.methodName == methodName) { c.done = true; coroutines.Remove(c); }
-		}
-		public void StopAllCoroutines()
-		{
-			foreach (var c in coroutines) c.done = true;
-			coroutines.Clear();
 		}
 	}
 }
