@@ -31,7 +31,6 @@ public class GoogleManager : MonoBehaviour
 	public GPLeaderBoard gpLeaderBoard;
 	public long myScoreWeek;
 	public bool isRefreshLeaderboardUI;
-	public string stateMessage = "";
 	public string stateMessage2 = "";
 
 	private bool isLoggingIn;
@@ -96,7 +95,6 @@ public class GoogleManager : MonoBehaviour
 		// A login already under way finishes on its own.
 		if (isLoggingIn || loginStage != TITLE_STATUS.NONE)
 			return;
-		stateMessage = "Login";
 		isLoggingIn = true;
 		if (IsConnected)
 			OnConnected();
@@ -106,7 +104,6 @@ public class GoogleManager : MonoBehaviour
 
 	public void Logout()
 	{
-		stateMessage = "Logout";
 		gpLeaderBoard = null;
 		GooglePlayConnection.instance.disconnect();
 	}
@@ -126,7 +123,6 @@ public class GoogleManager : MonoBehaviour
 	void OnConnected()
 	{
 		isLoggingIn = false;
-		stateMessage = "Connected";
 		GooglePlayManager.instance.LoadAchievements();
 
 		SetStage(TITLE_STATUS.CHECK_CLOUD_DATA);
@@ -143,7 +139,6 @@ public class GoogleManager : MonoBehaviour
 	public void OnAllLoaded(CEvent e)
 	{
 		GoogleCloudResult result = e.data as GoogleCloudResult;
-		stateMessage = "Cloud loaded " + result.isSuccess;
 		if (loginStage != TITLE_STATUS.CHECK_CLOUD_DATA)
 			return;
 
@@ -157,7 +152,6 @@ public class GoogleManager : MonoBehaviour
 
 	public void ActionAvailableGameSavesLoaded(GooglePlayResult result)
 	{
-		stateMessage = "Saved games listed " + result.isSuccess;
 		if (loginStage != TITLE_STATUS.COPY_DATA_FROM_CLOUD_TO_SG)
 			return;
 
@@ -173,7 +167,6 @@ public class GoogleManager : MonoBehaviour
 
 	public void ActionGameSaveResult(GP_SpanshotLoadResult result)
 	{
-		stateMessage = "Saved game written " + result.isSuccess;
 		if (loginStage != TITLE_STATUS.COPY_DATA_FROM_CLOUD_TO_SG)
 			return;
 
@@ -200,7 +193,6 @@ public class GoogleManager : MonoBehaviour
 
 	public void ActionGameSaveLoaded(GP_SpanshotLoadResult result)
 	{
-		stateMessage = "Saved game loaded " + result.isSuccess;
 		if (loginStage != TITLE_STATUS.LOAD_SG_DATA)
 			return;
 
@@ -220,14 +212,12 @@ public class GoogleManager : MonoBehaviour
 		}
 		catch (Exception e)
 		{
-			stateMessage = "Save unreadable: " + e.Message;
-			Debug.Log(stateMessage);
+			Debug.Log("Save unreadable: " + e.Message);
 		}
 	}
 
 	void FinishLogin()
 	{
-		stateMessage = "Login complete";
 		isSaveLoaded = true;
 		pendingSave = null;
 		SetStage(TITLE_STATUS.FINISH);
@@ -238,7 +228,6 @@ public class GoogleManager : MonoBehaviour
 
 	void LoginFailed()
 	{
-		stateMessage = "Login failed";
 		isLoggingIn = false;
 		SetStage(TITLE_STATUS.FAILED);
 		loginStage = TITLE_STATUS.NONE;
@@ -281,7 +270,6 @@ public class GoogleManager : MonoBehaviour
 	// Both copies go, or the next login would copy the old cloud save back.
 	public void DeleteState()
 	{
-		stateMessage = "Delete";
 		pendingSave = null;
 		GooglePlaySavedGamesManager.instance.DeleteSpanshotByName(SAVE_NAME);
 		GoogleCloudManager.instance.deleteState(CLOUD_KEY);
@@ -290,7 +278,6 @@ public class GoogleManager : MonoBehaviour
 	// The newer of the two wins; when it is the other copy, its data is taken in.
 	public void ActionConflict(GP_SnapshotConflict result)
 	{
-		stateMessage = "Saved game conflict";
 		GP_Snapshot final = result.Snapshot;
 		if (result.Snapshot.meta.LastModifiedTimestamp < result.ConflictingSnapshot.meta.LastModifiedTimestamp)
 		{
@@ -300,37 +287,32 @@ public class GoogleManager : MonoBehaviour
 		result.Resolve(final);
 	}
 
+	// The empty handlers: the game does not act on these answers (TestSavedGames detaches them with the rest).
 	public void ActionGameSavedRemoved(GP_DeleteSnapshotResult result)
 	{
-		stateMessage = "Saved game deleted " + result.isSuccess;
 	}
 
 	public void OnStateLoaded(CEvent e)
 	{
-		stateMessage = "Cloud state loaded " + (e.data as GoogleCloudResult).isSuccess;
 	}
 
 	public void OnStateResolved(CEvent e)
 	{
-		stateMessage = "Cloud state resolved " + (e.data as GoogleCloudResult).isSuccess;
 	}
 
 	public void OnStateUpdated(CEvent e)
 	{
-		stateMessage = "Cloud state updated " + (e.data as GoogleCloudResult).isSuccess;
 	}
 
 	// The stored cloud copy is kept.
 	public void OnStateConflict(CEvent e)
 	{
 		GoogleCloudResult result = e.data as GoogleCloudResult;
-		stateMessage = "Cloud state conflict";
 		GoogleCloudManager.instance.resolveState(result.stateKey, result.stateData, result.resolvedVersion);
 	}
 
 	public void OnStateDeleted(CEvent e)
 	{
-		stateMessage = "Cloud state deleted " + (e.data as GoogleCloudResult).isSuccess;
 	}
 
 	#endregion

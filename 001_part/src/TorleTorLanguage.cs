@@ -1,20 +1,10 @@
 /*
- * The language module added with TorleTor.AddListener: the server's "Language" packets are handed to
- * it to bring the game's texts up to date.
+ * The language module that TorleTor.AddListener takes: the server's "Language" packets are handed to
+ * its Update. The game adds none, so there are no texts for it to bring up to date.
  */
-using System;
-
 public class TorleTorLanguage
 {
-	readonly Action<TorleTorParameter> handler;
-
-	public TorleTorLanguage(Action<TorleTorParameter> handler)
-	{
-		this.handler = handler;
-	}
-
 	public void Update(TorleTorParameter col)
 	{
-		if (handler != null) handler(col);
 	}
 }
