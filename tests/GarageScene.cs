@@ -123,7 +123,7 @@ public class GarageScene
 	// the stat, level, exp and grade bars, the best score, the model arrows, the grade upgrade panel, the
 	// stat upgrade window and, when asked, the 3D preview.
 	public GameObject collectionButton, title0, slotRight, slotLeft, modelLeft, modelRight, mandlgo, upgrade, offscreen;
-	public GameObject carRoot, body;
+	public GameObject carRoot;
 	public GameObject upgradePanel, okCoin, okGem, cancel, statsOpen, statsWindow, statsClose, itemWindow;
 	public UISprite[] slots = new UISprite[3], icons = new UISprite[2];
 	public GameObject[] names = new GameObject[6], locks = new GameObject[2];
@@ -225,8 +225,10 @@ public class GarageScene
 			o.objectUpgradeWindow = statsWindow; o.objectDisableWindows = new[] { itemWindow }; });
 
 		if (!preview) return;
-		// The car model's body, which the car prefab (a blank object here) holds.
-		Add<Renderer>(body = Make("Body"));
+		// The car models (blank art): each prefab holds its Animation and the Body the preview shades.
+		for (int c = 0; c < 6; ++c)
+			for (int m = 0; m < 5; ++m)
+				RunScene.Asset("Chago/Car/Car" + c + m, car => { Add<Animation>(car); Add<Renderer>(Make("Body", car)); });
 		Add<ChagoCarRootLogic>(carRoot = Make("CarRoot"));
 	}
 

@@ -127,6 +127,18 @@ public class GarageTests
 		Assert.Equal(9, App.myCar[2].level);
 	}
 
+	// An owned car is previewed in its own colours, with the toon shader; a car not owned is grey.
+	[Fact]
+	public void AnOwnedCarIsPreviewedWithTheToonShader()
+	{
+		Boot(("Car0purchased", 1));
+		var g = GarageScene.Load();
+		g.Browse(true);
+		World.Frames(2);
+		Assert.Equal("Lantarel/Toon/Auto", GameObject.Find("Body").GetComponent<Renderer>().material.shader.name);
+		Assert.True(g.carRoot.transform.Find("objectCar").GetComponent<Animation>().isPlaying);
+	}
+
 	[Fact]
 	public void J10_BrowsingRedrawsTheGarageForTheViewedCar()
 	{
@@ -155,7 +167,7 @@ public class GarageTests
 		Assert.Equal("1", g.level.text);
 		Assert.Equal(22f / 60f, g.stats[0].value, 3);
 		Assert.NotNull(g.carRoot.transform.Find("objectCar"));
-		Assert.Equal("Dallatra/Gray", g.body.GetComponent<Renderer>().material.shader.name);
+		Assert.Equal("Dallatra/Gray", GameObject.Find("Body").GetComponent<Renderer>().material.shader.name);
 
 		World.Click(g.modelRight);
 		World.Frames(2);

@@ -386,7 +386,7 @@ public partial class RunScene
 	static GameObject Item(string name) { return Asset("Dalligo/Item/" + name, go => go.layer = 10); }
 
 	// A prefab asset: the host's blank one at the path, given its parts once.
-	static GameObject Asset(string path, Action<GameObject> fill = null)
+	public static GameObject Asset(string path, Action<GameObject> fill = null)
 	{
 		var go = (GameObject)Resources.Load(path);
 		if (filled.Add(go)) fill?.Invoke(go);
