@@ -134,6 +134,25 @@ public class GarageScene
 	public UILabel[] statPrice = new UILabel[4], statLevel = new UILabel[4];
 	public UISprite nowCar, nextCar;
 
+	// Browsing, then the collection view opened from its button.
+	public void OpenCollection()
+	{
+		Browse();
+		World.Frames(2);
+		World.Click(collectionButton);
+		World.Frames(2);
+	}
+
+	// The collection's next model, then its grade upgrade panel.
+	public void OpenUpgrade()
+	{
+		OpenCollection();
+		World.Click(modelRight);
+		World.Frames(2);
+		World.Click(upgrade);
+		World.Frames(2);
+	}
+
 	public void Browse(bool preview = false)
 	{
 		var slot = Make("SlotWindow", ui);

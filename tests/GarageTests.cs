@@ -183,10 +183,7 @@ public class GarageTests
 	{
 		Boot(("Car0purchased", 1), ("Car0grade", 4), ("coin", 99999), ("gem", 999));
 		var g = GarageScene.Load();
-		g.Browse();
-		World.Frames(2);
-		World.Click(g.collectionButton);
-		World.Frames(2);
+		g.OpenCollection();
 		World.Click(g.slotLeft);
 		Assert.Equal(0, App.myCarTempID);
 		for (int i = 0; i < 5; ++i) { World.Click(g.modelRight); World.Frames(1); }
@@ -225,10 +222,7 @@ public class GarageTests
 	{
 		Boot(("coin", 2500));
 		var g = GarageScene.Load();
-		g.Browse();
-		World.Frames(2);
-		World.Click(g.collectionButton);
-		World.Frames(2);
+		g.OpenCollection();
 		World.Click(g.slotRight);
 		World.Frames(2);
 		World.Click(g.mandlgo);
@@ -245,10 +239,7 @@ public class GarageTests
 	{
 		Boot(("Car0purchased", 1), ("coin", 1999));
 		var g = GarageScene.Load();
-		g.Browse();
-		World.Frames(2);
-		World.Click(g.collectionButton);
-		World.Frames(2);
+		g.OpenCollection();
 		World.Click(g.slotRight);
 		World.Frames(2);
 		World.Click(g.mandlgo);
@@ -267,14 +258,7 @@ public class GarageTests
 	{
 		Boot(("Car0purchased", 1), ("Car0expTotal", 3780), ("coin", 2100));
 		var g = GarageScene.Load();
-		g.Browse();
-		World.Frames(2);
-		World.Click(g.collectionButton);
-		World.Frames(2);
-		World.Click(g.modelRight);
-		World.Frames(2);
-		World.Click(g.upgrade);
-		World.Frames(2);
+		g.OpenUpgrade();
 		Assert.True(g.upgradePanel.activeSelf);
 		Assert.Equal("chago_car00", g.nowCar.spriteName);
 		Assert.Equal("chago_car01", g.nextCar.spriteName);
@@ -297,14 +281,7 @@ public class GarageTests
 	{
 		Boot(("Car0purchased", 1), ("coin", 99999), ("gem", 9));
 		var g = GarageScene.Load();
-		g.Browse();
-		World.Frames(2);
-		World.Click(g.collectionButton);
-		World.Frames(2);
-		World.Click(g.modelRight);
-		World.Frames(2);
-		World.Click(g.upgrade);
-		World.Frames(2);
+		g.OpenUpgrade();
 		Assert.False(g.okCoin.GetComponent<UIButton>().isEnabled);
 		World.Click(g.okGem);
 		Assert.True(g.shop.activeSelf && g.cashContent.activeSelf);
