@@ -12,11 +12,10 @@ public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 	// The version of each key as this session last saw it.
 	Dictionary<int, long> seen = new Dictionary<int, long>();
 
-	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
 
 	public void loadAllStates()
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			if (ok)
 			{
@@ -37,7 +36,7 @@ public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 
 	public void updateState(int stateKey, byte[] data)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			if (!ok)
 			{
@@ -61,7 +60,7 @@ public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 
 	public void resolveState(int stateKey, byte[] resolvedData, string resolvedVersion)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			long version;
 			byte[] stored = Read(stateKey, out version);
@@ -77,7 +76,7 @@ public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 
 	public void deleteState(int stateKey)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			string path = PathOf(stateKey);
 			bool found = ok && File.Exists(path);

@@ -8,6 +8,9 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 	public static event Action<GPConnectionState> ActionConnectionStateChanged;
 
+	// Whether the other Google Play stand-ins answer: they work only while signed in.
+	internal static bool Connected { get { return state == GPConnectionState.STATE_CONNECTED; } }
+
 	public void connect()
 	{
 		if (state == GPConnectionState.STATE_CONNECTED || state == GPConnectionState.STATE_CONNECTING)

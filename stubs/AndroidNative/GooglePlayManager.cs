@@ -21,7 +21,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	Dictionary<string, GooglePlayerTemplate> players = new Dictionary<string, GooglePlayerTemplate>();
 
-	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
 
 	// The signed-in player, from GooglePlay/player.txt (id, then name).
 	public GooglePlayerTemplate player
@@ -60,7 +59,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void LoadAchievements()
 	{
-		if (!Connected)
+		if (!GooglePlayConnection.Connected)
 			return;
 		NextFrame(() => {
 			Dictionary<string, int[]> progress = ReadProgress();
@@ -90,7 +89,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	void ChangeAchievement(string id, int steps, bool unlock)
 	{
 		GooglePlayGamesConsole.Achievement def = GooglePlayGamesConsole.achievements.Find(d => d.id == id);
-		if (!Connected || def == null)
+		if (!GooglePlayConnection.Connected || def == null)
 			return;
 		NextFrame(() => {
 			Dictionary<string, int[]> progress = ReadProgress();
@@ -138,7 +137,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void SubmitScore(string leaderboardId, long score)
 	{
-		if (!Connected || !GooglePlayGamesConsole.leaderboards.Contains(leaderboardId))
+		if (!GooglePlayConnection.Connected || !GooglePlayGamesConsole.leaderboards.Contains(leaderboardId))
 			return;
 		GooglePlayerTemplate me = player;
 		NextFrame(() => {
@@ -162,7 +161,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void LoadTopScores(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection, int maxResults)
 	{
-		bool ok = Connected && GooglePlayGamesConsole.leaderboards.Contains(leaderboardId);
+		bool ok = GooglePlayConnection.Connected && GooglePlayGamesConsole.leaderboards.Contains(leaderboardId);
 		NextFrame(() => {
 			if (ok)
 			{
@@ -249,13 +248,13 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void ShowAchievementsUI()
 	{
-		if (Connected)
+		if (GooglePlayConnection.Connected)
 			shownUI.Add("achievements");
 	}
 
 	public void ShowLeaderBoardById(string leaderboardId)
 	{
-		if (Connected)
+		if (GooglePlayConnection.Connected)
 			shownUI.Add("leaderboard:" + leaderboardId);
 	}
 }

@@ -13,8 +13,6 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 	public GP_RTM_Room currentRoom = new GP_RTM_Room();
 	public List<byte[]> sentToOpponent = new List<byte[]>();
 
-	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
-
 	public void FindMatch(int minOpponents, int maxOpponents)
 	{
 		OpenRoom(GP_RTM_RoomStatus.ROOM_STATUS_AUTO_MATCHING);
@@ -28,7 +26,7 @@ public class GooglePlayRTM : SA_Singleton<GooglePlayRTM>
 	void OpenRoom(GP_RTM_RoomStatus status)
 	{
 		currentRoom = new GP_RTM_Room();
-		if (Connected)
+		if (GooglePlayConnection.Connected)
 			currentRoom.status = status;
 		RoomUpdated();
 	}

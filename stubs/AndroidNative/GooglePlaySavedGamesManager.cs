@@ -28,11 +28,10 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 	// The version (timestamp) of each snapshot as this session last saw it.
 	Dictionary<string, long> seen = new Dictionary<string, long>();
 
-	static bool Connected { get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED; } }
 
 	public void LoadAvailableSavedGames()
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			if (ok)
 			{
@@ -52,7 +51,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 
 	public void LoadSpanshotByName(string name)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			GP_Snapshot s = ok ? Read(PathOf(name)) : null;
 			if (s != null)
@@ -64,7 +63,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 
 	public void CreateNewSnapshot(string name, string description, Texture2D coverImage, string data, long progressValue)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		GP_Snapshot ours = new GP_Snapshot(new GP_SnapshotMeta(name, description, Now()), data);
 		NextFrame(() => {
 			if (!ok)
@@ -95,7 +94,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 
 	public void DeleteSpanshotByName(string name)
 	{
-		bool ok = Connected;
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			string path = PathOf(name);
 			bool found = ok && File.Exists(path);

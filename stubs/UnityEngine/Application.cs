@@ -35,7 +35,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
-			Engine.Broadcast("OnApplicationQuit", null);
+			Engine.Broadcast("OnApplicationQuit");
 		}
 
 		public static void LoadLevel(int index) { LoadLevel(index == 0 ? "scene_title" : "scene_" + index); }
@@ -187,7 +187,7 @@ namespace UnityEngine
 			inFrame = true;
 			try {
 				foreach (var mb in Live())
-					if (!mb.started && mb.live) { mb.started = true; mb.Call("Start", null); }
+					if (!mb.started) { mb.started = true; mb.Call("Start", null); }
 				foreach (var mb in Live()) if (mb.started) mb.Call("FixedUpdate", null);
 				foreach (var mb in Live()) if (mb.started) mb.Call("Update", null);
 				foreach (var b in behaviours.ToArray())
@@ -230,9 +230,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Broadcast(string message, object arg)
+		internal static void Broadcast(string message)
 		{
-			foreach (var mb in Live()) mb.Call(message, arg);
+			foreach (var mb in Live()) mb.Call(message, null);
 		}
 	}
 }

@@ -103,9 +103,8 @@ namespace UnityEngine
 			foreach (Transform child in transform.Children()) child.gameObject.Collect(list, includeInactive);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, true); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
-		internal void SendMessage(string methodName, object value, bool withArgument)
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value)
 		{
 			foreach (var c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed) mb.Call(methodName, value);

@@ -113,10 +113,10 @@ namespace UnityEngine
 		}
 
 		// Calls a message by name, private methods included; an IEnumerator result runs as a coroutine.
-		internal object Call(string name, object arg)
+		internal void Call(string name, object arg)
 		{
 			var m = Method(GetType(), name);
-			if (m == null) return null;
+			if (m == null) return;
 			object result;
 			try {
 				result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg ?? DefaultOf(m.GetParameters()[0].ParameterType) });
@@ -126,7 +126,6 @@ namespace UnityEngine
 				throw;
 			}
 			if (result is IEnumerator routine) StartCoroutine(routine);
-			return result;
 		}
 
 		static object DefaultOf(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
@@ -144,7 +143,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			var routine = (IEnumerator)Method(GetType(), methodName).Invoke(this, Method(GetType(), methodName).GetParameters().Length == 0 ? null : new[] { value });
+			var m = Method(GetType(), methodName);
+			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return StartCoroutine(routine, methodName);
 		}
 
