@@ -15,8 +15,7 @@ public static class Garage2Scene
 	public static void Load(int coins = 0, int gems = 0, int mission = 0)
 	{
 		World.Fresh();
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
+		World.Boot();
 		Application.LoadLevel("scene_chago");
 		AppGlobal.self.MyCoin = coins;
 		AppGlobal.self.MyGem = gems;
@@ -35,10 +34,8 @@ public static class Garage2Scene
 	public static void Restart()
 	{
 		World.Frames(2); // the last save reaches the disk
-		foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
+		World.DestroyAll();
+		World.Boot();
 	}
 
 	public static UILabel Label(string name, GameObject parent) { return Add<UILabel>(Make(name, parent)); }

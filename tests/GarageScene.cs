@@ -9,13 +9,6 @@ public class GarageScene
 {
 	public GameObject ui, shop, coinContent, cashContent;
 
-	// Boots the title to the end of the login (the save loaded), then the caller sets up the player.
-	public static void Boot()
-	{
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
-	}
-
 	public static GameObject[] Others(GameObject[] all, int index) { return all.Where((g, i) => i != index).ToArray(); }
 
 	public static UILabel Label(string name, GameObject parent) { return Add<UILabel>(Make(name, parent)); }

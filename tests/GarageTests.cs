@@ -11,7 +11,7 @@ public class GarageTests
 	{
 		World.Fresh();
 		foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
-		GarageScene.Boot();
+		World.Boot();
 	}
 
 	[Fact]

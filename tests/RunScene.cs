@@ -35,8 +35,7 @@ public partial class RunScene
 	public static void Boot(bool returning, Action<AppGlobal> save = null)
 	{
 		World.Fresh();
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
+		World.Boot();
 		if (returning) {
 			PlayerPrefs.SetInt("PlayAskController", 1);
 			PlayerPrefs.SetInt("PlayControllerType", 1);

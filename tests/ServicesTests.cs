@@ -11,8 +11,7 @@ public class ServicesTests
 	// Boots as the player does: the title logs in and loads the save, then the garage opens.
 	static void Garage()
 	{
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
+		World.Boot();
 		Application.LoadLevel("scene_chago");
 	}
 

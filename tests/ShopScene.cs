@@ -28,8 +28,7 @@ public class ShopScene
 	public static ShopScene Load()
 	{
 		var s = new ShopScene { server = Server() };
-		TitleScene.Load();
-		World.Until(() => AppGlobal.self.isCompleteLogin);
+		World.Boot();
 		Application.LoadLevel("scene_chago");
 
 		TitleScene.Add<GBilling>(TitleScene.Make("GBilling"));

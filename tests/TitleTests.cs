@@ -17,8 +17,7 @@ public class TitleTests
 	// The program started again: every object gone (the save folder stays), the title scene loaded anew.
 	static Title Restart()
 	{
-		foreach (var t in Object.FindObjectsOfType<Transform>())
-			if (t && t.parent == null) Object.DestroyImmediate(t.gameObject);
+		World.DestroyAll();
 		return Load();
 	}
 

@@ -11,13 +11,26 @@ public static class World
 	// Destroys every object of the previous test and points the saves at a new empty folder.
 	public static void Fresh()
 	{
-		foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
+		DestroyAll();
 		Application.LoadLevel("scene_title");
 		Resources.UnloadUnusedAssets();
 		Time.timeScale = 1f;
 		var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+	}
+
+	// Every object, those kept across scene loads too, as when the program ends; the save folder stays.
+	public static void DestroyAll()
+	{
+		foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
+			if (t && t.parent == null) UnityEngine.Object.DestroyImmediate(t.gameObject);
+	}
+
+	// The title scene, stepped until its login is done and the save loaded.
+	public static void Boot()
+	{
+		TitleScene.Load();
+		Until(() => AppGlobal.self.isCompleteLogin);
 	}
 
 	public static void Frames(int count, float deltaTime = 0.025f)
