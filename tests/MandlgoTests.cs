@@ -93,7 +93,7 @@ public class MandlgoTests
 		}
 	}
 
-	// The title until its buttons take taps, then the guest button; the mode menu is up once its fade-in is over.
+	// The title until its buttons take taps, then the guest button; the next scene comes while the mode menu still fades in.
 	static void Boot()
 	{
 		World.Fresh();
@@ -102,7 +102,6 @@ public class MandlgoTests
 		World.Until(() => guest.GetComponent<UIButton>().isEnabled);
 		World.Click(guest);
 		World.Until(() => Application.loadedLevelName == "scene_mode");
-		World.Frames(70);
 	}
 
 	static Scene Mandlgo()
@@ -188,6 +187,7 @@ public class MandlgoTests
 		AppGlobal.self.gameObject.SendMessage("OnApplicationFocus", false);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(s.alert.activeSelf);
+		// Given up while the scene still fades in: the scene changes all the same.
 		World.Click(s.giveup);
 		World.Until(() => Application.loadedLevelName == "scene_chago");
 		Assert.Equal(1f, Time.timeScale);

@@ -117,6 +117,40 @@ public class RunTests
 		Assert.Equal(CAMERA_STATUS.STATE_A, run.follow.cameraState);
 	}
 
+	// Three reels turned to the jackpot face (270-360 degrees, as the pit_spin clip leaves them) pay a gem.
+	[Fact]
+	public void ThreeJackpotFacesPayAGem()
+	{
+		var run = Returning();
+		int gems = AppGlobal.self.MyGem;
+		run.Drive(() => run.pitMachine.activeSelf);
+		bool banner = false;
+		run.Drive(() => run.slots.All(r => r.GetComponent<Animation>().clip?.StartsWith("pit_stop") == true),
+			each: () => {
+				foreach (var reel in run.slots) reel.transform.localRotation = Quaternion.Euler(0, 0, 315);
+				if (Time.frameCount % 12 == 0) run.input.SendMessage("OnTap", new TapGesture { Selection = run.pitStop });
+			});
+		Assert.All(run.slots, r => Assert.Equal("pit_stop3", r.GetComponent<Animation>().clip));
+		run.Drive(() => run.main.GameState == RunMainLogic.GAMESTATE.START, each: () => banner |= GameObject.Find("PitJackpot") != null);
+		Assert.True(banner);
+		Assert.Equal(gems + 1, AppGlobal.self.MyGem);
+	}
+
+	// The next piece is handed on two points before a piece's end: a road bending there is still driven to its end.
+	[Fact]
+	public void TheCarDrivesAPiecesLastPointsBeforeTheNext()
+	{
+		RunScene.Boot(returning: true);
+		var run = RunScene.Load();
+		RunScene.Asset("Dalligo/Waypoint/TrackN0Path").transform.GetChild(13).localPosition += new Vector3(3f, 0, 0);
+		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
+		var bend = UnityEngine.Object.FindObjectsOfType<DallatraPathManager>().Where(p => p.name.StartsWith("TrackN0Path"))
+			.OrderBy(p => Vector3.Distance(p.GetPoint(0), run.car.transform.position)).First().GetPoint(13);
+		float nearest = float.MaxValue;
+		run.Drive(() => run.car.transform.position.z > bend.z + 50f, each: () => nearest = Math.Min(nearest, Vector3.Distance(run.car.transform.position, bend)));
+		Assert.True(nearest < 1f, "passed the bend at " + nearest);
+	}
+
 	[Fact]
 	public void J29_EventScoresAndMissionPays()
 	{

@@ -49,6 +49,13 @@ public class ServicesTests
 		var medal = rank.medals.transform.GetChild(0).GetComponent<UISprite>();
 		Assert.Equal("chago_medal_score2", medal.spriteName);
 
+		// A better run, and the board opened again shows the new score, not the one drawn before.
+		World.Click(rank.chagoTab);
+		RunEnds(90000);
+		World.Click(rank.googleTab);
+		World.Frames(3);
+		Assert.Equal("90000", rank.scores[0].text);
+
 		World.Click(rank.achievements);
 		World.Click(rank.leaderboard);
 		Assert.Equal(new List<string> { "achievements", "leaderboard:CgkInMqOi50CEAIQAQ" }, SA_Singleton<GooglePlayManager>.instance.shownUI);

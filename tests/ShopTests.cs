@@ -74,12 +74,17 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void WithTheServerDownTheShopStopsWaitingAndNothingIsBought()
+	public void WithTheServerDownAfterConnectingOrOnConnectingTheShopStopsWaitingAndNothingIsBought()
 	{
 		var s = ShopScene.Load();
-		s.server.Dispose();
 		int gems = AppGlobal.self.MyGem;
 		s.OpenCash();
+		s.server.Dispose();
+		World.Click(s.Buy("gem0"));
+		Assert.True(s.waiting.activeSelf);
+		World.Until(() => !s.waiting.activeSelf);
+
+		TorleTor.Disconnect();
 		World.Click(s.Buy("gem0"));
 		World.Until(() => !s.waiting.activeSelf);
 		World.Frames(5);

@@ -2,9 +2,11 @@
  * Drives its object (the player's or the bot's car) along the waypoints of a DallatraPathManager at
  * the speed its owner sets with ChangeSpeedByOut, from GameStart on. currentPoint is the index of the
  * waypoint being driven to and maxPoint the path's count, so currentPoint reaches maxPoint at the end
- * of the path; the owner hands on the next piece's path (SetPath) two points before that. With no
- * path, both are 0, which asks for a path at once. The car turns smoothly to face where it goes.
+ * of the path; the owner hands on the next piece's path (SetPath) two points before that, and the
+ * points still ahead on the old path are driven first. With no path, both are 0, which asks for a
+ * path at once. The car turns smoothly to face where it goes.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 public class DallatraMove : MonoBehaviour
@@ -23,11 +25,21 @@ public class DallatraMove : MonoBehaviour
 	public float turnSpeed = 10.0f;
 
 	DallatraPathManager path;
+	readonly List<Vector3> pointsAhead = new List<Vector3>();
 	float speed;
 	bool started;
 
 	public void SetPath(DallatraPathManager nextPath)
 	{
+		pointsAhead.Clear();
+		if (moveToPath && path != null)
+		{
+			for (int i = currentPoint; i < maxPoint; i++)
+			{
+				pointsAhead.Add(path.GetPoint(i));
+			}
+		}
+
 		path = nextPath;
 		currentPoint = 0;
 		maxPoint = path != null ? path.Count : 0;
@@ -70,10 +82,11 @@ public class DallatraMove : MonoBehaviour
 		float step = speed * Time.deltaTime;
 		Vector3 heading = Vector3.zero;
 
-		while (step > 0.0f && currentPoint < maxPoint)
+		while (step > 0.0f && (pointsAhead.Count > 0 || currentPoint < maxPoint))
 		{
 			Vector3 position = transform.position;
-			Vector3 delta = path.GetPoint(currentPoint) - position;
+			Vector3 point = pointsAhead.Count > 0 ? pointsAhead[0] : path.GetPoint(currentPoint);
+			Vector3 delta = point - position;
 			float distance = delta.magnitude;
 
 			if (distance > 0.0001f)
@@ -83,9 +96,10 @@ public class DallatraMove : MonoBehaviour
 
 			if (distance <= step)
 			{
-				transform.position = path.GetPoint(currentPoint);
+				transform.position = point;
 				step -= distance;
-				currentPoint++;
+				if (pointsAhead.Count > 0) pointsAhead.RemoveAt(0);
+				else currentPoint++;
 			}
 			else
 			{

@@ -353,11 +353,14 @@ public class GoogleManager : MonoBehaviour
 		GooglePlayManager.instance.ShowLeaderBoardById(LEADERBOARD_ID);
 	}
 
-	// The friends' weekly top 20, answered in OnScoresLoaded.
+	// The friends' weekly top 20, answered in OnScoresLoaded; the window draws no board until then.
 	public void LoadLeaderboardData()
 	{
 		if (IsConnected)
+		{
+			gpLeaderBoard = null;
 			GooglePlayManager.instance.LoadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.WEEK, GPCollectionType.FRIENDS, 20);
+		}
 	}
 
 	void OnScoresLoaded(GooglePlayResult result)

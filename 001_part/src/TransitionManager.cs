@@ -4,7 +4,8 @@
  * and loading text as enableTip / enableLoadingText say, for at least SplashScreenWaitingTime
  * seconds), loads the scene through the engine (Application.LoadLevel) and fades back in FadInTime
  * seconds, all in real time so that a paused game still changes scenes. The fade is the alpha of
- * the fader widget, which covers the screen. A second LoadScene while one is under way is ignored.
+ * the fader widget, which covers the screen. A second LoadScene before the scene is loaded is ignored;
+ * one asked during the fade-in goes ahead, and the older fade stops.
  */
 using System.Collections;
 using UnityEngine;
@@ -25,6 +26,7 @@ public class TransitionManager : MonoBehaviour
 	public GameObject objectLoadingText;
 
 	bool loading;
+	int loadCount;
 
 	void Awake()
 	{
@@ -55,8 +57,9 @@ public class TransitionManager : MonoBehaviour
 	IEnumerator TaskLoadScene(string name, bool showSplash)
 	{
 		loading = true;
+		int load = ++loadCount;
 
-		yield return StartCoroutine(TaskFade(0.0f, 1.0f, FadOutTime));
+		yield return StartCoroutine(TaskFade(0.0f, 1.0f, FadOutTime, load));
 
 		if (showSplash)
 		{
@@ -69,25 +72,25 @@ public class TransitionManager : MonoBehaviour
 		}
 
 		Application.LoadLevel(name);
+		loading = false;
 		// The new scene is in place from the next frame on.
 		yield return null;
 
 		ShowSplash(false);
-		yield return StartCoroutine(TaskFade(1.0f, 0.0f, FadInTime));
-
-		loading = false;
+		yield return StartCoroutine(TaskFade(1.0f, 0.0f, FadInTime, load));
 	}
 
-	IEnumerator TaskFade(float from, float to, float time)
+	IEnumerator TaskFade(float from, float to, float time, int load)
 	{
 		// Real time, so that a paused game (time scale 0) still changes scenes.
 		float start = Time.realtimeSinceStartup;
 		while (Time.realtimeSinceStartup - start < time)
 		{
+			if (load != loadCount) yield break;
 			SetFade(Mathf.Lerp(from, to, (Time.realtimeSinceStartup - start) / time));
 			yield return null;
 		}
-		SetFade(to);
+		if (load == loadCount) SetFade(to);
 	}
 
 	void SetFade(float alpha)

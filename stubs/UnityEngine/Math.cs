@@ -107,8 +107,7 @@ namespace UnityEngine
 		public void ToAngleAxis(out float angle, out Vector3 axis)
 		{
 			var q = Normalized();
-			if (q.w < 0f) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-			angle = 2f * (float)Math.Acos(Math.Min(1f, q.w)) * Mathf.Rad2Deg;
+			angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
 			float s = Mathf.Sqrt(1f - q.w * q.w);
 			axis = s < 1e-4f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
 		}
