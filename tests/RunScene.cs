@@ -19,7 +19,7 @@ public partial class RunScene
 	public DallatraMove move;
 	public SmoothFollow follow;
 	public InputManager input;
-	public GameObject askWindow, buttonControll, askOk, lButton, rButton, boosterButton, startBooster, shieldButton, klaxonButton;
+	public GameObject askWindow, buttonControll, askOk, readyWindow, readyOk, lButton, rButton, boosterButton, startBooster, shieldButton, klaxonButton;
 	public GameObject pauseButton, giveup, continueWindow, continueButton, continueGiveup, resultWindow, pitMachine, pitStop, accel, brake, missionSuccess;
 	public GameObject[] difficulty = new GameObject[4];
 	public GameObject[] slots = new GameObject[3];
@@ -49,6 +49,7 @@ public partial class RunScene
 	{
 		Application.LoadLevel(mode == RunMainLogic.RUSH_MODE.MAXIMUM ? "scene_dalligo_maximum" : mode == RunMainLogic.RUSH_MODE.BATTLE ? "scene_dalligo_battle" : "scene_dalligo");
 		var s = new RunScene();
+		RenderSettings.ambientLight = new Color(0.5f, 0.5f, 0.5f);
 		foreach (var name in new[] { "Main Light", "PitButton Light" }) Add<Light>(Make(name));
 		foreach (var name in new[] { "Lens Light", "Snowfall", "MagneticPoint" }) Make(name);
 
@@ -213,16 +214,18 @@ public partial class RunScene
 			p.prefabRulletEffect = Asset("Dalligo/Effect/RulletEffect");
 		});
 
-		// The first run's question: the controller and, beside it, the difficulty. The ready window's own Ok
-		// (PitinReadyWindowOkButtonLogic) is left out: beside AskControllerOk it would start the run twice.
+		// The first run's question, the controller; a later run's, the difficulty.
 		s.askWindow = Hidden("AskControllerWindow", ui);
 		var selectButton = Make("SelectButton", s.askWindow);
 		var selectSwipe = Make("SelectSwipe", s.askWindow);
 		s.buttonControll = Make("ButtonControll", s.askWindow);
 		Add<ButtonControllButonLogic>(s.buttonControll, b => { b.objectSelectButton = selectButton; b.objectSelectSwipe = selectSwipe; b.objectLButton = s.lButton; b.objectRButton = s.rButton; });
 		Add<SwipeControllButtonLogic>(Make("SwipeControll", s.askWindow), b => { b.objectSelectButton = selectButton; b.objectSelectSwipe = selectSwipe; b.objectLButton = s.lButton; b.objectRButton = s.rButton; });
-		var ready = Make("PitinReadyWindow", s.askWindow);
+		var ready = s.readyWindow = Hidden("PitinReadyWindow", ui);
 		Add<PitinReadyWindowLogic>(ready);
+		s.readyOk = Make("OkButton", ready);
+		Add<UIButton>(s.readyOk);
+		Add<PitinReadyWindowOkButtonLogic>(s.readyOk);
 		var descs = new UILabel[4]; var selects = new GameObject[4]; var alerts = new GameObject[4];
 		for (int i = 0; i < 4; ++i) {
 			s.difficulty[i] = Make("Difficult" + i, ready);

@@ -7,24 +7,28 @@ using Xunit;
 
 public class RunTests
 {
-	// A player's first run: the controller and difficulty question, then the countdown to START.
-	static RunScene FirstRun(int difficulty, Action<AppGlobal> save = null)
+	// A player's first run: the controller question, then the countdown to START.
+	static RunScene FirstRun(Action<AppGlobal> save = null)
 	{
 		RunScene.Boot(returning: false, save);
 		var run = RunScene.Load();
 		World.Frames(2);
 		Assert.True(run.askWindow.activeSelf);
 		World.Click(run.buttonControll);
-		World.Click(run.difficulty[difficulty]);
 		World.Click(run.askOk);
 		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
 		return run;
 	}
 
-	static RunScene Returning(Action<AppGlobal> save = null)
+	// A later run: the ready window, with a difficulty chosen or the saved one, then the countdown.
+	static RunScene Returning(Action<AppGlobal> save = null, int difficulty = -1)
 	{
 		RunScene.Boot(returning: true, save);
 		var run = RunScene.Load();
+		World.Frames(2);
+		Assert.True(run.readyWindow.activeSelf);
+		if (difficulty >= 0) World.Click(run.difficulty[difficulty]);
+		World.Click(run.readyOk);
 		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
 		return run;
 	}
@@ -32,8 +36,9 @@ public class RunTests
 	[Fact]
 	public void J25_PitinRunReachesStart()
 	{
-		var run = FirstRun(0);
+		var run = FirstRun();
 		Assert.False(run.askWindow.activeSelf);
+		Assert.False(run.readyWindow.activeSelf);
 		Assert.Equal(1, AppGlobal.self.controllerType);
 		Assert.True(run.lButton.activeSelf && run.rButton.activeSelf);
 		Assert.Same(run.car.controller, run.car.realCar.transform.parent);
@@ -67,7 +72,7 @@ public class RunTests
 	[Fact]
 	public void J27_BoosterShieldAndHorn()
 	{
-		var run = FirstRun(1, a => { a.myCar[0].grade = 2; a.MyShield = 1; a.MissionNumber = 6; });
+		var run = Returning(a => { a.myCar[0].grade = 2; a.MyShield = 1; a.MissionNumber = 6; }, difficulty: 1);
 		Assert.Equal(3, run.main.runLevel);
 
 		World.Click(run.startBooster);
@@ -99,8 +104,10 @@ public class RunTests
 	[Fact]
 	public void J28_PitStopRechargesAndRaisesTheLevel()
 	{
-		var run = Returning();
+		// The first run with the controller question, past the tutorial: the pit darkens all the same.
+		var run = FirstRun(a => a.TutorialStep = 6);
 		run.Drive(() => run.pitMachine.activeSelf, new[] { "Tire", "Motor", "Battery" });
+		Assert.True(RenderSettings.ambientLight.r < 0.1f);
 		Assert.Equal(RunMainLogic.GAMESTATE.PITIN, run.main.GameState);
 		Assert.Equal(0, run.Lane);
 		Assert.Equal(CAMERA_STATUS.STATE_D, run.follow.cameraState);
@@ -115,6 +122,7 @@ public class RunTests
 		Assert.Equal(1f, run.tire.value, 1);
 		Assert.Equal(Math.Min(1f, battery + 0.3f), run.battery.value, 1);
 		Assert.Equal(CAMERA_STATUS.STATE_A, run.follow.cameraState);
+		run.Drive(() => RenderSettings.ambientLight.r > 0.4f);
 	}
 
 	// Three reels turned to the jackpot face (270-360 degrees, as the pit_spin clip leaves them) pay a gem.
@@ -143,6 +151,8 @@ public class RunTests
 		RunScene.Boot(returning: true);
 		var run = RunScene.Load();
 		RunScene.Asset("Dalligo/Waypoint/TrackN0Path").transform.GetChild(13).localPosition += new Vector3(3f, 0, 0);
+		World.Frames(2);
+		World.Click(run.readyOk);
 		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
 		var bend = UnityEngine.Object.FindObjectsOfType<DallatraPathManager>().Where(p => p.name.StartsWith("TrackN0Path"))
 			.OrderBy(p => Vector3.Distance(p.GetPoint(0), run.car.transform.position)).First().GetPoint(13);
@@ -170,7 +180,7 @@ public class RunTests
 	[Fact]
 	public void J30_BatteryOutContinueGiveUpAndResult()
 	{
-		var run = FirstRun(1, a => { a.myCar[0].grade = 2; a.MyGem = 1; a.MyCoin = 100; });
+		var run = Returning(a => { a.myCar[0].grade = 2; a.MyGem = 1; a.MyCoin = 100; }, difficulty: 1);
 		float shaken = 0;
 		run.Drive(() => run.continueWindow.activeSelf, each: () => shaken = Math.Max(shaken, run.shake.transform.localPosition.magnitude));
 		Assert.Equal(RunMainLogic.GAMESTATE.CONTINUE, run.main.GameState);
@@ -229,21 +239,23 @@ public class RunTests
 		Assert.Equal(mount.transform.position, follow.transform.position);
 	}
 
-	// A difficulty needs a car of twice its grade; level and multiplier follow it, the multiplier capped at x32.
+	// A later run starts at the saved difficulty; another needs a car of twice its grade, and level and
+	// multiplier follow it, the multiplier capped at x32.
 	[Fact]
-	public void DifficultyNeedsACarOfTwiceItsGrade()
+	public void DifficultyIsSavedAndNeedsACarOfTwiceItsGrade()
 	{
-		RunScene.Boot(returning: false, a => a.myCar[1].grade = 4);
+		RunScene.Boot(returning: true, a => { a.myCar[1].grade = 4; PlayerPrefs.SetInt("Pitin Difficult", 1); });
 		var run = RunScene.Load();
 		World.Frames(2);
+		Assert.Equal((3, 4, 3), (run.main.runLevel, run.main.scoreMultiple, run.track.trackLevel));
 		World.Click(run.difficulty[3]);
-		Assert.Equal(1f, run.askWindow.transform.Find("PitinReadyWindow/Alert3").GetComponent<UILabel>().alpha);
-		Assert.Equal(1, run.main.runLevel);
+		Assert.Equal(1f, run.readyWindow.transform.Find("Alert3").GetComponent<UILabel>().alpha);
+		Assert.Equal(3, run.main.runLevel);
 		World.Click(run.difficulty[2]);
-		Assert.Equal(0f, run.askWindow.transform.Find("PitinReadyWindow/Alert3").GetComponent<UILabel>().alpha);
-		Assert.Equal(5, run.main.runLevel);
-		Assert.Equal(16, run.main.scoreMultiple);
-		Assert.Equal(6, run.track.trackLevel);
+		Assert.Equal(0f, run.readyWindow.transform.Find("Alert3").GetComponent<UILabel>().alpha);
+		World.Click(run.readyOk);
+		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
+		Assert.Equal((5, 16, 6), (run.main.runLevel, run.main.scoreMultiple, run.track.trackLevel));
 		Assert.Equal(2, PlayerPrefs.GetInt("Pitin Difficult"));
 	}
 

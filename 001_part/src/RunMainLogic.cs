@@ -116,12 +116,15 @@ public class RunMainLogic : MonoBehaviour {
 		switch(mode) {
 		case RUSH_MODE.PITIN:
 			int ask = PlayerPrefs.GetInt("PlayAskController", 0);
-			// The first PITIN run only shows the controller prompt and stores the flag; the
-			// countdown then has to be started through StartByManual.
+			// The first PITIN run only shows the controller prompt and stores the flag, a later one
+			// the ready window with the difficulty; the countdown then has to be started through
+			// StartByManual.
 			if(ask == 0) {
 				objectAskController.SetActive(true);
 				PlayerPrefs.SetInt("PlayAskController", 1);
-				return;
+			}
+			else {
+				objectPintinReadyWindow.SetActive(true);
 			}
 
 			// The lighting colours are only captured in PITIN mode, so the pit fades in other
@@ -129,7 +132,6 @@ public class RunMainLogic : MonoBehaviour {
 			originalColor = RenderSettings.ambientLight;
 			pitinColor = new Color(0.02f, 0.02f, 0.02f);
 			tunnelOutColor = new Color(1, 1, 1);
-			StartCoroutine("TaskSlowStart");
 			break;
 		}
 	}
