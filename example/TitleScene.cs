@@ -23,6 +23,14 @@ public static class TitleScene
 		return c;
 	}
 
+	// A button: NGUI's UIButton and the game's script that takes its tap.
+	static GameObject Button<T>(GameObject go, Action<T> inspector = null) where T : Component
+	{
+		Add<UIButton>(go);
+		Add<T>(go, inspector);
+		return go;
+	}
+
 	public static GameObject Hidden(string name, GameObject parent = null)
 	{
 		var go = Make(name, parent);
@@ -66,14 +74,19 @@ public static class TitleScene
 			s.sliderStatusBar = Add<UISlider>(Make("StatusSlider", statusWindow));
 		});
 
+		// The exit window's OK and cancel, the Google sign-in offered again after a refusal and the save reset
+		// (shown: nothing in the game shows it).
+		var exit = Hidden("ExitWindow", ui);
+		Button<ChagoExitOk>(Make("Ok", exit));
+		Button<ChagoExitCancel>(Make("Cancel", exit), c => c.objectExitPanel = exit);
 		var main = Make("main");
 		Add<Animation>(main);
 		return Add<Title>(main, t => {
 			t.statusLogic = status;
-			t.objectExit = Hidden("ExitWindow", ui);
+			t.objectExit = exit;
 			t.objectWaitLabel = Hidden("WaitLabel", ui);
-			t.objectGoogleReset = Hidden("GoogleReset", ui);
-			t.objectGoogleLogin = Hidden("GoogleLogin", ui);
+			t.objectGoogleReset = Button<GoogleDataResetLogic>(Make("GoogleReset", ui));
+			t.objectGoogleLogin = Button<TitleGoogleLoginButtonLogic>(Hidden("GoogleLogin", ui));
 			t.objectWating = waiting;
 			t.objectUpdate = Hidden("UpdateWindow", ui);
 			t.objectCheckVersion = Hidden("CheckVersion", ui);

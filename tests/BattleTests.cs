@@ -101,14 +101,20 @@ public class BattleTests
 		Assert.Equal("car00(Clone)", run.stands[1].transform.GetChild(0).name);
 	}
 
-	// Without a gem the challenge draws nothing; the result pays by the score's tier, from the top down.
+	// Without a gem the challenge draws nothing and offers the store (unpaid); the result pays by the score's
+	// tier, from the top down.
 	[Fact]
 	public void MaximumNeedsAGemAndPaysByScoreTier()
 	{
+		using var server = ShopScene.Server();
 		RunScene.Boot(returning: true, a => { a.MyGem = 0; a.MyCoin = 0; });
 		var run = RunScene.Load(RunMainLogic.RUSH_MODE.MAXIMUM);
 		World.Frames(2);
+		var answer = ShopScene.StoreAnswer();
 		World.Click(run.challenge);
+		World.Until(() => answer() != null);
+		Assert.Equal(("gem0", false), (answer().purchase.SKU, answer().isSuccess));
+		Assert.Equal(0, AppGlobal.self.MyGem);
 		Assert.True(run.challenge.GetComponent<UIButton>().isEnabled);
 		Assert.Null(run.car.realCar);
 		Assert.DoesNotContain(run.grades, g => g.activeSelf);

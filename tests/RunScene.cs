@@ -20,7 +20,7 @@ public partial class RunScene
 	public SmoothFollow follow;
 	public InputManager input;
 	public GameObject askWindow, buttonControll, askOk, lButton, rButton, boosterButton, startBooster, shieldButton, klaxonButton;
-	public GameObject pauseButton, giveup, continueWindow, continueButton, continueGiveup, resultWindow, pitMachine, pitStop, accel, brake, missionSuccess;
+	public GameObject pauseButton, giveup, home, continueWindow, continueButton, continueGiveup, resultWindow, pitMachine, pitStop, accel, brake, missionSuccess;
 	public GameObject[] difficulty = new GameObject[4];
 	public GameObject[] slots = new GameObject[3];
 	public UISlider battery, tire, booster;
@@ -51,6 +51,7 @@ public partial class RunScene
 		var s = new RunScene();
 		foreach (var name in new[] { "Main Light", "PitButton Light" }) Add<Light>(Make(name));
 		foreach (var name in new[] { "Lens Light", "Snowfall", "MagneticPoint" }) Make(name);
+		Add<GBilling>(Make("GBilling")); // the scene's own store client: the title's is not kept across loads
 
 		// The car: the lanes are pivots 0.9 apart; the model and the ray ahead ride on the controller, which
 		// changes pivot; the camera's mount (shaken by its parent) and aim ride with the car.
@@ -167,7 +168,8 @@ public partial class RunScene
 		Add<PauseButtonLogic>(s.pauseButton, b => b.menuWindow = menu);
 		Add<DalligoResumeButtonLogic>(Make("ResumeButton", menu), b => b.pauseButton = s.pauseButton);
 		s.giveup = Make("GiveupButton", menu);
-		var home = Make("HomeButton", menu);
+		s.home = Make("HomeButton", menu);
+		Add<UIButton>(s.home);
 		s.continueWindow = Hidden("ContinuePlayWindow", ui);
 		var continueLogic = Add<ContinuePlayWindowLogic>(s.continueWindow, w => {
 			w.objectMyGem = Label("MyGem", s.continueWindow).gameObject;
@@ -293,7 +295,7 @@ public partial class RunScene
 			m.prefabCount = Asset("Dalligo/Effect/Count", go => { Add<Animation>(go); go.transform.localPosition = new Vector3(0, 2f, 5f); });
 		});
 		Add<DalligoGiveupButtonLogic>(s.giveup, b => { b.mainLogic = s.main; b.parentWindow = menu; });
-		Add<MenuHomeButtonLogic>(home, b => b.alertWindow = Hidden("Alert", ui));
+		Add<MenuHomeButtonLogic>(s.home, b => b.alertWindow = Hidden("Alert", ui));
 		s.input = Add<InputManager>(Make("InputManager"), i => {
 			i.carLogic = s.car; i.boosterButton = s.boosterButton; i.pauseButton = s.pauseButton; i.pitMachine = s.pitMachine;
 			i.shieldButton = s.shieldButton; i.klaxonButton = s.klaxonButton; i.UICamera = Add<Camera>(Make("UICamera", ui));

@@ -30,7 +30,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void J25_PitinRunReachesStart()
+	public void J25_PitinRunReachesStartAndThePauseMenuGoesHome()
 	{
 		var run = FirstRun(0);
 		Assert.False(run.askWindow.activeSelf);
@@ -39,6 +39,10 @@ public class RunTests
 		Assert.Same(run.car.controller, run.car.realCar.transform.parent);
 		Assert.Equal(2, run.track.transform.childCount);
 		Assert.Equal(1, run.main.runLevel);
+
+		World.Click(run.pauseButton);
+		World.Click(run.home);
+		World.Until(() => Application.loadedLevelName == "scene_chago");
 	}
 
 	[Fact]
@@ -136,6 +140,7 @@ public class RunTests
 	[Fact]
 	public void J30_BatteryOutContinueGiveUpAndResult()
 	{
+		using var server = ShopScene.Server();
 		var run = FirstRun(1, a => { a.myCar[0].grade = 2; a.MyGem = 1; a.MyCoin = 100; });
 		float shaken = 0;
 		run.Drive(() => run.continueWindow.activeSelf, each: () => shaken = Math.Max(shaken, run.shake.transform.localPosition.magnitude));
@@ -155,6 +160,12 @@ public class RunTests
 		World.Click(run.giveup);
 		run.Drive(() => run.continueWindow.activeSelf);
 		Assert.Equal("2", run.continueWindow.transform.Find("CostGem").GetComponent<UILabel>().text);
+		var answer = ShopScene.StoreAnswer();
+		World.Click(run.continueButton);
+		World.Until(() => answer() != null);
+		Assert.Equal(("gem0", false), (answer().purchase.SKU, answer().isSuccess));
+		Assert.Equal(0, AppGlobal.self.MyGem);
+		Assert.True(run.continueWindow.activeSelf);
 		int coins = AppGlobal.self.resultCoin;
 		World.Click(run.continueGiveup);
 		Assert.True(run.resultWindow.activeSelf);

@@ -82,6 +82,14 @@ public class ShopScene
 		World.Until(() => !waiting.activeSelf);
 	}
 
+	// The store's answer to the game's next purchase, once it has come.
+	public static Func<BillingResult> StoreAnswer()
+	{
+		BillingResult answer = null;
+		AndroidInAppPurchaseManager.ActionProductPurchased += result => answer = result;
+		return () => answer;
+	}
+
 	// The test plays Google Play: the purchase the game starts is paid and owned until consumed.
 	public void StorePays(string orderId)
 	{

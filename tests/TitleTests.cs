@@ -59,7 +59,7 @@ public class TitleTests
 		Assert.Equal(TITLE_STATUS.FAILED, AppGlobal.self.CurTitleStatus);
 		Assert.True(title.objectGoogleLogin.activeSelf);
 
-		Add<TitleGoogleLoginButtonLogic>(title.objectGoogleLogin).SendMessage("OnClick");
+		World.Click(title.objectGoogleLogin);
 		Assert.False(title.objectGoogleLogin.activeSelf);
 		World.Until(() => AppGlobal.self.CurTitleStatus == TITLE_STATUS.FINISH);
 	}
@@ -113,10 +113,10 @@ public class TitleTests
 	public void J4_GoogleDataResetDeletesTheStoredSave()
 	{
 		World.Fresh();
-		Boot(Load());
+		var title = Boot(Load());
 		AppGlobal.self.MyCoin = 500;
 		World.Frames(2);
-		World.Click(Add<GoogleDataResetLogic>(Make("GoogleReset")).gameObject);
+		World.Click(title.objectGoogleReset);
 		World.Frames(2);
 		Boot(Restart());
 		Assert.Equal(0, AppGlobal.self.MyCoin);
@@ -145,10 +145,12 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void J5_EscapeAfterLoginTogglesTheExitWindow()
+	public void J5_EscapeAfterLoginTogglesTheExitWindowWhoseOkQuits()
 	{
 		World.Fresh();
 		var title = Boot(Load());
+		var probe = Add<QuitProbe>(Make("Probe"));
+		var ok = title.objectExit.transform.Find("Ok").gameObject;
 		Application.Step(0.025f, KeyCode.Escape);
 		Assert.False(title.objectExit.activeSelf);
 
@@ -157,6 +159,14 @@ public class TitleTests
 		Assert.True(title.objectExit.activeSelf);
 		Application.Step(0.025f, KeyCode.Escape);
 		Assert.False(title.objectExit.activeSelf);
+		Application.Step(0.025f, KeyCode.Escape);
+		World.Click(title.objectExit.transform.Find("Cancel").gameObject);
+		Assert.False(title.objectExit.activeSelf);
+
+		Application.Step(0.025f, KeyCode.Escape);
+		World.Click(ok);
+		Assert.True(probe.quit);
+		Assert.False(ok.GetComponent<UIButton>().isEnabled);
 	}
 
 	[Fact]
@@ -168,10 +178,6 @@ public class TitleTests
 		var window = Hidden("EnchantWindow");
 		Add<EnchantExit>(Make("EnchantExit", window), e => e.objectEnchantWindow = window);
 		var cancel = Add<ChagoExitCancel>(Make("Cancel", exit), c => c.objectExitPanel = exit);
-		var ok = Make("Ok", exit);
-		Add<UIButton>(ok);
-		Add<ChagoExitOk>(ok);
-		var probe = Add<QuitProbe>(Make("Probe"));
 		window.SetActive(true);
 
 		Application.Step(0.025f, KeyCode.Escape);
@@ -184,11 +190,6 @@ public class TitleTests
 		Application.Step(0.025f, KeyCode.Escape);
 		Application.Step(0.025f, KeyCode.Escape);
 		Assert.False(exit.activeSelf);
-
-		Application.Step(0.025f, KeyCode.Escape);
-		World.Click(ok);
-		Assert.True(probe.quit);
-		Assert.False(ok.GetComponent<UIButton>().isEnabled);
 	}
 
 	[Fact]

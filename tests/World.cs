@@ -45,5 +45,11 @@ public static class World
 		Assert.True(condition(), "condition not reached in " + limit + " frames");
 	}
 
-	public static void Click(GameObject go) { go.SendMessage("OnClick"); }
+	// As NGUI: a tap reaches only an active object whose button, where it has one, is enabled.
+	public static void Click(GameObject go)
+	{
+		var button = go.GetComponent<UIButton>();
+		var image = go.GetComponent<UIImageButton>();
+		if (go.activeInHierarchy && (!button || button.isEnabled) && (!image || image.isEnabled)) go.SendMessage("OnClick");
+	}
 }
