@@ -28,7 +28,7 @@ public static class ObveniaHash
 	public static void PayLoad(string sku)
 	{
 		Hashtable table = new Hashtable();
-		table.Add("sku", sku ?? string.Empty);
+		table.Add("sku", sku);
 
 		Send("PayLoad", table);
 	}
@@ -36,9 +36,9 @@ public static class ObveniaHash
 	public static void ReceiptSignature(string sku, string orderId, string payload)
 	{
 		Hashtable table = new Hashtable();
-		table.Add("sku", sku ?? string.Empty);
-		table.Add("orderId", orderId ?? string.Empty);
-		table.Add("payload", payload ?? string.Empty);
+		table.Add("sku", sku);
+		table.Add("orderId", orderId);
+		table.Add("payload", payload);
 
 		Send("ReceiptSignature", table);
 	}
@@ -46,12 +46,12 @@ public static class ObveniaHash
 	public static void GoodsOrder(string sku, string orderId, string payload, string name, string address, string phone)
 	{
 		Hashtable table = new Hashtable();
-		table.Add("sku", sku ?? string.Empty);
-		table.Add("orderId", orderId ?? string.Empty);
-		table.Add("payload", payload ?? string.Empty);
-		table.Add("name", name ?? string.Empty);
-		table.Add("address", address ?? string.Empty);
-		table.Add("phone", phone ?? string.Empty);
+		table.Add("sku", sku);
+		table.Add("orderId", orderId);
+		table.Add("payload", payload);
+		table.Add("name", name);
+		table.Add("address", address);
+		table.Add("phone", phone);
 
 		Send("GoodsOrder", table);
 	}

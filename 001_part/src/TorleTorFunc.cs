@@ -2,7 +2,7 @@
  * TorleTor's helpers. The field encoding that TorleTor puts on the values it posts: the text's UTF-8
  * bytes XOR the four key bytes of EncodeBit in turn (byte i with EncodeBit[i % 4]), written as Base64;
  * the server undoes it with the same key (TorleTor.Connect sets 157, 50, 115, 211 while the key is
- * still all zero). A null text is encoded as the empty text.
+ * still all zero).
  */
 using System;
 using System.Text;
@@ -22,7 +22,7 @@ public static class TorleTorFunc
 
 	public static string encode(string text)
 	{
-		byte[] bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+		byte[] bytes = Encoding.UTF8.GetBytes(text);
 		for (int i = 0; i < bytes.Length; i++)
 		{
 			bytes[i] ^= EncodeBit[i % 4];

@@ -75,7 +75,7 @@ public class TorleTorHTTP : MonoBehaviour
 		}
 
 		List<TorleTorParameter> packets = new List<TorleTorParameter>();
-		foreach (string line in (www.text ?? string.Empty).Split('\n'))
+		foreach (string line in www.text.Split('\n'))
 		{
 			string packet = line.Trim();
 			if (packet.Length == 0) continue;

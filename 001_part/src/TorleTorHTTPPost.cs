@@ -12,9 +12,7 @@ public class TorleTorHTTPPost
 
 	public void Register(string key, string value)
 	{
-		if (key == null) return;
-
-		fields.Add(new KeyValuePair<string, string>(key, value ?? string.Empty));
+		fields.Add(new KeyValuePair<string, string>(key, value));
 	}
 
 	/// <summary>
