@@ -69,7 +69,10 @@ public class ContinuePlayWindowLogic : MonoBehaviour {
 			// Without enough gems, a purchase is offered and the window stays open with its timer
 			// still running.
 			if(GBilling.self)
-				{ GBilling.self.sku = "gem0"; ObveniaHash.PayLoad(GBilling.self.sku); }
+			{
+				GBilling.self.sku = "gem0";
+				ObveniaHash.PayLoad(GBilling.self.sku);
+			}
 		}
 	}
 }

@@ -53,7 +53,8 @@ public class MaximumChallengeButtonLogic : MonoBehaviour
 		{
 			if(GBilling.self)
 			{
-				GBilling.self.sku = "gem0"; ObveniaHash.PayLoad(GBilling.self.sku);
+				GBilling.self.sku = "gem0";
+				ObveniaHash.PayLoad(GBilling.self.sku);
 			}
 			
 			return;
