@@ -9,8 +9,8 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
 	class BoardRow
 	{
-		public string playerId, name, weekKey, dayKey;
-		public long allTime, week, today;
+		public string playerId, name, weekKey;
+		public long week;
 	}
 
 	public static event Action<GooglePlayResult> ActionScoresListLoaded;
@@ -150,11 +150,8 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 				rows.Add(row);
 			}
 			row.name = me.name;
-			row.allTime = Math.Max(row.allTime, score);
 			row.week = row.weekKey == WeekKey ? Math.Max(row.week, score) : score;
 			row.weekKey = WeekKey;
-			row.today = row.dayKey == DayKey ? Math.Max(row.today, score) : score;
-			row.dayKey = DayKey;
 			WriteBoard(leaderboardId, rows);
 		});
 	}
@@ -167,9 +164,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 			{
 				List<BoardRow> rows = ReadBoard(leaderboardId);
 				GPLeaderBoard board = new GPLeaderBoard();
-				board.SetScores(GPBoardTimeSpan.ALL_TIME, Ranked(rows, GPBoardTimeSpan.ALL_TIME, maxResults));
-				board.SetScores(GPBoardTimeSpan.WEEK, Ranked(rows, GPBoardTimeSpan.WEEK, maxResults));
-				board.SetScores(GPBoardTimeSpan.TODAY, Ranked(rows, GPBoardTimeSpan.TODAY, maxResults));
+				board.week = Ranked(rows, maxResults);
 				leaderboards[leaderboardId] = board;
 			}
 			if (ActionScoresListLoaded != null)
@@ -183,26 +178,21 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		return leaderboards.TryGetValue(leaderboardId, out board) ? board : null;
 	}
 
-	List<GPScore> Ranked(List<BoardRow> rows, GPBoardTimeSpan span, int maxResults)
+	// The week's scores (the game asks for no other board).
+	List<GPScore> Ranked(List<BoardRow> rows, int maxResults)
 	{
 		List<GPScore> scores = new List<GPScore>();
 		foreach (BoardRow r in rows)
 		{
 			Template(r.playerId, r.name);
-			if (span == GPBoardTimeSpan.ALL_TIME)
-				scores.Add(new GPScore(r.allTime, r.playerId));
-			else if (span == GPBoardTimeSpan.WEEK && r.weekKey == WeekKey)
+			if (r.weekKey == WeekKey)
 				scores.Add(new GPScore(r.week, r.playerId));
-			else if (span == GPBoardTimeSpan.TODAY && r.dayKey == DayKey)
-				scores.Add(new GPScore(r.today, r.playerId));
 		}
 		scores.Sort((a, b) => b.score.CompareTo(a.score));
 		if (scores.Count > maxResults)
 			scores.RemoveRange(maxResults, scores.Count - maxResults);
 		return scores;
 	}
-
-	static string DayKey { get { return DateTime.UtcNow.ToString("yyyyMMdd"); } }
 
 	static string WeekKey { get { return DateTime.UtcNow.Date.AddDays(-(int)DateTime.UtcNow.DayOfWeek).ToString("yyyyMMdd"); } }
 
@@ -211,7 +201,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), GooglePlayStorage.FileName(leaderboardId) + ".txt");
 	}
 
-	// One line per player: id, name, all-time best, week best, week, today's best, day.
+	// One line per player: id, name, week best, week.
 	static List<BoardRow> ReadBoard(string leaderboardId)
 	{
 		List<BoardRow> rows = new List<BoardRow>();
@@ -221,16 +211,13 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		foreach (string line in File.ReadAllLines(path))
 		{
 			string[] f = line.Split('\t');
-			if (f.Length != 7)
+			if (f.Length != 4)
 				continue;
 			BoardRow r = new BoardRow();
 			r.playerId = f[0];
 			r.name = f[1];
-			r.allTime = long.Parse(f[2]);
-			r.week = long.Parse(f[3]);
-			r.weekKey = f[4];
-			r.today = long.Parse(f[5]);
-			r.dayKey = f[6];
+			r.week = long.Parse(f[2]);
+			r.weekKey = f[3];
 			rows.Add(r);
 		}
 		return rows;
@@ -240,7 +227,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	{
 		List<string> lines = new List<string>();
 		foreach (BoardRow r in rows)
-			lines.Add(string.Join("\t", r.playerId, r.name, r.allTime, r.week, r.weekKey, r.today, r.dayKey));
+			lines.Add(string.Join("\t", r.playerId, r.name, r.week, r.weekKey));
 		File.WriteAllLines(BoardPath(leaderboardId), lines);
 	}
 

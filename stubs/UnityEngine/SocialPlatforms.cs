@@ -2,5 +2,4 @@
 // RunMainLogic names; nothing in it is called.
 namespace UnityEngine.SocialPlatforms
 {
-	public enum TimeScope { Today, Week, AllTime }
 }
