@@ -86,8 +86,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 1280; } }
-		public static int height { get { return 720; } }
+		public static int width { get { return 720; } }
+		public static int height { get { return 1280; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
