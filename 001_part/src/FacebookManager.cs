@@ -62,7 +62,7 @@ public class FacebookManager : MonoBehaviour
 	{
 		if (!loginPending || !IsAuthorized)
 			return;
-		if (AppGlobal.self != null && !AppGlobal.self.isCompleteLogin)
+		if (!AppGlobal.self.isCompleteLogin)
 			return;
 		loginPending = false;
 		DelegateLogin login = delegateLogin;
@@ -122,17 +122,12 @@ public class FacebookManager : MonoBehaviour
 
 	public void ShareScreenShot(string message)
 	{
-		if (!IsAuthorized)
-			return;
-		if (screenShot == null)
-			MakeScreenShot();
 		SA_Singleton<SPFacebookGame>.instance.PostImage(message, screenShot);
 	}
 
 	public void UpdateUserScore(int score)
 	{
-		if (IsAuthorized)
-			SA_Singleton<SPFacebookGame>.instance.SubmitScore(score);
+		SA_Singleton<SPFacebookGame>.instance.SubmitScore(score);
 	}
 
 	private void OnInitCompleted()

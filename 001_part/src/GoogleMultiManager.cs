@@ -12,7 +12,7 @@ public class GoogleMultiManager : MonoBehaviour
 {
 	public static GoogleMultiManager self;
 
-	// The find-match/invite window, closed when the match starts (optional).
+	// The find-match/invite window, closed when the match starts.
 	public GameObject objectMultiWindow;
 
 	private int[] carIndex = new int[2];
@@ -38,7 +38,7 @@ public class GoogleMultiManager : MonoBehaviour
 
 	void Update()
 	{
-		if (!isPlaying || isFinalSent || !RunMainLogic.self)
+		if (!isPlaying || isFinalSent)
 			return;
 		// The score still grows while the car slows down (PREOVER); it is final once the race is over.
 		if (RunMainLogic.self.GameState == RunMainLogic.GAMESTATE.RESET)
@@ -60,12 +60,8 @@ public class GoogleMultiManager : MonoBehaviour
 		Begin();
 		Send("car:" + carIndex[0] + ":" + carGrade[0], GP_RTM_PackageType.RELIABLE);
 
-		if (objectMultiWindow)
-			objectMultiWindow.SetActive(false);
-
-		GameObject stop = GameObject.Find("StopWatch");
-		if (stop)
-			stop.GetComponent<DalligoBattleStopWatchLogic>().SetStart();
+		objectMultiWindow.SetActive(false);
+		GameObject.Find("StopWatch").GetComponent<DalligoBattleStopWatchLogic>().SetStart();
 	}
 
 	// A race without a room; TestStart starts the stopwatch itself.
@@ -83,8 +79,7 @@ public class GoogleMultiManager : MonoBehaviour
 		carIndex[1] = carGrade[1] = 0;
 		score[0] = score[1] = 0;
 
-		if (RunMainLogic.self)
-			RunMainLogic.self.StartByManual();
+		RunMainLogic.self.StartByManual();
 	}
 
 	public void LeaveRoom()
@@ -107,15 +102,14 @@ public class GoogleMultiManager : MonoBehaviour
 	void OnDataReceived(GP_RTM_Network_Package package)
 	{
 		string[] parts = Encoding.UTF8.GetString(package.buffer).Split(':');
-		int value;
-		if (parts[0] == "car" && parts.Length == 3 && int.TryParse(parts[1], out value))
+		if (parts[0] == "car")
 		{
-			carIndex[1] = value;
-			int.TryParse(parts[2], out carGrade[1]);
+			carIndex[1] = int.Parse(parts[1]);
+			carGrade[1] = int.Parse(parts[2]);
 		}
-		else if (parts[0] == "score" && parts.Length == 2 && int.TryParse(parts[1], out value))
+		else
 		{
-			score[1] = value;
+			score[1] = int.Parse(parts[1]);
 		}
 	}
 

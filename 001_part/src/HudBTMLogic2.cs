@@ -14,8 +14,6 @@ public class HudBTMLogic2 : MonoBehaviour
 
 	public void Add(Transform anchor)
 	{
-		if (hudObject == null || anchor == null) return;
-
 		StopCoroutine("TaskShow");
 		StartCoroutine("TaskShow", anchor.position);
 	}

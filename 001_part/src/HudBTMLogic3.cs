@@ -11,8 +11,6 @@ public class HudBTMLogic3 : MonoBehaviour
 
 	public void Add(Transform from)
 	{
-		if (from == null) return;
-
 		GameObject copy = Instantiate(from.gameObject, from.position, from.rotation) as GameObject;
 		copy.transform.parent = transform.parent;
 		copy.transform.position = from.position;
@@ -23,7 +21,7 @@ public class HudBTMLogic3 : MonoBehaviour
 	IEnumerator TaskFly(Transform copy, Vector3 start, Vector3 scale)
 	{
 		float elapsed = 0.0f;
-		while (elapsed < flyTime && copy != null)
+		while (elapsed < flyTime)
 		{
 			float rate = elapsed / flyTime;
 			copy.position = Vector3.Lerp(start, transform.position, rate);
@@ -32,9 +30,6 @@ public class HudBTMLogic3 : MonoBehaviour
 			yield return null;
 		}
 
-		if (copy != null)
-		{
-			Destroy(copy.gameObject);
-		}
+		Destroy(copy.gameObject);
 	}
 }

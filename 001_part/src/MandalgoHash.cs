@@ -32,14 +32,10 @@ public static class MandalgoHash
 
 		foreach (ChagoShopBuyButtonLogic item in shop.GetComponentsInChildren<ChagoShopBuyButtonLogic>(true))
 		{
-			if (!item.isCoin && !item.isGem) continue;
-
 			string count = col.Get((item.isCoin ? "coin" : "gem") + item.index.ToString());
-			UIButton button = item.GetComponent<UIButton>();
-			int stock;
-			if (count != null && button != null && int.TryParse(count, out stock))
+			if (count != null)
 			{
-				button.isEnabled = stock > 0;
+				item.GetComponent<UIButton>().isEnabled = int.Parse(count) > 0;
 			}
 		}
 		return true;

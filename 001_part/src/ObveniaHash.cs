@@ -120,7 +120,6 @@ public static class ObveniaHash
 		TorleTor.onConnect += OnConnect;
 		TorleTor.onConnectFailed += OnConnectFailed;
 		TorleTor.onFailed += OnFailed;
-		TorleTor.onProtocolError += OnProtocolError;
 	}
 
 	static void OnConnect(TorleTorParameter col)
@@ -148,23 +147,12 @@ public static class ObveniaHash
 		CloseWaiting();
 	}
 
-	static void OnProtocolError(WWW www)
-	{
-		// An answer to the connection itself that can't be read leaves the waiting requests unsent.
-		if (connecting && !TorleTor.IsConnect())
-		{
-			OnConnectFailed();
-			return;
-		}
-		CloseWaiting();
-	}
-
 	static bool OnReceive(string compile, TorleTorParameter col)
 	{
 		if (TorleTorFunc.IsEquals(compile, "PayLoad"))
 		{
 			// The purchase is made for the sku the shop set on GBilling, with the server's payload.
-			if (GBilling.self != null && GPaymnetManager.isInited && !TorleTorFunc.IsBlank(col.Get("payload")))
+			if (GBilling.self != null && GPaymnetManager.isInited)
 			{
 				GBilling.self.Purchase(col.Get("payload"));
 			}

@@ -27,7 +27,7 @@ public class ShakeCamera : MonoBehaviour
 	{
 		if (!shaking) return;
 
-		if (intensity > 0.0f && decay > 0.0f)
+		if (intensity > 0.0f)
 		{
 			transform.localPosition = origin + new Vector3(Random.Range(-intensity, intensity), Random.Range(-intensity, intensity), Random.Range(-intensity, intensity));
 			intensity -= decay;

@@ -15,7 +15,6 @@ public class TorleTorEventListener
 
 	public bool onReceive(string compile, TorleTorParameter col)
 	{
-		if (handler == null) return false;
 		return handler(compile, col);
 	}
 }

@@ -41,16 +41,11 @@ public static class TorleTorFunc
 	}
 
 	/// <summary>
-	/// The linkage by its name as the server writes it (any case); NOTHING for a blank or unknown name.
+	/// The linkage by its name as the server writes it.
 	/// </summary>
 	public static DALLATRA_LINKAGE StringToLinkage(string text)
 	{
-		DALLATRA_LINKAGE linkage;
-		if (IsBlank(text) || !Enum.TryParse(text.Trim(), true, out linkage) || !Enum.IsDefined(typeof(DALLATRA_LINKAGE), linkage))
-		{
-			return DALLATRA_LINKAGE.NOTHING;
-		}
-		return linkage;
+		return (DALLATRA_LINKAGE)Enum.Parse(typeof(DALLATRA_LINKAGE), text);
 	}
 
 	/// <summary>

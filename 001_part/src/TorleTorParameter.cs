@@ -15,8 +15,6 @@ public class TorleTorParameter
 
 	public TorleTorParameter(string packet)
 	{
-		if (packet == null) return;
-
 		foreach (string pair in packet.Split('&'))
 		{
 			if (pair.Length == 0) continue;
@@ -41,18 +39,16 @@ public class TorleTorParameter
 	public string Get(string key)
 	{
 		string value;
-		if (key != null && values.TryGetValue(key, out value)) return value;
+		if (values.TryGetValue(key, out value)) return value;
 		return null;
 	}
 
 	/// <summary>
-	/// The value as a number written with a dot ("1.25"); 0 when missing or not a number.
+	/// The value as a number written with a dot ("1.25").
 	/// </summary>
 	public float GetFloat(string key)
 	{
-		float value;
-		if (float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return value;
-		return 0.0f;
+		return float.Parse(Get(key), CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>

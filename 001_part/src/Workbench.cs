@@ -37,22 +37,18 @@ public class Workbench : MonoBehaviour
 
 	void Start()
 	{
-		if (model == null && AppGlobal.self != null)
+		if (model == null)
 		{
 			int id = AppGlobal.self.myCarID;
 			GameObject car = Instantiate(Resources.Load("Dalligo/Car/car" + id + AppGlobal.self.myCar[id].grade), transform.position, Quaternion.identity) as GameObject;
-			if (car != null)
-			{
-				car.transform.parent = transform;
-				model = car.GetComponent<WorkbenchModel>();
-				if (model == null) model = car.AddComponent<WorkbenchModel>();
-			}
+			car.transform.parent = transform;
+			model = car.AddComponent<WorkbenchModel>();
 		}
 	}
 
 	void Update()
 	{
-		if (!counted && model != null && model.completedAssemble)
+		if (!counted && model.completedAssemble)
 		{
 			counted = true;
 			assemIndex++;
@@ -65,7 +61,7 @@ public class Workbench : MonoBehaviour
 				objectPopup.SetActive(false);
 				Time.timeScale = 1.0f;
 			}
-			else if (objectPause != null && model != null && !model.completedAssemble)
+			else if (!model.completedAssemble)
 			{
 				Time.timeScale = 0.0f;
 				objectPause.SetActive(true);
@@ -76,7 +72,7 @@ public class Workbench : MonoBehaviour
 
 	void OnTap(TapGesture gesture)
 	{
-		if (gesture == null || gesture.Selection == null || model == null) return;
+		if (gesture.Selection == null) return;
 		if (Time.timeScale == 0.0f) return;
 
 		model.Assemble(gesture.Selection.transform);
@@ -96,16 +92,13 @@ public class Workbench : MonoBehaviour
 			return;
 		}
 
-		if (model == null || model.completedAssemble)
+		if (model.completedAssemble)
 		{
 			Time.timeScale = 1.0f;
 			return;
 		}
 
-		if (objectPause != null)
-		{
-			objectPause.SetActive(true);
-			objectPopup = objectPause;
-		}
+		objectPause.SetActive(true);
+		objectPopup = objectPause;
 	}
 }

@@ -49,20 +49,20 @@ public class WorkbenchModel : MonoBehaviour
 
 	void Start()
 	{
-		Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.DETACH);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.DETACH);
 	}
 
 	// Puts back the part that is, or holds, the given transform, unless it is back already.
 	public void Assemble(Transform part)
 	{
-		if (completedAssemble || auto || part == null) return;
+		if (completedAssemble || auto) return;
 
 		for (Transform t = part; t != null; t = t.parent)
 		{
 			int i = parts.IndexOf(t);
 			if (i >= 0 && !taken[i])
 			{
-				Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.SELECT);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.SELECT);
 				StartCoroutine(TaskAttach(i));
 				return;
 			}
@@ -74,7 +74,7 @@ public class WorkbenchModel : MonoBehaviour
 		if (completedAssemble || auto) return;
 
 		auto = true;
-		Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.AUTOMAKE);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.AUTOMAKE);
 		StartCoroutine(TaskAuto());
 	}
 
@@ -103,21 +103,13 @@ public class WorkbenchModel : MonoBehaviour
 		}
 		part.localPosition = places[index];
 
-		Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGOATTACH, 0);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGOATTACH, 0);
 		placedCount++;
 
 		if (placedCount == parts.Count)
 		{
 			completedAssemble = true;
-			Sound(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.FINALASSEM);
-		}
-	}
-
-	static void Sound(SoundLogic.AUDIOKIND kind, int index)
-	{
-		if (SoundLogic.self != null)
-		{
-			SoundLogic.self.Play(kind, index);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.FINALASSEM);
 		}
 	}
 }

@@ -24,14 +24,10 @@ public class SmoothFollow : MonoBehaviour {
     public CAMERA_STATUS cameraState = CAMERA_STATUS.STATE_A;
 
     // The booster pull-back belongs to the cameraPosition mount that state A follows (its
-    // CameraPositionLogic, when it has one).
+    // CameraPositionLogic).
     public bool UseBooster
     {
-        set
-        {
-            CameraPositionLogic mount = cameraPosition ? cameraPosition.GetComponent<CameraPositionLogic>() : null;
-            if (mount) mount.UseBooster = value;
-        }
+        set { cameraPosition.GetComponent<CameraPositionLogic>().UseBooster = value; }
     }
 
     public SmoothFollow()
