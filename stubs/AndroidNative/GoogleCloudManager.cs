@@ -22,9 +22,7 @@ public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 				states = new Dictionary<int, byte[]>();
 				foreach (string path in Directory.GetFiles(Dir, "state*.bin"))
 				{
-					int key;
-					if (!int.TryParse(Path.GetFileNameWithoutExtension(path).Substring(5), out key))
-						continue;
+					int key = int.Parse(Path.GetFileNameWithoutExtension(path).Substring(5));
 					long version;
 					states[key] = Read(key, out version);
 					seen[key] = version;

@@ -1,5 +1,5 @@
 // Part of the stand-in for Google Play services: the game's setup on the Play Games console (its
-// achievements and leaderboard), which the service serves to the player.
+// achievements), which the service serves to the player.
 using System.Collections.Generic;
 
 public static class GooglePlayGamesConsole
@@ -28,6 +28,4 @@ public static class GooglePlayGamesConsole
 		new Achievement("CgkInMqOi50CEAIQCQ", 100),
 		new Achievement("CgkInMqOi50CEAIQCg", 100),
 	};
-
-	public static readonly List<string> leaderboards = new List<string> { "CgkInMqOi50CEAIQAQ" };
 }

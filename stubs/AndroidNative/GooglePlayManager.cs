@@ -31,15 +31,13 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 			if (!File.Exists(path))
 				File.WriteAllLines(path, new string[] { "player0", "Player" });
 			string[] lines = File.ReadAllLines(path);
-			return Template(lines[0], lines.Length > 1 ? lines[1] : lines[0]);
+			return Template(lines[0], lines[1]);
 		}
 	}
 
 	public GooglePlayerTemplate GetPlayerById(string playerId)
 	{
 		GooglePlayerTemplate found;
-		if (playerId == player.playerId)
-			return player;
 		return players.TryGetValue(playerId, out found) ? found : null;
 	}
 
@@ -89,7 +87,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	void ChangeAchievement(string id, int steps, bool unlock)
 	{
 		GooglePlayGamesConsole.Achievement def = GooglePlayGamesConsole.achievements.Find(d => d.id == id);
-		if (!GooglePlayConnection.Connected || def == null)
+		if (!GooglePlayConnection.Connected)
 			return;
 		NextFrame(() => {
 			Dictionary<string, int[]> progress = ReadProgress();
@@ -119,8 +117,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		foreach (string line in File.ReadAllLines(ProgressPath))
 		{
 			string[] f = line.Split('\t');
-			if (f.Length == 3)
-				progress[f[0]] = new int[] { int.Parse(f[1]), int.Parse(f[2]) };
+			progress[f[0]] = new int[] { int.Parse(f[1]), int.Parse(f[2]) };
 		}
 		return progress;
 	}
@@ -137,7 +134,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void SubmitScore(string leaderboardId, long score)
 	{
-		if (!GooglePlayConnection.Connected || !GooglePlayGamesConsole.leaderboards.Contains(leaderboardId))
+		if (!GooglePlayConnection.Connected)
 			return;
 		GooglePlayerTemplate me = player;
 		NextFrame(() => {
@@ -158,7 +155,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void LoadTopScores(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection, int maxResults)
 	{
-		bool ok = GooglePlayConnection.Connected && GooglePlayGamesConsole.leaderboards.Contains(leaderboardId);
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			if (ok)
 			{
@@ -198,7 +195,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	static string BoardPath(string leaderboardId)
 	{
-		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), GooglePlayStorage.FileName(leaderboardId) + ".txt");
+		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), leaderboardId + ".txt");
 	}
 
 	// One line per player: id, name, week best, week.
@@ -211,8 +208,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		foreach (string line in File.ReadAllLines(path))
 		{
 			string[] f = line.Split('\t');
-			if (f.Length != 4)
-				continue;
 			BoardRow r = new BoardRow();
 			r.playerId = f[0];
 			r.name = f[1];

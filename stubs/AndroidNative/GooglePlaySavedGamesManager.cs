@@ -38,9 +38,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 				AvailableGameSaves = new List<GP_SnapshotMeta>();
 				foreach (string path in Directory.GetFiles(Dir, "*.json"))
 				{
-					GP_Snapshot s = Read(path);
-					if (s != null)
-						AvailableGameSaves.Add(s.meta);
+					AvailableGameSaves.Add(Read(path).meta);
 				}
 				AvailableGameSaves.Sort((a, b) => string.CompareOrdinal(a.Title, b.Title));
 			}
@@ -127,7 +125,7 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 		if (!File.Exists(path))
 			return null;
 		Stored st = JsonSerializer.Deserialize<Stored>(File.ReadAllText(path));
-		return new GP_Snapshot(new GP_SnapshotMeta(st.Title, st.Description, st.LastModifiedTimestamp), st.Data ?? "");
+		return new GP_Snapshot(new GP_SnapshotMeta(st.Title, st.Description, st.LastModifiedTimestamp), st.Data);
 	}
 
 	static GP_Snapshot Empty(string name)
@@ -144,6 +142,6 @@ public class GooglePlaySavedGamesManager : SA_Singleton<GooglePlaySavedGamesMana
 
 	static string PathOf(string name)
 	{
-		return Path.Combine(Dir, GooglePlayStorage.FileName(name) + ".json");
+		return Path.Combine(Dir, name + ".json");
 	}
 }

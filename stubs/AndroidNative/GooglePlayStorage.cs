@@ -11,11 +11,4 @@ public static class GooglePlayStorage
 		Directory.CreateDirectory(dir);
 		return dir;
 	}
-
-	public static string FileName(string name)
-	{
-		foreach (char c in Path.GetInvalidFileNameChars())
-			name = name.Replace(c, '_');
-		return name;
-	}
 }

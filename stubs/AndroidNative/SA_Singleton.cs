@@ -1,5 +1,5 @@
-// Stand-in for Stan's Assets Android Native's SA_Singleton<T>: one service component of T, found in the scene
-// or created on its own GameObject on first access, kept across scene loads.
+// Stand-in for Stan's Assets Android Native's SA_Singleton<T>: one service component of T, created on its own
+// GameObject on first access, kept across scene loads.
 using UnityEngine;
 using UnionAssets.FLE;
 
@@ -13,13 +13,9 @@ public abstract class SA_Singleton<T> : EventDispatcher where T : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				_instance = Object.FindObjectOfType<T>();
-				if (_instance == null)
-				{
-					GameObject go = new GameObject(typeof(T).Name);
-					Object.DontDestroyOnLoad(go);
-					_instance = go.AddComponent<T>();
-				}
+				GameObject go = new GameObject(typeof(T).Name);
+				Object.DontDestroyOnLoad(go);
+				_instance = go.AddComponent<T>();
 			}
 			return _instance;
 		}

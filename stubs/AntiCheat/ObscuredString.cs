@@ -17,12 +17,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredString(string value)
 		{
-			return value == null ? null : new ObscuredString(value);
+			return new ObscuredString(value);
 		}
 
 		public static implicit operator string(ObscuredString value)
 		{
-			return value is null ? null : value.ToString();
+			return value.ToString();
 		}
 
 		public override string ToString()

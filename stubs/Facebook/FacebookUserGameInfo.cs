@@ -1,6 +1,5 @@
 // Stand-in for Stan's Assets' FacebookUserGameInfo (a Facebook user and their game score): id, name, score and
-// rank; there is no picture service, so the profile picture is a blank texture of the asked size, made once.
-using System.Collections.Generic;
+// rank; there is no picture service, so the profile picture is a blank texture, made once.
 using System.Text.Json.Serialization;
 using UnityEngine;
 
@@ -12,18 +11,12 @@ public class FacebookUserGameInfo
 	[JsonIgnore]
 	public int rank;
 
-	Dictionary<FacebookProfileImageSize, Texture2D> images = new Dictionary<FacebookProfileImageSize, Texture2D>();
+	Texture2D image;
 
 	public Texture2D GetProfileImage(FacebookProfileImageSize size)
 	{
-		Texture2D image;
-		if (!images.TryGetValue(size, out image))
-		{
-			int px = size == FacebookProfileImageSize.large ? 200 : size == FacebookProfileImageSize.normal ? 100 : 50;
-			image = new Texture2D(px, px, TextureFormat.RGB24, false);
-			image.name = id + "_" + size;
-			images[size] = image;
-		}
+		if (image == null)
+			image = new Texture2D(50, 50, TextureFormat.RGB24, false);
 		return image;
 	}
 }

@@ -150,10 +150,7 @@ public class SPFacebookGame : SA_Singleton<SPFacebookGame>
 	{
 		if (!File.Exists(AccountPath))
 			return null;
-		Account account = JsonSerializer.Deserialize<Account>(File.ReadAllText(AccountPath), jsonOptions);
-		if (account.friends == null)
-			account.friends = new List<FacebookUserGameInfo>();
-		return account;
+		return JsonSerializer.Deserialize<Account>(File.ReadAllText(AccountPath), jsonOptions);
 	}
 
 	static void Save(Account account)

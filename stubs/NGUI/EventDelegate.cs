@@ -18,17 +18,12 @@ public class EventDelegate
 	public void Execute()
 	{
 		// A destroyed target is skipped, as Unity's null check reports it gone.
-		if (target == null || string.IsNullOrEmpty(methodName))
+		if (target == null)
 			return;
 		MethodInfo method = null;
 		for (System.Type type = target.GetType(); type != null && method == null; type = type.BaseType)
 			method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
 				null, System.Type.EmptyTypes, null);
-		if (method == null)
-		{
-			Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName + "()");
-			return;
-		}
 		try
 		{
 			method.Invoke(target, null);
@@ -41,13 +36,8 @@ public class EventDelegate
 
 	public static void Execute(List<EventDelegate> list)
 	{
-		if (list == null)
-			return;
 		// A copy, since a callback may change the list.
 		foreach (EventDelegate del in list.ToArray())
-		{
-			if (del != null)
-				del.Execute();
-		}
+			del.Execute();
 	}
 }

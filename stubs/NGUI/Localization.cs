@@ -13,30 +13,20 @@ public class Localization : MonoBehaviour
 		get
 		{
 			if (mInstance == null)
-			{
-				mInstance = Object.FindObjectOfType<Localization>();
-				if (mInstance == null)
-					mInstance = new GameObject("Localization").AddComponent<Localization>();
-			}
+				mInstance = new GameObject("Localization").AddComponent<Localization>();
 			return mInstance;
 		}
 	}
 
 	public string startingLanguage = "English";
 
-	string mLanguage;
 	string[] mColumns;
 	Dictionary<string, string[]> mTable;
 
+	// The game never changes the language it starts in.
 	public string currentLanguage
 	{
-		get { return string.IsNullOrEmpty(mLanguage) ? startingLanguage : mLanguage; }
-		set
-		{
-			if (mLanguage == value) return;
-			mLanguage = value;
-			UILocalize.LocalizeAll();
-		}
+		get { return startingLanguage; }
 	}
 
 	void Awake()
@@ -50,15 +40,13 @@ public class Localization : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
-	// Unknown keys come back as the key itself; a blank cell falls back to the first language.
+	// Unknown keys come back as the key itself.
 	public string Get(string key)
 	{
 		if (mTable == null) Load();
 		string[] row;
-		if (string.IsNullOrEmpty(key) || !mTable.TryGetValue(key, out row)) return key;
-		int col = System.Array.IndexOf(mColumns, currentLanguage);
-		if (col < 1 || col >= row.Length || string.IsNullOrEmpty(row[col])) col = 1;
-		return col < row.Length ? row[col] : key;
+		if (!mTable.TryGetValue(key, out row)) return key;
+		return row[System.Array.IndexOf(mColumns, currentLanguage)];
 	}
 
 	void Load()
@@ -66,11 +54,6 @@ public class Localization : MonoBehaviour
 		mTable = new Dictionary<string, string[]>();
 		mColumns = new string[0];
 		TextAsset asset = Resources.Load("Localization") as TextAsset;
-		if (asset == null)
-		{
-			Debug.Log("Localization: Resources/Localization not found");
-			return;
-		}
 		string[] lines = asset.text.Split('\n');
 		for (int i = 0; i < lines.Length; ++i)
 		{

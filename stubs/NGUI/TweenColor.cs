@@ -7,18 +7,15 @@ public class TweenColor : UITweener
 	public Color from = Color.white;
 	public Color to = Color.white;
 
-	Color current = Color.white;
-
 	Color value
 	{
 		get
 		{
 			UIWidget widget = GetComponent<UIWidget>();
-			return widget != null ? widget.color : current;
+			return widget != null ? widget.color : Color.white;
 		}
 		set
 		{
-			current = value;
 			UIWidget widget = GetComponent<UIWidget>();
 			if (widget != null)
 				widget.color = value;

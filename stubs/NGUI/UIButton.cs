@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIButton (UI toolkit): keeps whether the button takes taps, and the object whose
-// colour it tweens (its own object unless the scene names another); a tap runs the onClick list the
-// scene wires, while the button is enabled.
+// colour it tweens (its own object); a tap runs the onClick list the scene wires, while the button is
+// enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,12 +9,9 @@ public class UIButton : MonoBehaviour
 	public bool isEnabled = true;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
-	GameObject mTweenTarget;
-
 	public GameObject tweenTarget
 	{
-		get { return mTweenTarget != null ? mTweenTarget : gameObject; }
-		set { mTweenTarget = value; }
+		get { return gameObject; }
 	}
 
 	void OnClick()

@@ -1,12 +1,9 @@
 // Stand-in for NGUI's UILocalize (UI toolkit): puts the text of its key on the UILabel beside it on Start,
-// and again when the key or the language changes.
-using System.Collections.Generic;
+// and again when the key changes or it is enabled again.
 using UnityEngine;
 
 public class UILocalize : MonoBehaviour
 {
-	static List<UILocalize> live = new List<UILocalize>();
-
 	string mKey;
 	bool started;
 
@@ -22,13 +19,7 @@ public class UILocalize : MonoBehaviour
 
 	void OnEnable()
 	{
-		live.Add(this);
 		if (started) Localize();
-	}
-
-	void OnDisable()
-	{
-		live.Remove(this);
 	}
 
 	void Start()
@@ -42,12 +33,5 @@ public class UILocalize : MonoBehaviour
 		UILabel label = GetComponent<UILabel>();
 		if (label != null && !string.IsNullOrEmpty(mKey))
 			label.text = Localization.instance.Get(mKey);
-	}
-
-	// Called by Localization when currentLanguage changes.
-	internal static void LocalizeAll()
-	{
-		foreach (UILocalize l in live.ToArray())
-			if (l != null && l.started) l.Localize();
 	}
 }

@@ -96,7 +96,6 @@ public class PublisherServer : IDisposable
 
 		if (path[0] == "TorleTor" && page == "Connect") {
 			string app = Decode(form, "app");
-			if (app.Trim().Length == 0) throw new Failure("no app");
 			string sid = Guid.NewGuid().ToString("N");
 			sessions[sid] = new Session { app = app, platform = Get(form, "Platform"), challenge = Guid.NewGuid().ToString("N") };
 			context.Response.AppendCookie(new Cookie("TORLETOR", sid, "/"));
@@ -123,7 +122,6 @@ public class PublisherServer : IDisposable
 		case "Login": {
 			Dictionary<string, string> hash = Json(Decode(form, "hash"));
 			string linkage = Get(hash, "linkage"), id = Get(hash, "id");
-			if (linkage.Length == 0 || linkage == "NOTHING" || id.Length == 0) throw new Failure("no linkage or id");
 			string key = linkage + ":" + id;
 			if (!accounts.ContainsKey(key))
 				accounts[key] = account != null && Get(hash, "integrate") == "True" ? account : new Account { linkage = linkage, id = id };
@@ -173,7 +171,6 @@ public class PublisherServer : IDisposable
 		case "StorageOut": {
 			string item = Decode(form, "item");
 			int count = Number(Decode(form, "count")) * (page == "StorageIn" ? 1 : -1);
-			if (count == 0) throw new Failure("no count");
 			return Packet(page, "instance", Decode(form, "instance"), "item", item, "count", Store(account, item, count).ToString());
 		}
 		case "LoadStorage":
@@ -251,10 +248,9 @@ public class PublisherServer : IDisposable
 	void Redeem(string sku, string orderId, string payload)
 	{
 		Payment payment;
-		payments.TryGetValue(payload ?? "", out payment);
+		payments.TryGetValue(payload, out payment);
 		if (payment == null || payment.sku != sku) throw new Failure("receipt not issued for " + sku);
 		if (payment.redeemed) throw new Failure("receipt already used");
-		if (orderId.Trim().Length == 0) throw new Failure("no order id");
 		payment.redeemed = true;
 		payment.orderId = orderId;
 	}
@@ -274,9 +270,7 @@ public class PublisherServer : IDisposable
 
 	static int Number(string text)
 	{
-		int value;
-		if (!int.TryParse(text, out value)) throw new Failure("not a number: " + text);
-		return value;
+		return int.Parse(text);
 	}
 
 	static Dictionary<string, string> ReadForm(HttpListenerRequest request)
@@ -295,33 +289,27 @@ public class PublisherServer : IDisposable
 	static string Get(Dictionary<string, string> values, string key)
 	{
 		string value;
-		return values.TryGetValue(key, out value) && value != null ? value : "";
+		return values.TryGetValue(key, out value) ? value : "";
 	}
 
 	// Undoes TorleTorFunc.encode: Base64 of the UTF-8 bytes XOR the key.
 	static string Decode(Dictionary<string, string> form, string key)
 	{
-		try {
-			byte[] bytes = Convert.FromBase64String(Get(form, key));
-			for (int i = 0; i < bytes.Length; i++) bytes[i] ^= KEY[i % 4];
-			return Encoding.UTF8.GetString(bytes);
-		}
-		catch (FormatException) { throw new Failure("bad field " + key); }
+		byte[] bytes = Convert.FromBase64String(Get(form, key));
+		for (int i = 0; i < bytes.Length; i++) bytes[i] ^= KEY[i % 4];
+		return Encoding.UTF8.GetString(bytes);
 	}
 
 	static Dictionary<string, string> Json(string text)
 	{
-		try {
-			return JsonDocument.Parse(text).RootElement.EnumerateObject().ToDictionary(p => p.Name, p => p.Value.ToString());
-		}
-		catch (Exception e) when (!(e is Failure)) { throw new Failure("bad hash"); }
+		return JsonDocument.Parse(text).RootElement.EnumerateObject().ToDictionary(p => p.Name, p => p.Value.ToString());
 	}
 
 	static string Packet(string compile, params string[] pairs)
 	{
 		StringBuilder packet = new StringBuilder("Compile=" + Uri.EscapeDataString(compile));
 		for (int i = 0; i + 1 < pairs.Length; i += 2)
-			packet.Append('&').Append(Uri.EscapeDataString(pairs[i])).Append('=').Append(Uri.EscapeDataString(pairs[i + 1] ?? ""));
+			packet.Append('&').Append(Uri.EscapeDataString(pairs[i])).Append('=').Append(Uri.EscapeDataString(pairs[i + 1]));
 		return packet.ToString();
 	}
 

@@ -17,24 +17,23 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly string[] textKinds = { ".txt", ".xml", ".csv", ".bytes", ".json" };
+		static readonly string[] textKinds = { ".txt", ".xml" };
 		// A loaded placeholder stays the same asset for its path, as Unity's loaded assets do (the host may fill
 		// it in as the prefab); it lies under a hidden root, in no scene, so only its clones wake.
 		static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
 		static GameObject assets;
 
 		// The file's kind under Resources/ (matched without its extension) gives the asset: text is a
-		// TextAsset, a sound file a blank AudioClip, a picture a blank Texture2D; a missing asset (art and
-		// prefabs) is a blank placeholder object.
+		// TextAsset, a sound file a blank AudioClip; a missing asset (art and prefabs) is a blank
+		// placeholder object.
 		public static Object Load(string path)
 		{
-			var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+			var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
 			var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			var kind = file == null ? "" : Path.GetExtension(file).ToLowerInvariant();
 			var name = Path.GetFileName(path);
 			if (textKinds.Contains(kind)) return new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
-			if (kind == ".wav" || kind == ".mp3" || kind == ".ogg") return new AudioClip { name = name };
-			if (kind == ".png" || kind == ".jpg") return new Texture2D(1, 1) { name = name };
+			if (kind == ".wav") return new AudioClip { name = name };
 			if (placeholders.TryGetValue(path, out var loaded) && loaded) return loaded;
 			if (!assets) { assets = new GameObject("Assets"); Engine.objects.Remove(assets); assets.SetActive(false); }
 			var placeholder = new GameObject(name);
@@ -84,7 +83,7 @@ namespace UnityEngine
 	public class WWWForm
 	{
 		readonly List<string> fields = new List<string>();
-		public void AddField(string fieldName, string value) { fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? "")); }
+		public void AddField(string fieldName, string value) { fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value)); }
 		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
 	}
 

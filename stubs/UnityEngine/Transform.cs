@@ -93,7 +93,7 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (var part in name.Split('/')) {
 				Transform found = null;
-				foreach (var c in t.children) if (c.name == part || c.gameObject.name == part) { found = c; break; }
+				foreach (var c in t.children) if (c.name == part) { found = c; break; }
 				if (found == null) return null;
 				t = found;
 			}

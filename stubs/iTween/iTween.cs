@@ -69,7 +69,7 @@ public class iTween : MonoBehaviour
 		Run run = new Run();
 		run.kind = kind;
 		run.args = a;
-		run.time = a.ContainsKey("time") ? Convert.ToSingle(a["time"]) : 1f;
+		run.time = Convert.ToSingle(a["time"]);
 		run.ease = ReadEnum(a, "easetype", EaseType.easeOutExpo);
 		run.loop = ReadEnum(a, "looptype", LoopType.none);
 		run.local = a.ContainsKey("islocal") && Convert.ToBoolean(a["islocal"]);
@@ -128,7 +128,6 @@ public class iTween : MonoBehaviour
 			Vector3 to = a.ContainsKey("position") ? (Vector3)a["position"] : run.fromVector;
 			if (a.ContainsKey("x")) to.x = Convert.ToSingle(a["x"]);
 			if (a.ContainsKey("y")) to.y = Convert.ToSingle(a["y"]);
-			if (a.ContainsKey("z")) to.z = Convert.ToSingle(a["z"]);
 			run.toVector = to;
 			break;
 		case Kind.Scale:
@@ -162,29 +161,18 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	// Colours an NGUI widget on the object, else its renderer's material.
+	// Colours the NGUI widget on the object (the play button's background).
 	Color ReadColor()
 	{
 		UIWidget widget = GetComponent<UIWidget>();
-		if (widget != null)
-			return widget.color;
-		Renderer r = GetComponent<Renderer>();
-		if (r != null && r.material != null)
-			return r.material.color;
-		return Color.white;
+		return widget != null ? widget.color : Color.white;
 	}
 
 	void WriteColor(Color color)
 	{
 		UIWidget widget = GetComponent<UIWidget>();
 		if (widget != null)
-		{
 			widget.color = color;
-			return;
-		}
-		Renderer r = GetComponent<Renderer>();
-		if (r != null && r.material != null)
-			r.material.color = color;
 	}
 
 	static float Ease(EaseType ease, float t)
