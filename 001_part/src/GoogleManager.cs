@@ -206,14 +206,7 @@ public class GoogleManager : MonoBehaviour
 
 	void ParseSave(string data)
 	{
-		try
-		{
-			AppGlobal.self.OnParseDataFromCloud(data);
-		}
-		catch (Exception e)
-		{
-			Debug.Log("Save unreadable: " + e.Message);
-		}
+		AppGlobal.self.OnParseDataFromCloud(data);
 	}
 
 	void FinishLogin()
