@@ -2,7 +2,7 @@
  * TorleTor's helpers. The field encoding that TorleTor puts on the values it posts: the text's UTF-8
  * bytes XOR the four key bytes of EncodeBit in turn (byte i with EncodeBit[i % 4]), written as Base64;
  * the server undoes it with the same key (TorleTor.Connect sets 157, 50, 115, 211 while the key is
- * still all zero). A null text is encoded as the empty text.
+ * still all zero).
  */
 using System;
 using System.Text;
@@ -22,7 +22,7 @@ public static class TorleTorFunc
 
 	public static string encode(string text)
 	{
-		byte[] bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+		byte[] bytes = Encoding.UTF8.GetBytes(text);
 		for (int i = 0; i < bytes.Length; i++)
 		{
 			bytes[i] ^= EncodeBit[i % 4];
@@ -41,16 +41,11 @@ public static class TorleTorFunc
 	}
 
 	/// <summary>
-	/// The linkage by its name as the server writes it (any case); NOTHING for a blank or unknown name.
+	/// The linkage by its name as the server writes it.
 	/// </summary>
 	public static DALLATRA_LINKAGE StringToLinkage(string text)
 	{
-		DALLATRA_LINKAGE linkage;
-		if (IsBlank(text) || !Enum.TryParse(text.Trim(), true, out linkage) || !Enum.IsDefined(typeof(DALLATRA_LINKAGE), linkage))
-		{
-			return DALLATRA_LINKAGE.NOTHING;
-		}
-		return linkage;
+		return (DALLATRA_LINKAGE)Enum.Parse(typeof(DALLATRA_LINKAGE), text);
 	}
 
 	/// <summary>

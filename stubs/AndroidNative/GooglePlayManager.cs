@@ -9,8 +9,8 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
 	class BoardRow
 	{
-		public string playerId, name, weekKey, dayKey;
-		public long allTime, week, today;
+		public string playerId, name, weekKey;
+		public long week;
 	}
 
 	public static event Action<GooglePlayResult> ActionScoresListLoaded;
@@ -31,15 +31,13 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 			if (!File.Exists(path))
 				File.WriteAllLines(path, new string[] { "player0", "Player" });
 			string[] lines = File.ReadAllLines(path);
-			return Template(lines[0], lines.Length > 1 ? lines[1] : lines[0]);
+			return Template(lines[0], lines[1]);
 		}
 	}
 
 	public GooglePlayerTemplate GetPlayerById(string playerId)
 	{
 		GooglePlayerTemplate found;
-		if (playerId == player.playerId)
-			return player;
 		return players.TryGetValue(playerId, out found) ? found : null;
 	}
 
@@ -89,7 +87,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	void ChangeAchievement(string id, int steps, bool unlock)
 	{
 		GooglePlayGamesConsole.Achievement def = GooglePlayGamesConsole.achievements.Find(d => d.id == id);
-		if (!GooglePlayConnection.Connected || def == null)
+		if (!GooglePlayConnection.Connected)
 			return;
 		NextFrame(() => {
 			Dictionary<string, int[]> progress = ReadProgress();
@@ -119,8 +117,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		foreach (string line in File.ReadAllLines(ProgressPath))
 		{
 			string[] f = line.Split('\t');
-			if (f.Length == 3)
-				progress[f[0]] = new int[] { int.Parse(f[1]), int.Parse(f[2]) };
+			progress[f[0]] = new int[] { int.Parse(f[1]), int.Parse(f[2]) };
 		}
 		return progress;
 	}
@@ -137,7 +134,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void SubmitScore(string leaderboardId, long score)
 	{
-		if (!GooglePlayConnection.Connected || !GooglePlayGamesConsole.leaderboards.Contains(leaderboardId))
+		if (!GooglePlayConnection.Connected)
 			return;
 		GooglePlayerTemplate me = player;
 		NextFrame(() => {
@@ -150,26 +147,21 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 				rows.Add(row);
 			}
 			row.name = me.name;
-			row.allTime = Math.Max(row.allTime, score);
 			row.week = row.weekKey == WeekKey ? Math.Max(row.week, score) : score;
 			row.weekKey = WeekKey;
-			row.today = row.dayKey == DayKey ? Math.Max(row.today, score) : score;
-			row.dayKey = DayKey;
 			WriteBoard(leaderboardId, rows);
 		});
 	}
 
 	public void LoadTopScores(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection, int maxResults)
 	{
-		bool ok = GooglePlayConnection.Connected && GooglePlayGamesConsole.leaderboards.Contains(leaderboardId);
+		bool ok = GooglePlayConnection.Connected;
 		NextFrame(() => {
 			if (ok)
 			{
 				List<BoardRow> rows = ReadBoard(leaderboardId);
 				GPLeaderBoard board = new GPLeaderBoard();
-				board.SetScores(GPBoardTimeSpan.ALL_TIME, Ranked(rows, GPBoardTimeSpan.ALL_TIME, maxResults));
-				board.SetScores(GPBoardTimeSpan.WEEK, Ranked(rows, GPBoardTimeSpan.WEEK, maxResults));
-				board.SetScores(GPBoardTimeSpan.TODAY, Ranked(rows, GPBoardTimeSpan.TODAY, maxResults));
+				board.week = Ranked(rows, maxResults);
 				leaderboards[leaderboardId] = board;
 			}
 			if (ActionScoresListLoaded != null)
@@ -183,18 +175,15 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		return leaderboards.TryGetValue(leaderboardId, out board) ? board : null;
 	}
 
-	List<GPScore> Ranked(List<BoardRow> rows, GPBoardTimeSpan span, int maxResults)
+	// The week's scores (the game asks for no other board).
+	List<GPScore> Ranked(List<BoardRow> rows, int maxResults)
 	{
 		List<GPScore> scores = new List<GPScore>();
 		foreach (BoardRow r in rows)
 		{
 			Template(r.playerId, r.name);
-			if (span == GPBoardTimeSpan.ALL_TIME)
-				scores.Add(new GPScore(r.allTime, r.playerId));
-			else if (span == GPBoardTimeSpan.WEEK && r.weekKey == WeekKey)
+			if (r.weekKey == WeekKey)
 				scores.Add(new GPScore(r.week, r.playerId));
-			else if (span == GPBoardTimeSpan.TODAY && r.dayKey == DayKey)
-				scores.Add(new GPScore(r.today, r.playerId));
 		}
 		scores.Sort((a, b) => b.score.CompareTo(a.score));
 		if (scores.Count > maxResults)
@@ -202,16 +191,14 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		return scores;
 	}
 
-	static string DayKey { get { return DateTime.UtcNow.ToString("yyyyMMdd"); } }
-
 	static string WeekKey { get { return DateTime.UtcNow.Date.AddDays(-(int)DateTime.UtcNow.DayOfWeek).ToString("yyyyMMdd"); } }
 
 	static string BoardPath(string leaderboardId)
 	{
-		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), GooglePlayStorage.FileName(leaderboardId) + ".txt");
+		return Path.Combine(GooglePlayStorage.Dir("leaderboards"), leaderboardId + ".txt");
 	}
 
-	// One line per player: id, name, all-time best, week best, week, today's best, day.
+	// One line per player: id, name, week best, week.
 	static List<BoardRow> ReadBoard(string leaderboardId)
 	{
 		List<BoardRow> rows = new List<BoardRow>();
@@ -221,16 +208,11 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 		foreach (string line in File.ReadAllLines(path))
 		{
 			string[] f = line.Split('\t');
-			if (f.Length != 7)
-				continue;
 			BoardRow r = new BoardRow();
 			r.playerId = f[0];
 			r.name = f[1];
-			r.allTime = long.Parse(f[2]);
-			r.week = long.Parse(f[3]);
-			r.weekKey = f[4];
-			r.today = long.Parse(f[5]);
-			r.dayKey = f[6];
+			r.week = long.Parse(f[2]);
+			r.weekKey = f[3];
 			rows.Add(r);
 		}
 		return rows;
@@ -240,7 +222,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	{
 		List<string> lines = new List<string>();
 		foreach (BoardRow r in rows)
-			lines.Add(string.Join("\t", r.playerId, r.name, r.allTime, r.week, r.weekKey, r.today, r.dayKey));
+			lines.Add(string.Join("\t", r.playerId, r.name, r.week, r.weekKey));
 		File.WriteAllLines(BoardPath(leaderboardId), lines);
 	}
 
