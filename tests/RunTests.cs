@@ -48,6 +48,7 @@ public class RunTests
 		World.Click(run.pauseButton);
 		World.Click(run.home);
 		World.Until(() => Application.loadedLevelName == "scene_chago");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

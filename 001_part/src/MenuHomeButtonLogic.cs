@@ -30,6 +30,8 @@ public class MenuHomeButtonLogic : MonoBehaviour
 
         SoundLogic.self.ResetAll();
         SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 8);
+        // Left from the pause menu, the next scene runs unpaused.
+        Time.timeScale = 1f;
 
         // Both buttons are disabled so a second click cannot start another scene load.
         GetComponent<UIButton>().isEnabled = false;

@@ -9,7 +9,8 @@
  *   GetVersion        {}                                          -> version        -> Title.VersionCheckResult
  * Until TorleTor is connected the requests wait; the first one connects to the server named by the
  * setting (environment variable) TORLETOR_SERVER, TorleTor's folder on the server. No setting, a refused
- * connection, a "Failed" answer or an answer other than OK closes the shop's waiting window.
+ * connection, a failed request, a "Failed" answer or an answer other than OK closes the shop's waiting
+ * window.
  */
 using System;
 using System.Collections;
@@ -120,6 +121,7 @@ public static class ObveniaHash
 		TorleTor.onConnect += OnConnect;
 		TorleTor.onConnectFailed += OnConnectFailed;
 		TorleTor.onFailed += OnFailed;
+		TorleTor.onProtocolError += OnProtocolError;
 	}
 
 	static void OnConnect(TorleTorParameter col)
@@ -144,6 +146,17 @@ public static class ObveniaHash
 
 	static void OnFailed(TorleTorParameter col)
 	{
+		CloseWaiting();
+	}
+
+	static void OnProtocolError(WWW www)
+	{
+		// An answer to the connection itself that can't be read leaves the waiting requests unsent.
+		if (connecting && !TorleTor.IsConnect())
+		{
+			OnConnectFailed();
+			return;
+		}
 		CloseWaiting();
 	}
 
