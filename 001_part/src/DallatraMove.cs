@@ -42,26 +42,13 @@ public class DallatraMove : MonoBehaviour
 
 		path = nextPath;
 		currentPoint = 0;
-		maxPoint = path != null ? path.Count : 0;
+		maxPoint = path.Count;
 
-		if (path == null)
-		{
-			Debug.LogWarning("DallatraMove: no path for " + name);
-			return;
-		}
-
-		if (!moveToPath && maxPoint > 0)
+		if (!moveToPath)
 		{
 			transform.position = path.GetPoint(0);
+			transform.rotation = Quaternion.LookRotation(path.GetPoint(1) - transform.position);
 			currentPoint = 1;
-			if (maxPoint > 1)
-			{
-				Vector3 direction = path.GetPoint(1) - transform.position;
-				if (direction.sqrMagnitude > 0.0001f)
-				{
-					transform.rotation = Quaternion.LookRotation(direction);
-				}
-			}
 		}
 	}
 

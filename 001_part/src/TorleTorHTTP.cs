@@ -18,29 +18,13 @@ public class TorleTorHTTP : MonoBehaviour
 
 	public void Post(string url, TorleTorHTTPPost post)
 	{
-		if (url == null) return;
-
 		TorleTorFunc.Log("(Post : " + url + ")");
 		queue.Enqueue(new KeyValuePair<string, TorleTorHTTPPost>(url, post));
 
-		if (!sending && gameObject.activeInHierarchy)
+		if (!sending)
 		{
 			StartCoroutine(TaskSend());
 		}
-	}
-
-	void OnEnable()
-	{
-		if (!sending && queue.Count > 0)
-		{
-			StartCoroutine(TaskSend());
-		}
-	}
-
-	void OnDisable()
-	{
-		// Coroutines stop with the object; the queue is taken up again when it comes back.
-		sending = false;
 	}
 
 	IEnumerator TaskSend()

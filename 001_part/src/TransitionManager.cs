@@ -49,7 +49,7 @@ public class TransitionManager : MonoBehaviour
 
 	public void LoadScene(string name, bool showSplash)
 	{
-		if (loading || name == null) return;
+		if (loading) return;
 
 		StartCoroutine(TaskLoadScene(name, showSplash));
 	}
