@@ -1047,6 +1047,8 @@ public class TorleTor
             if(onConnectFailed != null) onConnectFailed();
             return;
         }
+        // Any other page's failure goes on as a protocol error.
+        ProtocolError(www);
     }
     /// <summary>
     /// プロトコルエラー：/あるいはごみファイル

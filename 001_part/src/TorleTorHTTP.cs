@@ -3,8 +3,7 @@
  * after another, in the order posted, through the engine's WWW: new WWW(url, WWWForm) for a request
  * with fields, new WWW(url) for one without. The answer's body holds one packet a line (see
  * TorleTorParameter), each handed to TorleTor.Receive in turn; a failed request goes to
- * TorleTor.HttpError, which acts for the connect page alone, so that of any other page goes on to
- * TorleTor.ProtocolError, as does a body without any packet carrying Compile.
+ * TorleTor.HttpError, a body without any packet carrying Compile to TorleTor.ProtocolError.
  */
 using System;
 using System.Collections;
@@ -56,7 +55,6 @@ public class TorleTorHTTP : MonoBehaviour
 		{
 			TorleTorFunc.Log("(HttpError : " + www.url + " " + www.error + ")");
 			TorleTor.HttpError(www);
-			if (www.url != TorleTor.data.httpConnect) TorleTor.ProtocolError(www);
 			return;
 		}
 
