@@ -87,6 +87,8 @@ public partial class RunScene
 		});
 		resultWindow = Hidden("BattleResultCamera");
 		stands = new[] { Make("Stand0", resultWindow), Make("Stand1", resultWindow) };
+		stands[0].transform.localPosition = new Vector3(-1.5f, 0, 0);
+		stands[1].transform.localPosition = new Vector3(1.5f, 0.5f, 0);
 		Add<DalligoBattleResultCameraLogic>(resultWindow, c => { c.objectResultWindow = battleResult; c.objectHideList = new[] { watch, battleGiveup }; c.objectStands = stands; });
 	}
 

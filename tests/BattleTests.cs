@@ -36,6 +36,13 @@ public class BattleTests
 
 		World.Until(() => run.main.GameState == RunMainLogic.GAMESTATE.START);
 		Assert.False(run.challenge.transform.parent.gameObject.activeSelf);
+		// The tire and motor gauges hold the drawn car's tire and motor: one tick's drain is its share of them.
+		var motor = MotorGuageWindowLogic.self.slider;
+		World.Until(() => run.tire.value < 0.999f);
+		float tire = run.tire.value, motorValue = motor.value, drain = 0.03f + run.main.runLevel * 0.01f;
+		World.Until(() => run.tire.value < tire);
+		Assert.Equal(AppGlobal.self.GetCarTire(car, grade), drain / (tire - run.tire.value), 0);
+		Assert.Equal(AppGlobal.self.GetCarMotor(car, grade), drain / (motorValue - motor.value), 0);
 		World.Frames(40);
 		World.Click(run.pauseButton);
 		World.Click(run.giveup);
@@ -81,6 +88,7 @@ public class BattleTests
 		Assert.Equal(100, AppGlobal.self.MyCoin);
 		Assert.Equal("car00(Clone)", run.stands[0].transform.GetChild(0).name);
 		Assert.Equal("car21(Clone)", run.stands[1].transform.GetChild(0).name);
+		Assert.All(run.stands, s => Assert.Equal(s.transform.position, s.transform.GetChild(0).position));
 
 		World.Click(run.resultOk);
 		World.Until(() => !run.main);

@@ -331,7 +331,7 @@ public class Garage2Tests
 		Assert.Null(GameObject.Find("HighLight"));
 		GameObject Get(string name) { return Garage2Scene.Find(list, name); }
 		Assert.Equal((true, false), (Get("Item0/Step0").activeSelf, Get("Item0/Step1").activeSelf));
-		Assert.Equal(("ChallengeMission01", "500"), (Get("Item0/Desc").GetComponent<UILocalize>().key, Get("Item0/Reward/Label").GetComponent<UILabel>().text));
+		Assert.Equal(("ChallengeMission01", "1000"), (Get("Item0/Desc").GetComponent<UILocalize>().key, Get("Item0/Reward/Label").GetComponent<UILabel>().text));
 		Assert.Equal(("ChallengeMissionComplete", false), (Get("Item1/Desc").GetComponent<UILocalize>().key, Get("Item1/Reward").activeSelf));
 		Assert.Equal(("ChallengeMission80", "300"), (Get("Item8/Desc").GetComponent<UILocalize>().key, Get("Item8/Reward/Label").GetComponent<UILabel>().text));
 	}

@@ -184,6 +184,8 @@ public class GarageTests
 		Boot(("Car0purchased", 1), ("Car0grade", 4), ("coin", 99999), ("gem", 999));
 		var g = GarageScene.Load();
 		g.OpenCollection();
+		var collection = g.mandlgo.transform.parent;
+		Assert.True(collection.Find("TipLabel").gameObject.activeSelf && !collection.Find("CarPrice").gameObject.activeSelf);
 		World.Click(g.slotLeft);
 		Assert.Equal(0, App.myCarTempID);
 		for (int i = 0; i < 5; ++i) { World.Click(g.modelRight); World.Frames(1); }

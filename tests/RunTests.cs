@@ -74,6 +74,19 @@ public class RunTests
 		Assert.True(run.battery.value > before);
 	}
 
+	// A swipe player's drag changes lane once past the threshold, and a reversal in the same drag comes back.
+	[Fact]
+	public void OneDragChangesLaneAndItsReversalChangesBack()
+	{
+		var run = Returning(a => a.controllerType = 0);
+		Touch At(float x, TouchPhase phase) { return new Touch { position = new Vector2(x, 600f), phase = phase }; }
+		Application.Step(0.05f, At(360f, TouchPhase.Began));
+		Application.Step(0.05f, At(260f, TouchPhase.Moved));
+		Assert.Equal(-1, run.Lane);
+		Application.Step(0.05f, At(360f, TouchPhase.Moved));
+		Assert.Equal(0, run.Lane);
+	}
+
 	[Fact]
 	public void J27_BoosterShieldAndHorn()
 	{
@@ -194,7 +207,12 @@ public class RunTests
 		Assert.True(shaken > 0f);
 		Assert.Equal(Vector3.zero, run.shake.transform.localPosition);
 
+		// A base-set signal lies on the road just ahead; continuing clears it.
+		var signal = (GameObject)UnityEngine.Object.Instantiate(RunScene.Asset("Dalligo/Item/item_signal02a", go => go.layer = 10));
+		signal.name = "item_signal02a";
+		signal.transform.position = run.car.raycaster.position + run.car.raycaster.forward * 10f;
 		World.Click(run.continueButton);
+		Assert.Equal(Vector3.zero, signal.transform.localScale);
 		Assert.Equal(0, AppGlobal.self.MyGem);
 		Assert.False(run.continueWindow.activeSelf);
 		run.Drive(() => run.main.GameState == RunMainLogic.GAMESTATE.START);

@@ -7,9 +7,9 @@ public class TorleTorTests
 	[Fact]
 	public void J35_ConnectLoginAndStorageAgainstTheServerWithAnErrorReachingOnFailed()
 	{
-		TorleTorParameter login = null, stored = null, failed = null;
-		Action<TorleTorParameter> onLogin = p => login = p, onStorageOut = p => stored = p, onFailed = p => failed = p;
-		TorleTor.onLogin += onLogin; TorleTor.onStorageOut += onStorageOut; TorleTor.onFailed += onFailed;
+		TorleTorParameter login = null, stored = null, failed = null, version = null;
+		Action<TorleTorParameter> onLogin = p => login = p, onStorageOut = p => stored = p, onFailed = p => failed = p, onVersion = p => version = p;
+		TorleTor.onLogin += onLogin; TorleTor.onStorageOut += onStorageOut; TorleTor.onFailed += onFailed; TorleTor.onVersion += onVersion;
 		try {
 			using (ShopScene.Server()) {
 				TorleTor.Connect(new GameObject("Net").transform, Environment.GetEnvironmentVariable("TORLETOR_SERVER"), "Mandalgo", "Mandalgo");
@@ -25,9 +25,14 @@ public class TorleTorTests
 				TorleTor.StorageOut("", "tire", 2);
 				World.Until(() => stored != null);
 				Assert.Equal("1", stored.Get("count"));
+
+				TorleTor.SetVersion(1.1f);
+				TorleTor.Version(1.1f);
+				World.Until(() => version != null);
+				Assert.Equal("1.0", version.Get("Version"));
 			}
 		}
-		finally { TorleTor.onLogin -= onLogin; TorleTor.onStorageOut -= onStorageOut; TorleTor.onFailed -= onFailed; }
+		finally { TorleTor.onLogin -= onLogin; TorleTor.onStorageOut -= onStorageOut; TorleTor.onFailed -= onFailed; TorleTor.onVersion -= onVersion; }
 	}
 
 	[Fact]

@@ -804,7 +804,7 @@ public class AppGlobal : MonoBehaviour {
 	public float GetTempCarNextLevelSpeed() {
 		if (myCarTempID < 0 || myCarTempID >= maxcar) return 0;
 		int lvSpeed = myCar[myCarTempID].lvSpeed + 1;
-		if (lvSpeed > MAX_LEVEL) lvSpeed = MAX_LEVEL;
+		if (lvSpeed > MAX_LVSTAT) lvSpeed = MAX_LVSTAT;
 		int grade = myCar[myCarTempID].grade;
 		return carInfo[myCarTempID][grade].speed + lvSpeed * carInfo[myCarTempID][grade].incSpeed;
 	}
@@ -812,7 +812,7 @@ public class AppGlobal : MonoBehaviour {
 	public float GetTempCarNextLevelBattery() {
 		if (myCarTempID < 0 || myCarTempID >= maxcar) return 0;
 		int lvBattery = myCar[myCarTempID].lvBattery + 1;
-		if (lvBattery > MAX_LEVEL) lvBattery = MAX_LEVEL;
+		if (lvBattery > MAX_LVSTAT) lvBattery = MAX_LVSTAT;
 		int grade = myCar[myCarTempID].grade;
 		return carInfo[myCarTempID][grade].battery + lvBattery * carInfo[myCarTempID][grade].incBattery;
 	}
@@ -820,7 +820,7 @@ public class AppGlobal : MonoBehaviour {
 	public float GetTempCarNextLevelTire() {
 		if (myCarTempID < 0 || myCarTempID >= maxcar) return 0;
 		int lvTire = myCar[myCarTempID].lvTire + 1;
-		if (lvTire > MAX_LEVEL) lvTire = MAX_LEVEL;
+		if (lvTire > MAX_LVSTAT) lvTire = MAX_LVSTAT;
 		int grade = myCar[myCarTempID].grade;
 		return carInfo[myCarTempID][grade].tire + lvTire * carInfo[myCarTempID][grade].incTire;
 	}
@@ -828,7 +828,7 @@ public class AppGlobal : MonoBehaviour {
 	public float GetTempCarNextLevelMotor() {
 		if (myCarTempID < 0 || myCarTempID >= maxcar) return 0;
 		int lvMotor = myCar[myCarTempID].lvMotor + 1;
-		if (lvMotor > MAX_LEVEL) lvMotor = MAX_LEVEL;
+		if (lvMotor > MAX_LVSTAT) lvMotor = MAX_LVSTAT;
 		int grade = myCar[myCarTempID].grade;
 		return carInfo[myCarTempID][grade].motor + lvMotor * carInfo[myCarTempID][grade].incMotor;
 	}

@@ -155,7 +155,7 @@ public class CarLogic : MonoBehaviour {
     
     ActiveDust(true);
     
-    // Started by name, so several dust timers can overlap and the earliest one to finish hides the
+    // Started by name; ActiveDust stops the earlier timer, so the latest action's time hides the
     // dust.
     StartCoroutine ("TaskDustStopCall", 2f);
   }
@@ -218,6 +218,7 @@ public class CarLogic : MonoBehaviour {
   /// Each Active* toggle only calls SetActive when the state actually changes.
   /// </summary>
   public void ActiveDust (bool active) {
+    if (active) StopCoroutine ("TaskDustStopCall");
     if (objectDust.activeSelf != active) {
       objectDust.SetActive (active); 
     }

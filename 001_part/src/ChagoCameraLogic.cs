@@ -19,4 +19,8 @@ public class ChagoCameraLogic : MonoBehaviour {
 
     void Update() {
     }
+
+    void OnDestroy() {
+        Destroy(rt);
+    }
 }

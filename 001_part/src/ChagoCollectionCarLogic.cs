@@ -22,7 +22,7 @@ public class ChagoCollectionCarLogic : MonoBehaviour {
 				SetCarIcon( AppGlobal.self.SelectModel );
 			}
 		}else{
-			if( model != AppGlobal.self.SelectModel ){
+			if( model != 0 ){
 				SetCarIcon();
 			}
 		}

@@ -11,15 +11,13 @@ public class ChagoCollectionWindowLogic : MonoBehaviour {
 	public GameObject objectUpgradeButton;
 	public GameObject objectCarPrice;
 	/// <summary>
-	/// Starts at -1 so that it never matches a real value before Start runs.
+	/// Starts at -1 so that it never matches a real value, and the first Update lays out the controls.
 	/// </summary>
 	private int modelIndex = -1;
 	private int carIndex = -1;
 	
 	// Use this for initialization
 	void Start () {
-		modelIndex = AppGlobal.self.SelectModel;
-		carIndex = AppGlobal.self.myCarTempID;
 	}
 	
 	// Update is called once per frame

@@ -72,13 +72,13 @@ public class ChagoMedalWindowLogic : MonoBehaviour
         if (SA_Singleton<GooglePlayManager>.instance.achievements["CgkInMqOi50CEAIQAg"].state == GPAchievementState.STATE_UNLOCKED)
         {   
 
-            // The score medal always sits at position zero, whatever index is when it appears.
+            // The score medal takes the next place, like the other medals.
             if (objectMedalScore == null)
             {
                 objectMedalScore = Instantiate(objectPrefabScore) as GameObject;
 
                 objectMedalScore.transform.parent = transform;
-                objectMedalScore.transform.localPosition = Vector3.zero;
+                objectMedalScore.transform.localPosition = new Vector3(index * -45.0f, 0.0f, 0.0f);
                 objectMedalScore.transform.localScale = Vector3.one;
 
                 // Every medal created bumps index, so the next one is placed 45 units further

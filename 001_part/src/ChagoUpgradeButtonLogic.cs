@@ -15,6 +15,7 @@ public class ChagoUpgradeButtonLogic : MonoBehaviour {
 		carIndex = AppGlobal.self.myCarTempID;
 		grade = AppGlobal.self.GetCarGrade( carIndex );
 		model = AppGlobal.self.SelectModel;
+		GetComponent<UIButton>().isEnabled = AppGlobal.self.IsPurchasedCar( carIndex ) && grade + 1 == model;
 	}
 	
 	// Update is called once per frame

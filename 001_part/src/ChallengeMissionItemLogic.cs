@@ -9,7 +9,7 @@ public class ChallengeMissionItemLogic : MonoBehaviour {
   public GameObject[] objectStep;
   public GameObject objectDesc;
   private int max_step = 3;
-  private int[] rewardCoin = {300, 500, 1000};
+  private int[] rewardCoin = {300, 1000, 3000};
 
   void OnEnable () {
     if (AppGlobal.self) {

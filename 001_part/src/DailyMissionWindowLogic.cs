@@ -12,6 +12,7 @@ public class DailyMissionWindowLogic : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (System.DateTime.Now >= midnightTime) midnightTime = System.DateTime.Today.AddDays(1);
 		System.TimeSpan timeGap = midnightTime.Subtract(System.DateTime.Now);
 		string strHourMinSec = string.Format("{0}", timeGap);
 		// Only the first 8 characters, hh:mm:ss, are kept, which assumes the gap is under one day

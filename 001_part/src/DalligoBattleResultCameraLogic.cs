@@ -42,6 +42,9 @@ public class DalligoBattleResultCameraLogic : MonoBehaviour {
             objectMyCar.transform.parent = objectStands[1].transform;
             objectFriendCar.transform.parent = objectStands[0].transform;
         }
+        // Parenting keeps the world position, so each car is then set down on its stand.
+        objectMyCar.transform.localPosition = Vector3.zero;
+        objectFriendCar.transform.localPosition = Vector3.zero;
 
         for (int i = 0; i < objectHideList.Length; i++)
 	    {

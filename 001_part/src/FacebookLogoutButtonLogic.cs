@@ -31,9 +31,8 @@ public class FacebookLogoutButtonLogic : MonoBehaviour
             FacebookManager.self.LogIn();
             return;
         }
-        else
+        else if (FacebookManager.self)
         {
-            // This branch also runs when FacebookManager.self is missing.
             FacebookManager.self.LogOut();
         }
     }

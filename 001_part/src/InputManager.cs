@@ -31,7 +31,7 @@ public class InputManager : MonoBehaviour
 	void OnTap(TapGesture gesture)
 	{   
 		// A tap on nothing does nothing; only the roulette object named "Object001" reacts.
-		if(gesture.Selection == null || gesture.Selection.layer.Equals("UI")) return;
+		if(gesture.Selection == null || gesture.Selection.layer == LayerMask.NameToLayer("UI")) return;
 		
 		if(gesture.Selection.name.Equals("Object001"))
 		{
@@ -43,7 +43,7 @@ public class InputManager : MonoBehaviour
 	{
 		if(gesture.Selection != null)
 		{
-			if(gesture.Selection.layer.Equals("UI")) return;
+			if(gesture.Selection.layer == LayerMask.NameToLayer("UI")) return;
 		}
 
 		// UI Check
@@ -60,7 +60,7 @@ public class InputManager : MonoBehaviour
 	{ 
 		if(gesture.Selection != null)
 		{
-			if(gesture.Selection.layer.Equals("UI")) return;
+			if(gesture.Selection.layer == LayerMask.NameToLayer("UI")) return;
 		}
 
 		// UI Check
@@ -213,8 +213,8 @@ public class InputManager : MonoBehaviour
 		}
 		
 		// The UI check comes only on Moved, so a swipe that starts or slides over a widget does
-		// not change lanes.
-		if(inputBegin && Input.touchCount == 1) 
+		// not change lanes. After the first lane change the drag goes on for a reversal.
+		if((inputBegin || moveL || moveR) && Input.touchCount == 1) 
 		{
 			if( Input.GetTouch(0).phase == TouchPhase.Moved )
 			{

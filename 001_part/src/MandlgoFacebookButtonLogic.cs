@@ -32,7 +32,7 @@ public class MandlgoFacebookButtonLogic : MonoBehaviour {
             Workbench.self.fadeoutByfacebookLogin = true;
             FacebookManager.self.Init(false);
         }
-        else
+        else if (FacebookManager.self != null)
         {
             // Locks this, manual and home buttons until the share popup closes; the share button's
             // OnDisable unlocks them again.

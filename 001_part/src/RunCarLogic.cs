@@ -295,6 +295,7 @@ public class RunCarLogic : MonoBehaviour {
                 case "item_signal01a":  // Trap.unity3d - Yellow
                 case "item_signal01c":  // Trap.unity3d - Green
                 case "item_signal01d":  // Trap.unity3d - Red
+                case "item_signal02a":  // Trap_base.unity3d - Green
                 case "item_signal02b":  // Trap_base.unity3d - Red
                     hit.transform.localScale = Vector3.zero;
                     StartCoroutine(TrapBreakEffectByKlaxon(hit.transform, delayTime));

@@ -596,12 +596,13 @@ public class RunMainLogic : MonoBehaviour {
 		fColor = tunnelOutColor;
 		tColor = originalColor;
 
-		// Looser 0.1 threshold than the first loop, so the fade stops short and the ambient light
-		// is left up to 0.1 away from the original in red.
+		// Looser 0.1 threshold than the first loop, so the fade stops short and then sets the
+		// original light.
 		while(Mathf.Abs(fColor.r - tColor.r) > 0.1f) {
 			fColor = Color.Lerp(fColor, tColor, Time.deltaTime * (10 * carLogic.Speed / 30));
 			RenderSettings.ambientLight = fColor;
 			yield return 0;
 		}
+		RenderSettings.ambientLight = tColor;
 	}
 }

@@ -1134,8 +1134,9 @@ public class RunTrackLogic : MonoBehaviour
                         bfind = true;
                     }
                 }
-                // A new tile is created each time rather than taken from a pool, and it is never
-                // removed when the piece is recycled.
+                // A new tile is created each time rather than taken from a pool, so the tile the
+                // point held from the piece's last placement is destroyed first.
+                foreach (Transform oldTile in obj) Destroy(oldTile.gameObject);
                 GameObject newObj = (GameObject)Instantiate(prefabSpecialTiles[index]);
                 newObj.name = prefabSpecialTiles[index].name;
 
@@ -1511,10 +1512,6 @@ public class RunTrackLogic : MonoBehaviour
                     FindAndResetColliders(type.transform);
                     track.itemList.Add(type);
                 }
-                else
-                {
-                    type = CreateBattery();
-                }
 
                 // A value of 0 to 7 gives a bolt and 8 or 9 gives a coin, which is roughly 80/20
                 // per row in normal mode.
@@ -1567,6 +1564,12 @@ public class RunTrackLogic : MonoBehaviour
         int nextLine = Random.Range(-1, 2);
         float lineGap = this.linegap;
         float coinGap = this.coingap;
+
+        // The overshoot past the previous piece's end carries over, as in CreateItemForN.
+        if (itemLastPosition > 1)
+        {
+            itemLastPosition -= 1;
+        }
 
         float position = itemLastPosition;
 

@@ -257,6 +257,7 @@ public class SoundLogic : MonoBehaviour {
                     coinSoundTime = Time.time;
                     coinSoundIndex = 0;
                     audioSourceCoin.clip = audioClipCoin[coinSoundIndex];
+                    coinSoundIndex = 1;
                 }
                 audioSourceCoin.Play();
 
@@ -277,6 +278,7 @@ public class SoundLogic : MonoBehaviour {
                     coinSoundTime = Time.time;
                     coinSoundIndex = 0;
                     audioSourceBolt.clip = audioClipBolt[coinSoundIndex];
+                    coinSoundIndex = 1;
                 }
 
                 audioSourceBolt.Play();

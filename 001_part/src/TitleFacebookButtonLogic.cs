@@ -41,6 +41,7 @@ public class TitleFacebookButtonLogic : MonoBehaviour {
 
     IEnumerator TaskOnClick()
 	{
+        StopCoroutine("TaskPannelAlphaInc");
         objectWaiting.SetActive(true);
         GetComponent<UIButton>().isEnabled = false;
         objectGuestButton.GetComponent<UIButton>().isEnabled = false;

@@ -222,6 +222,7 @@ public class TorleTor
 
         // バージョン
         if(TorleTorFunc.IsEquals(compile, "Version")) {
+            Version( col );
             return;
 
         // アップデート時間

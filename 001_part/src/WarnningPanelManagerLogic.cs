@@ -45,8 +45,8 @@ public class WarnningPanelManagerLogic : MonoBehaviour
             if (objectList[i].activeSelf == false)
                 continue;
 
-            // Only panels at scale below 0.9 are pushed down 60 here, while DeactiveWarnning lifts
-            // every active panel 60, so the offsets can drift apart.
+            // Only panels at scale below 0.9 are pushed down 60 here, and DeactiveWarnning lifts
+            // only those.
             if (objectList[i].transform.localScale.x < 0.9f)
             {
                 Vector3 pos = objectList[i].transform.localPosition;
@@ -77,6 +77,9 @@ public class WarnningPanelManagerLogic : MonoBehaviour
                 continue;
 
             if (objectList[i].activeSelf == false)
+                continue;
+
+            if (objectList[i].transform.localScale.x >= 0.9f)
                 continue;
 
             Vector3 pos = objectList[i].transform.localPosition;
