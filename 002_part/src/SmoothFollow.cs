@@ -71,33 +71,32 @@ public class SmoothFollow : MonoBehaviour {
                 this.CameraStateG();
                 break;
             case CAMERA_STATUS.STATE_H:
-                this.CameraStateA1();
+                this.CameraStateH();
                 break;
         }
     }
 
     public void CameraStateG()
     {
-        var tHRotation = target.rotation;
-        var tHHeight = target.position.y + height;
-        var thisRotation = this.transform.rotation;
-        var thisHeight = this.transform.position.y;
+        var targetRotation = target.rotation;
+        var targetHeight = target.position.y + height;
+        var currentRotation = this.transform.rotation;
+        var currentHeight = this.transform.position.y;
 
         // The factor is the share of the remaining gap closed per frame: with rotationDamping 3 at
         // 60 fps it is 0.05, so 5% of the gap closes each frame.
-        thisRotation = Quaternion.Lerp(thisRotation, tHRotation, rotationDamping * Time.deltaTime);
-        thisHeight = Mathf.Lerp(thisHeight, tHHeight, heightDamping * Time.deltaTime);
+        currentRotation = Quaternion.Lerp(currentRotation, targetRotation, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, targetHeight, heightDamping * Time.deltaTime);
 
-        this.transform.rotation = thisRotation;
+        this.transform.rotation = currentRotation;
 
         this.transform.position = target.position;
         // Places the camera 3.5 units behind target along its own smoothed forward axis; the
         // height is replaced just below.
-        this.transform.position = this.transform.position - thisRotation * Vector3.forward * 3.5f;
+        this.transform.position = this.transform.position - currentRotation * Vector3.forward * 3.5f;
 
-        var newY = thisHeight;
         var newPosition = this.transform.position;
-        newPosition.y = newY;
+        newPosition.y = currentHeight;
 
         this.transform.position = newPosition;
     }
@@ -108,35 +107,31 @@ public class SmoothFollow : MonoBehaviour {
         transform.LookAt(target);
     }
 
-    public void CameraStateA1()
+    public void CameraStateH()
     {
 
-        var tHW = target.eulerAngles.y;
-        var tHZ = target.eulerAngles.z;
-        var tHRotation = target.rotation;
-        var tHHeight = target.position.y + height;
-        var thisW = transform.eulerAngles.y;
-        var thisZ = transform.eulerAngles.z;
-        var thisRotation = transform.rotation;
-        var thisHeight = transform.position.y;
+        var targetYaw = target.eulerAngles.y;
+        var targetRoll = target.eulerAngles.z;
+        var targetHeight = target.position.y + height;
+        var currentYaw = transform.eulerAngles.y;
+        var currentRoll = transform.eulerAngles.z;
+        var currentHeight = transform.position.y;
 
         // LerpAngle takes the short way round, so yaw going from 350 to 10 turns 20 degrees
         // through 0 rather than 340 degrees back.
-        thisW = Mathf.LerpAngle(thisW, tHW, rotationDamping * Time.deltaTime);
-        thisZ = Mathf.LerpAngle(thisZ, tHZ, rotationDamping * Time.deltaTime);
-        thisRotation = Quaternion.Lerp(thisRotation, tHRotation, rotationDamping * Time.deltaTime);
-        thisHeight = Mathf.Lerp(thisHeight, tHHeight, heightDamping * Time.deltaTime);
+        currentYaw = Mathf.LerpAngle(currentYaw, targetYaw, rotationDamping * Time.deltaTime);
+        currentRoll = Mathf.LerpAngle(currentRoll, targetRoll, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, targetHeight, heightDamping * Time.deltaTime);
 
         // Pitch is set to zero, so the camera never tilts up or down.
-        var newRotation = Quaternion.Euler(0, thisW, thisZ);
+        var newRotation = Quaternion.Euler(0, currentYaw, currentRoll);
         transform.rotation = newRotation;
 
         transform.position = target.position;
         transform.position -= newRotation * Vector3.forward * distance;
 
-        var newY = thisHeight;
         var newPosition = transform.position;
-        newPosition.y = newY;
+        newPosition.y = currentHeight;
 
         transform.position = newPosition;
     }
