@@ -23,7 +23,7 @@ public class FlurryAndroidBinding : IDisposable
 	/// <summary>
 	/// Java class whose static methods every API call below is sent to.
 	/// </summary>
-	private const string	flurry_activity		= "com.flurry.android.FlurryAgent";
+	private const string	flurry_agent		= "com.flurry.android.FlurryAgent";
 	/// <summary>
 	/// Unity's player class; its static currentActivity field gives the Android activity that
 	/// sessions are started and ended against.
@@ -69,10 +69,8 @@ public class FlurryAndroidBinding : IDisposable
 		get
 		{
 			// Created on first access and cached for all later calls.
-			var temp = _FlurryAgent as object;
-			
-			if (temp == null)
-				_FlurryAgent = new AndroidJavaClass(flurry_activity);
+			if (_FlurryAgent == null)
+				_FlurryAgent = new AndroidJavaClass(flurry_agent);
 			
 			return _FlurryAgent;
 		}
@@ -82,9 +80,7 @@ public class FlurryAndroidBinding : IDisposable
 	{
 		get
 		{
-			var temp = _mainActivity as object;
-			
-			if (temp == null)
+			if (_mainActivity == null)
 				_mainActivity = new AndroidJavaClass(MAIN_ACTIVITY);
 			
 			return _mainActivity;
@@ -95,9 +91,7 @@ public class FlurryAndroidBinding : IDisposable
 	{
 		get
 		{
-			var temp = _activityContext as object;
-
-			if( temp == null )
+			if( _activityContext == null )
 				_activityContext = mainActivity.GetStatic<AndroidJavaObject>( "currentActivity" );
 
 			return _activityContext;
@@ -151,9 +145,9 @@ public class FlurryAndroidBinding : IDisposable
 			
 			// The activity is fetched fresh here rather than from the cached field, and it is
 			// released after the call.
-			using( var flurryClass = new AndroidJavaClass( MAIN_ACTIVITY ) )
+			using( var playerClass = new AndroidJavaClass( MAIN_ACTIVITY ) )
 			{
-				using( var activity = flurryClass.GetStatic<AndroidJavaObject>( "currentActivity" ) )
+				using( var activity = playerClass.GetStatic<AndroidJavaObject>( "currentActivity" ) )
 				{
 					FlurryAgent.CallStatic( "onStartSession", activity, apiKey );
 				}
@@ -167,9 +161,9 @@ public class FlurryAndroidBinding : IDisposable
 
 	public static void EndSession()
 	{
-		using( var flurryClass = new AndroidJavaClass( MAIN_ACTIVITY ) )
+		using( var playerClass = new AndroidJavaClass( MAIN_ACTIVITY ) )
 		{
-			using( var activity = flurryClass.GetStatic<AndroidJavaObject>( "currentActivity" ) )
+			using( var activity = playerClass.GetStatic<AndroidJavaObject>( "currentActivity" ) )
 			{
 				// Ends the session for the current activity; the event manager calls this on
 				// pause, quit and destroy.
