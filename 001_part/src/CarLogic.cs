@@ -63,29 +63,29 @@ public class CarLogic : MonoBehaviour {
 	  objectShassis = GameObject.Find ("Chassis");
 	  transformChassis = objectShassis.transform;
 
-	  GameObject objectShadow = (GameObject)Instantiate (prefabShadow);
+	  GameObject objectShadow = Instantiate (prefabShadow);
 	  objectShadow.transform.parent = transformChassis;
 	  objectShadow.transform.localPosition = prefabShadow.transform.localPosition;
     
-	  objectDust = (GameObject)Instantiate (prefabDust);
+	  objectDust = Instantiate (prefabDust);
 	  objectDust.transform.parent = transformChassis;
 	  objectDust.transform.localPosition = Vector3.zero;
 	  objectDust.SetActive (false);
 
-	  objectCarWind = (GameObject)Instantiate (prefabCarWind);
+	  objectCarWind = Instantiate (prefabCarWind);
 	  objectCarWind.transform.parent = transformChassis;
 	  objectCarWind.transform.localPosition = Vector3.zero;
 	  objectCarWind.SetActive (false);
     
-	  objectDemage = (GameObject)Instantiate (prefabDemage);
+	  objectDemage = Instantiate (prefabDemage);
 	  objectDemage.transform.parent = transformChassis;
 
-	  objectTrail = (GameObject)Instantiate (prefabTrail);
+	  objectTrail = Instantiate (prefabTrail);
 	  objectTrail.transform.parent = transformChassis;
 	  objectTrail.transform.localPosition = prefabTrail.transform.localPosition;
 	  objectTrail.SetActive (false);
 
-	  GameObject objectBoosterEffect = (GameObject)Instantiate (prefabBoosterEffect);
+	  GameObject objectBoosterEffect = Instantiate (prefabBoosterEffect);
 	  objectBoosterEffect.transform.parent = transformChassis;
 	  objectBoosterEffect.transform.localPosition = Vector3.zero;
 	  // These are children of the booster effect just instantiated, so the lookups only succeed
@@ -97,7 +97,7 @@ public class CarLogic : MonoBehaviour {
 
 	  transformWingL = GameObject.Find ("wing_L_N_point").transform;
     
-	  objectWingL = (GameObject)Instantiate (prefabBoosterWingL);
+	  objectWingL = Instantiate (prefabBoosterWingL);
 	  objectWingL.transform.parent = transformWingL;
 	  objectWingL.transform.localPosition = Vector3.zero;
 	  objectWingL.transform.localRotation = Quaternion.identity;
@@ -112,7 +112,7 @@ public class CarLogic : MonoBehaviour {
     
 	  transformWingR = GameObject.Find ("wing_R_N_point").transform;
     
-	  objectWingR = (GameObject)Instantiate (prefabBoosterWingR);
+	  objectWingR = Instantiate (prefabBoosterWingR);
 	  objectWingR.transform.parent = transformWingR;
 	  objectWingR.transform.localPosition = Vector3.zero;
 	  objectWingR.transform.localRotation = Quaternion.identity;
@@ -123,7 +123,7 @@ public class CarLogic : MonoBehaviour {
 	  objectBoosterWing2R.SetActive (false);
 	  objectBoosterWing3R.SetActive (false);
     
-	  objectShield = (GameObject)Instantiate (prefabShield);
+	  objectShield = Instantiate (prefabShield);
 	  objectShield.transform.parent = transformChassis;
 	  objectShield.transform.localPosition = prefabShield.transform.localPosition;
 	  objectShield.SetActive (false);
@@ -142,9 +142,9 @@ public class CarLogic : MonoBehaviour {
 	// Update is called once per frame
 	void  Update () {
 	  // Confusion lasts longer at higher run levels: level 2 gives 3 + 2 * 0.5 = 4 seconds.
-	  float weight = 3f + RunMainLogic.self.runLevel * 0.5f;
+	  float confuseDuration = 3f + RunMainLogic.self.runLevel * 0.5f;
 	  // The timer counts from the last ActiveCloud call, so a repeat hit restarts it.
-	  if (RunMainLogic.self.confuseControl && (Time.time - RunMainLogic.self.confuseControlTime) >= weight) {
+	  if (RunMainLogic.self.confuseControl && (Time.time - RunMainLogic.self.confuseControlTime) >= confuseDuration) {
 	    RunMainLogic.self.confuseControl = false;
 	    Destroy (objectCloud);
 	  }
@@ -353,12 +353,12 @@ public class CarLogic : MonoBehaviour {
     }
     RunMainLogic.self.confuseControl = true;
     
-    objectCloud = (GameObject)Instantiate (prefabCloud);
+    objectCloud = Instantiate (prefabCloud);
     objectCloud.transform.parent = transformChassis;
   }
 
   public void ActiveCoinEffect() {
-    GameObject coinEffect = (GameObject)Instantiate (prefabCoinEffect);
+    GameObject coinEffect = Instantiate (prefabCoinEffect);
     // Local position is overwritten below, so the world position set next has no lasting effect.
     coinEffect.transform.parent = transform;
     coinEffect.transform.position = transform.position;
@@ -370,14 +370,14 @@ public class CarLogic : MonoBehaviour {
   }
 
   public void ActiveItemEffect() {
-    GameObject coinEffect = (GameObject)Instantiate (prefabItemEffect);
-    coinEffect.transform.parent = transform;
-    coinEffect.transform.position = transform.position;
+    GameObject itemEffect = Instantiate (prefabItemEffect);
+    itemEffect.transform.parent = transform;
+    itemEffect.transform.position = transform.position;
     Vector3 vec = Vector3.zero;
     vec.y = 0.4f;
     vec.z = 0.4f;
-    coinEffect.transform.localPosition = vec;    
-    Destroy (coinEffect, 0.3f);
+    itemEffect.transform.localPosition = vec;    
+    Destroy (itemEffect, 0.3f);
   }
 
   public void CarSpin(string direction) {
@@ -411,7 +411,7 @@ public class CarLogic : MonoBehaviour {
     objectShakeCamera.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
     SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 1);
     yield return new WaitForSeconds(0.1f);
-    GameObject effect = (GameObject) Instantiate (prefabPitinBreak);
+    GameObject effect = Instantiate (prefabPitinBreak);
     effect.transform.parent = transformChassis;
     effect.transform.localPosition = new Vector3  (0, 0.8f, -0.6f);
     effect.transform.localRotation = Quaternion.Euler (270, 0, 0);
@@ -419,7 +419,7 @@ public class CarLogic : MonoBehaviour {
     objectShakeCamera.GetComponent<ShakeCamera>().DoShake(0.1f, 0.01f);
     SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOPITIN, 0);
     yield return new WaitForSeconds(0.67f);
-    GameObject effect2 = (GameObject) Instantiate (prefabPitinBreak);
+    GameObject effect2 = Instantiate (prefabPitinBreak);
     effect2.transform.parent = transformChassis;
     effect2.transform.localPosition = new Vector3  (0, 0.8f, -0.6f);
     effect2.transform.localRotation = Quaternion.Euler (270, 0, 0);
@@ -432,7 +432,7 @@ public class CarLogic : MonoBehaviour {
     StartCoroutine(TaskChangeMaterial(objectShassis));
 
     yield return new WaitForSeconds(0.43f);
-    GameObject effect3 = (GameObject) Instantiate (prefabPitinBreak);
+    GameObject effect3 = Instantiate (prefabPitinBreak);
     effect3.transform.parent = transformChassis;
     effect3.transform.localPosition = new Vector3  (0, 0.8f, -0.6f);
     effect3.transform.localRotation = Quaternion.Euler (270, 0, 0);

@@ -169,7 +169,7 @@ public class RunMainLogic : MonoBehaviour {
 
 		// The counter is placed relative to the car, then detached so it stays put while the car
 		// moves away, and destroyed after 4 seconds.
-		GameObject count = (GameObject)Instantiate(prefabCount);
+		GameObject count = Instantiate(prefabCount);
 		count.transform.parent = carLogic.gameObject.transform;
 		count.transform.localRotation = Quaternion.identity;
 		count.transform.localPosition = new Vector3(0, prefabCount.transform.localPosition.y, prefabCount.transform.localPosition.z);
@@ -196,7 +196,7 @@ public class RunMainLogic : MonoBehaviour {
 	IEnumerator CountDownByContinue() {
 		GameState = GAMESTATE.SIGNAL;
 		
-		GameObject count = (GameObject)Instantiate(prefabCount);
+		GameObject count = Instantiate(prefabCount);
 		count.transform.parent = carLogic.gameObject.transform;
 		count.transform.localRotation = Quaternion.identity;
 		count.transform.localPosition = new Vector3(0, prefabCount.transform.localPosition.y, prefabCount.transform.localPosition.z);

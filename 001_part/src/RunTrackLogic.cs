@@ -336,14 +336,14 @@ public class RunTrackLogic : MonoBehaviour
             }
         }
 
-        cloneTrackPitin = (GameObject)Instantiate(prefabTrackPitin);
+        cloneTrackPitin = Instantiate(prefabTrackPitin);
         cloneTrackPitin.transform.parent = parentCloneTrack;
         Track trackPitin = new Track("TrackPitin");
         trackPitin.model = cloneTrackPitin;
         trackPitin.AttachPath();
         trackRealList.Add(trackPitin);
 
-        cloneTrackE0Tutorial = (GameObject)Instantiate(prefabTrackE0Tutorial);
+        cloneTrackE0Tutorial = Instantiate(prefabTrackE0Tutorial);
         cloneTrackE0Tutorial.transform.parent = parentCloneTrack;
         Track track_E0_Tutorial = new Track("TrackE0Tutorial");
         track_E0_Tutorial.model = cloneTrackE0Tutorial;
@@ -352,7 +352,7 @@ public class RunTrackLogic : MonoBehaviour
 
 		for(int j = 0; j < 3; j++)
         {
-            cloneTrackStart[j] = (GameObject)Instantiate(prefabTrackStart[j]);
+            cloneTrackStart[j] = Instantiate(prefabTrackStart[j]);
             cloneTrackStart[j].transform.parent = parentCloneTrack;
             Track track = new Track("TrackStart");
             track.model = cloneTrackStart[j];
@@ -362,7 +362,7 @@ public class RunTrackLogic : MonoBehaviour
             trackRealList.Add(track);
         }
 
-        cloneTrackStartTutorial = (GameObject)Instantiate(prefabTrackStartTutorial);
+        cloneTrackStartTutorial = Instantiate(prefabTrackStartTutorial);
         cloneTrackStartTutorial.transform.parent = parentCloneTrack;
         Track track_Tutorial = new Track("TrackStartTutorial");
         track_Tutorial.model = cloneTrackStartTutorial;
@@ -745,8 +745,8 @@ public class RunTrackLogic : MonoBehaviour
 
         trackList.Clear();
 
-        int l = Random.Range(0, 2);
-        string trackname = l == 0 ? "TrackN00" : "TrackN01";
+        int variant = Random.Range(0, 2);
+        string trackname = variant == 0 ? "TrackN00" : "TrackN01";
 
         Track track = GetTrack(trackname);
         trackList.Add(track);
@@ -932,20 +932,20 @@ public class RunTrackLogic : MonoBehaviour
                         lastTrackName = "TrackW";
                     }
 
-                    int name = Random.Range(0, 2);
+                    int variant = Random.Range(0, 2);
 
                     // The name is built as prefix + type digit + variant digit. For example,
                     // "TrackN" + 1 + 0 gives "TrackN10", matching the pooled names.
-                    lastTrackName = lastTrackName + type.ToString() + name.ToString();
+                    lastTrackName = lastTrackName + type.ToString() + variant.ToString();
                 }
 			}
 			else
 			{
                 lastTrackName = "TrackN";
 
-                int name = Random.Range(0, 2);
+                int variant = Random.Range(0, 2);
 
-                lastTrackName = lastTrackName + type.ToString() + name.ToString();
+                lastTrackName = lastTrackName + type.ToString() + variant.ToString();
 			}
 		}
 
@@ -1003,17 +1003,17 @@ public class RunTrackLogic : MonoBehaviour
                 lastTrackName = "TrackW";
             }
 
-            int name = Random.Range(0, 2);
+            int variant = Random.Range(0, 2);
 
-            lastTrackName = lastTrackName + type.ToString() + name.ToString();
+            lastTrackName = lastTrackName + type.ToString() + variant.ToString();
         }
         else
         {
             lastTrackName = "TrackN";
 
-            int name = Random.Range(0, 2);
+            int variant = Random.Range(0, 2);
 
-            lastTrackName = lastTrackName + type.ToString() + name.ToString();
+            lastTrackName = lastTrackName + type.ToString() + variant.ToString();
         }
 
         return lastTrackName;
@@ -1026,8 +1026,8 @@ public class RunTrackLogic : MonoBehaviour
         
 		// Exactly one piece is added per call. The recursive call passes trackList.Count, which is
 		// already at least maxTracks (1), so it returns at once.
-		Track lt = GetTrack(delegateMakeNameByMode(), 0);
-        lt.SetPosition(lastTrack.direction);
+		Track nextTrack = GetTrack(delegateMakeNameByMode(), 0);
+        nextTrack.SetPosition(lastTrack.direction);
 
         Vector3 position = lastTrack.position;
 		// Height is flattened so pieces never drift vertically as they chain.
@@ -1060,13 +1060,13 @@ public class RunTrackLogic : MonoBehaviour
                 break;
         }
 
-        lt.position = position;
-        lt.rotation = rotation;
-        lastTrack.next = lt;
-        lt.prev = lastTrack;
-        trackList.Add(lt);
+        nextTrack.position = position;
+        nextTrack.rotation = rotation;
+        lastTrack.next = nextTrack;
+        nextTrack.prev = lastTrack;
+        trackList.Add(nextTrack);
 
-        CreateNextTrack(lt, trackList.Count);
+        CreateNextTrack(nextTrack, trackList.Count);
     }
 
 	/// <summary>
@@ -1075,17 +1075,17 @@ public class RunTrackLogic : MonoBehaviour
 	/// </summary>
 	private void FindAndResetColliders(Transform parent)
 	{
-		Transform[] child = parent.GetComponentsInChildren<Transform>();
+		Transform[] children = parent.GetComponentsInChildren<Transform>();
 
-		foreach(Transform obj in child)
+		foreach(Transform child in children)
 		{
-			if(obj == parent) continue;
+			if(child == parent) continue;
 
-			if(LayerMask.LayerToName(obj.gameObject.layer).Equals("Collider"))
+			if(LayerMask.LayerToName(child.gameObject.layer).Equals("Collider"))
 			{
-				if(obj.localScale.Equals(Vector3.zero))
+				if(child.localScale.Equals(Vector3.zero))
 				{
-					obj.localScale = Vector3.one;
+					child.localScale = Vector3.one;
 				}
 			}
 		}
@@ -1099,22 +1099,22 @@ public class RunTrackLogic : MonoBehaviour
     private void FindAndSetTrack(Transform parent)
     {
         bool bfind = false;
-        Transform[] child = parent.GetComponentsInChildren<Transform>();
+        Transform[] children = parent.GetComponentsInChildren<Transform>();
 
-        foreach (Transform obj in child)
+        foreach (Transform child in children)
         {
-            if (obj == parent) continue;
+            if (child == parent) continue;
 
-            if (LayerMask.LayerToName(obj.gameObject.layer).Equals("Collider"))
+            if (LayerMask.LayerToName(child.gameObject.layer).Equals("Collider"))
             {
-				if(obj.localScale.Equals(Vector3.zero))
+				if(child.localScale.Equals(Vector3.zero))
                 {
-                    obj.localScale = Vector3.one;
+                    child.localScale = Vector3.one;
                     continue;
                 }
             }
 
-            if(obj.name.Equals("special_tile_point"))
+            if(child.name.Equals("special_tile_point"))
             {
                 int index = 0;
                 if (bfind == true)
@@ -1136,11 +1136,11 @@ public class RunTrackLogic : MonoBehaviour
                 }
                 // A new tile is created each time rather than taken from a pool, so the tile the
                 // point held from the piece's last placement is destroyed first.
-                foreach (Transform oldTile in obj) Destroy(oldTile.gameObject);
-                GameObject newObj = (GameObject)Instantiate(prefabSpecialTiles[index]);
+                foreach (Transform oldTile in child) Destroy(oldTile.gameObject);
+                GameObject newObj = Instantiate(prefabSpecialTiles[index]);
                 newObj.name = prefabSpecialTiles[index].name;
 
-                newObj.transform.parent = obj;
+                newObj.transform.parent = child;
                 newObj.transform.localPosition = prefabSpecialTiles[index].transform.localPosition;
                 newObj.transform.localRotation = Quaternion.identity;
             }
@@ -1312,7 +1312,7 @@ public class RunTrackLogic : MonoBehaviour
             Vector3 createPoint = track.position;
 
             createPoint.y = 0.2f;
-            GameObject type = null;
+            GameObject item = null;
 
 		    // This maps a fraction along the piece to a world offset from the piece centre: 0
 		    // gives -175, 0.5 gives 0 and 1 gives +175. Values past 1 fall onto the next piece.
@@ -1354,21 +1354,21 @@ public class RunTrackLogic : MonoBehaviour
                 // 30), at level 5 it is 21, and from level 16 it is never.
                 if(traffic <= 30 - RunMainLogic.self.runLevel*2)
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 				else if(trackLevel >= 1 && line == 0)
 				{
 					if(trackLevel == 1 && traffic > 90)
 					{
-						type = CreateTrap2();
+						item = CreateTrap2();
 					}
 					else if(trackLevel == 2 && traffic > 60)
 					{
-						type = CreateTrap2();
+						item = CreateTrap2();
 					}
 					else if(trackLevel == 3 && traffic > 30)
 					{
-						type = CreateTrap2();
+						item = CreateTrap2();
 					}
 					else if(trackLevel > 3)
 					{
@@ -1376,33 +1376,33 @@ public class RunTrackLogic : MonoBehaviour
 						
 						if(rand2 < 30 + RunMainLogic.self.runLevel)
 						{
-							type = CreateTrap3();
+							item = CreateTrap3();
 						}
 						else if(rand2 < 60 + RunMainLogic.self.runLevel)
 						{
-							type = CreateTrap4();
+							item = CreateTrap4();
 						}
 						else
 						{
-							type = CreateTrap2();
+							item = CreateTrap2();
 						}
 					}
 					else
 					{
-						type = CreateTrap0();
+						item = CreateTrap0();
 					}
 				}
                 else
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, angle, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, angle, 0);
+                    track.itemList.Add(item);
                 }
             }
             else if (straitCount % coinline == coinline - 2)
@@ -1411,23 +1411,23 @@ public class RunTrackLogic : MonoBehaviour
 
                 if(traffic < 40)
                 {
-                    type = CreateTire();
+                    item = CreateTire();
                 }
                 else if(traffic < 80)
                 {
-                    type = CreateMotor();
+                    item = CreateMotor();
                 }
                 else
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, angle, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, angle, 0);
+                    track.itemList.Add(item);
                 }
             }
             else if (straitCount % coinline == coinline - 3)
@@ -1442,21 +1442,21 @@ public class RunTrackLogic : MonoBehaviour
 
                     if (obstacle < 30)
                     {
-                        type = CreateBomb();
+                        item = CreateBomb();
                     }
                     else if (obstacle < 60)
                     {
-                        type = CreateCloud();
+                        item = CreateCloud();
                     }
                     else
                     {
                         if(line == 0)
                         {
-                            type = CreateTrap5();
+                            item = CreateTrap5();
                         }
                         else
                         {
-                            type = CreateTrap0();
+                            item = CreateTrap0();
                         }
                     }
                 }
@@ -1466,28 +1466,28 @@ public class RunTrackLogic : MonoBehaviour
 
                     if (obstacle < 30)
                     {
-                        type = CreateWing();
+                        item = CreateWing();
                     }
                     else if (obstacle < 50)
                     {
-                        type = CreateTire();
+                        item = CreateTire();
                     }
                     else if (obstacle < 70)
                     {
-                        type = CreateMotor();
+                        item = CreateMotor();
                     }
                     else
                     {
-                        type = CreateBattery();
+                        item = CreateBattery();
                     }
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, angle, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, angle, 0);
+                    track.itemList.Add(item);
                 }
             }
             else
@@ -1501,32 +1501,31 @@ public class RunTrackLogic : MonoBehaviour
                 {
                     requestBus = true;
 
-                    Vector3 createPoint2 = createPoint;
-                    type = CreateBus();
+                    item = CreateBus();
 
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint2;
-                    type.transform.rotation = Quaternion.Euler(0, angle, 0);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, angle, 0);
                     // Pooled bus colliders may have been left at zero scale, so they are restored
                     // before reuse.
-                    FindAndResetColliders(type.transform);
-                    track.itemList.Add(type);
+                    FindAndResetColliders(item.transform);
+                    track.itemList.Add(item);
                 }
 
                 // A value of 0 to 7 gives a bolt and 8 or 9 gives a coin, which is roughly 80/20
                 // per row in normal mode.
                 if (coinValue < 8)
                 {
-                    type = CreateBolt();
+                    item = CreateBolt();
                 }
                 else
                 {
-                    type = CreateCoin();
+                    item = CreateCoin();
                 }
 
-                type.transform.parent = track.model.transform;
-                type.transform.position = createPoint;
-                track.itemList.Add(type);
+                item.transform.parent = track.model.transform;
+                item.transform.position = createPoint;
+                track.itemList.Add(item);
 
                 // The slot before the obstacle slots sets request, so a lenient stop only happens
                 // after a whole row of coins has been placed.
@@ -1619,11 +1618,11 @@ public class RunTrackLogic : MonoBehaviour
                 createPoint.x -= line * 0.9f;
             }
 
-            GameObject type = CreateBolt();
+            GameObject item = CreateBolt();
 
-            type.transform.parent = track.model.transform;
-            type.transform.position = createPoint;
-            track.itemList.Add(type);
+            item.transform.parent = track.model.transform;
+            item.transform.position = createPoint;
+            track.itemList.Add(item);
 
             if (position >= 0.1f)
             {
@@ -1700,11 +1699,11 @@ public class RunTrackLogic : MonoBehaviour
                 createPoint.z -= line * 0.9f;
             }
 
-                GameObject type = CreateBolt();
+                GameObject item = CreateBolt();
 
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    track.itemList.Add(item);
 
                 if (straitCount % coinline == coinline - 1)
                 {
@@ -1787,11 +1786,11 @@ public class RunTrackLogic : MonoBehaviour
                 createPoint.z -= line * 0.9f;
             }
 
-                GameObject type = CreateBolt();
+                GameObject item = CreateBolt();
 
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    track.itemList.Add(item);
 
                 if (straitCount % coinline == coinline - 1)
                 {
@@ -1874,11 +1873,11 @@ public class RunTrackLogic : MonoBehaviour
                 createPoint.x -= line * 0.9f;
             }
 
-                GameObject type = CreateBolt();
+                GameObject item = CreateBolt();
 
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    track.itemList.Add(item);
 
                 if (straitCount % coinline == coinline - 1)
                 {
@@ -1961,11 +1960,11 @@ public class RunTrackLogic : MonoBehaviour
                 createPoint.x -= line * 0.9f;
             }
 
-                GameObject type = CreateBolt();
+                GameObject item = CreateBolt();
 
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    track.itemList.Add(item);
 
                 if (straitCount % coinline == coinline - 1)
                 {
@@ -2035,7 +2034,7 @@ public class RunTrackLogic : MonoBehaviour
 
             int randomItem = Random.Range(0, 100);
 
-            GameObject type;
+            GameObject item;
 
             if (randomItem < 30)
             {
@@ -2043,34 +2042,34 @@ public class RunTrackLogic : MonoBehaviour
 
                 if (randomItem < 30)
                 {
-                    type = CreateTire();
+                    item = CreateTire();
                 }
                 else if (randomItem < 60)
                 {
-                    type = CreateMotor();
+                    item = CreateMotor();
                 }
                 else
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
+                    track.itemList.Add(item);
                 }
             }
             else
             {
                 {
-                    type = CreateBolt();
+                    item = CreateBolt();
                 }
 
-                type.transform.parent = track.model.transform;
-                type.transform.position = createPoint;
-                track.itemList.Add(type);
+                item.transform.parent = track.model.transform;
+                item.transform.position = createPoint;
+                track.itemList.Add(item);
             }
 
             Vector3 createPoint2 = createPoint;
@@ -2092,34 +2091,34 @@ public class RunTrackLogic : MonoBehaviour
 
                 if (randomItem < 30)
                 {
-                    type = CreateTire();
+                    item = CreateTire();
                 }
                 else if (randomItem < 60)
                 {
-                    type = CreateMotor();
+                    item = CreateMotor();
                 }
                 else
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
+                    track.itemList.Add(item);
                 }
             }
             else
             {
                 {
-                    type = CreateBolt();
+                    item = CreateBolt();
                 }
 
-                type.transform.parent = track.model.transform;
-                type.transform.position = createPoint;
-                track.itemList.Add(type);
+                item.transform.parent = track.model.transform;
+                item.transform.position = createPoint;
+                track.itemList.Add(item);
             }
 
             createPoint = createPoint2;
@@ -2139,34 +2138,34 @@ public class RunTrackLogic : MonoBehaviour
 
                 if (randomItem < 30)
                 {
-                    type = CreateTire();
+                    item = CreateTire();
                 }
                 else if (randomItem < 60)
                 {
-                    type = CreateMotor();
+                    item = CreateMotor();
                 }
                 else
                 {
-                    type = CreateBattery();
+                    item = CreateBattery();
                 }
 
-                if (type != null)
+                if (item != null)
                 {
-                    type.transform.parent = track.model.transform;
-                    type.transform.position = createPoint;
-                    type.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
-                    track.itemList.Add(type);
+                    item.transform.parent = track.model.transform;
+                    item.transform.position = createPoint;
+                    item.transform.rotation = Quaternion.Euler(0, track.rotation.eulerAngles.y, 0);
+                    track.itemList.Add(item);
                 }
             }
             else
             {
                 {
-                    type = CreateBolt();
+                    item = CreateBolt();
                 }
 
-                type.transform.parent = track.model.transform;
-                type.transform.position = createPoint;
-                track.itemList.Add(type);
+                item.transform.parent = track.model.transform;
+                item.transform.position = createPoint;
+                track.itemList.Add(item);
             }
 
             position += coinGap;
@@ -2214,8 +2213,8 @@ public class RunTrackLogic : MonoBehaviour
     /// </summary>
     public Vector3 GetNormal(int index)
     {
-        int child = runningTrack.model.transform.childCount;
-        for (int i = 0; i < child; i++)
+        int childCount = runningTrack.model.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             Transform t = runningTrack.model.transform.GetChild(i);
 
@@ -2239,8 +2238,8 @@ public class RunTrackLogic : MonoBehaviour
     /// </summary>
     public Vector3 GetCameraPivot()
     {
-        int child = runningTrack.model.transform.childCount;
-        for (int i = 0; i < child; i++)
+        int childCount = runningTrack.model.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             Transform t = runningTrack.model.transform.GetChild(i);
 
