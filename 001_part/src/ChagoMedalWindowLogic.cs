@@ -75,7 +75,7 @@ public class ChagoMedalWindowLogic : MonoBehaviour
             // The score medal takes the next place, like the other medals.
             if (objectMedalScore == null)
             {
-                objectMedalScore = Instantiate(objectPrefabScore) as GameObject;
+                objectMedalScore = Instantiate(objectPrefabScore);
 
                 objectMedalScore.transform.parent = transform;
                 objectMedalScore.transform.localPosition = new Vector3(index * -45.0f, 0.0f, 0.0f);
@@ -115,7 +115,7 @@ public class ChagoMedalWindowLogic : MonoBehaviour
         if (SA_Singleton<GooglePlayManager>.instance.achievements["CgkInMqOi50CEAIQBw"].state == GPAchievementState.STATE_UNLOCKED &&
             objectMedalRun == null)
         {
-            objectMedalRun = Instantiate(objectPrefabRun) as GameObject;
+            objectMedalRun = Instantiate(objectPrefabRun);
 
             objectMedalRun.transform.parent = transform;
             // Position depends on creation order, so the same medals can line up differently from
@@ -130,7 +130,7 @@ public class ChagoMedalWindowLogic : MonoBehaviour
         if (SA_Singleton<GooglePlayManager>.instance.achievements["CgkInMqOi50CEAIQCg"].state == GPAchievementState.STATE_UNLOCKED &&
             objectMedalAssem == null)
         {
-            objectMedalAssem = Instantiate(objectPrefabAssem) as GameObject;
+            objectMedalAssem = Instantiate(objectPrefabAssem);
 
             objectMedalAssem.transform.parent = transform;
             objectMedalAssem.transform.localPosition = new Vector3(index * -45.0f, 0.0f, 0.0f);
@@ -143,7 +143,7 @@ public class ChagoMedalWindowLogic : MonoBehaviour
         if (SA_Singleton<GooglePlayManager>.instance.achievements["CgkInMqOi50CEAIQCA"].state == GPAchievementState.STATE_UNLOCKED && 
             objectMedalCoin == null)
         {
-            objectMedalCoin = Instantiate(objectPrefabCoin) as GameObject;
+            objectMedalCoin = Instantiate(objectPrefabCoin);
 
             objectMedalCoin.transform.parent = transform;
             objectMedalCoin.transform.localPosition = new Vector3(index * -45.0f, 0.0f, 0.0f);
@@ -156,7 +156,7 @@ public class ChagoMedalWindowLogic : MonoBehaviour
         if (SA_Singleton<GooglePlayManager>.instance.achievements["CgkInMqOi50CEAIQCQ"].state == GPAchievementState.STATE_UNLOCKED &&
             objectMedalGem == null)
         {
-            objectMedalGem = Instantiate(objectPrefabGem) as GameObject;
+            objectMedalGem = Instantiate(objectPrefabGem);
 
             objectMedalGem.transform.parent = transform;
             objectMedalGem.transform.localPosition = new Vector3(index * -45.0f, 0.0f, 0.0f);

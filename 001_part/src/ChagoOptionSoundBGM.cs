@@ -26,10 +26,10 @@ public class ChagoOptionSoundBGM : MonoBehaviour
     {
         UIToggle uiToogle = objectToogle.GetComponent<UIToggle>();
         // Only exactly 1.0 counts as on; any partial volume shows as off.
-        bool isMute = AppGlobal.self.SoundBGM == 1.0f ? true : false;
+        bool isOn = AppGlobal.self.SoundBGM == 1.0f ? true : false;
 
-        objectToogle.GetComponent<UIToggle>().value = isMute;
-        uiToogle.startsActive = isMute;
+        objectToogle.GetComponent<UIToggle>().value = isOn;
+        uiToogle.startsActive = isOn;
 
         init = true;
     }

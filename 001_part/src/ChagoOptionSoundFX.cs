@@ -23,10 +23,10 @@ public class ChagoOptionSoundFX : MonoBehaviour
     {
         UIToggle uiToogle = objectToogle.GetComponent<UIToggle>();
         // Only exactly 1.0 counts as on; any partial volume shows as off.
-        bool isMute = AppGlobal.self.SoundFX == 1.0f ? true : false;
+        bool isOn = AppGlobal.self.SoundFX == 1.0f ? true : false;
 
-        objectToogle.GetComponent<UIToggle>().value = isMute;
-        uiToogle.startsActive = isMute;
+        objectToogle.GetComponent<UIToggle>().value = isOn;
+        uiToogle.startsActive = isOn;
 
         init = true;
     }

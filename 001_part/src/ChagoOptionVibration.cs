@@ -23,10 +23,10 @@ public class ChagoOptionVibration : MonoBehaviour
     {
         UIToggle uiToogle = objectToogle.GetComponent<UIToggle>();
         // Any stored value other than 1 shows as off.
-        bool isMute = AppGlobal.self.VibrateActive == 1 ? true : false;
+        bool isOn = AppGlobal.self.VibrateActive == 1 ? true : false;
 
-        objectToogle.GetComponent<UIToggle>().value = isMute;
-        uiToogle.startsActive = isMute;
+        objectToogle.GetComponent<UIToggle>().value = isOn;
+        uiToogle.startsActive = isOn;
 
         init = true;
     }

@@ -37,8 +37,8 @@ public class ChagoStatsUpgradeBattery : MonoBehaviour {
 			index = AppGlobal.self.myCarTempID;
 			UpdateModify();
 		} else {
-			float currentValue = AppGlobal.self.GetTempCarNextLevelBattery();
-			objectNextStatBar.GetComponent<UISlider>().value = currentValue / AppGlobal.self.limitBattery;
+			float tempCarNextLevelBattery = AppGlobal.self.GetTempCarNextLevelBattery();
+			objectNextStatBar.GetComponent<UISlider>().value = tempCarNextLevelBattery / AppGlobal.self.limitBattery;
 		}
 	}
 	
@@ -64,7 +64,7 @@ public class ChagoStatsUpgradeBattery : MonoBehaviour {
 		SendFlurryLog();
 	}
 	
-	private void UpdateMultifly() {
+	private void UpdateLevelLabel() {
 		if (AppGlobal.self.GetCarLvBattery() ==  slider.numberOfSteps - 1) {
 			labelLevel.text = string.Format("Lv.5");
 		} else {
@@ -94,7 +94,7 @@ public class ChagoStatsUpgradeBattery : MonoBehaviour {
 	private void UpdateModify() {
 		slider.value = (float)AppGlobal.self.GetCarLvBattery() / ( (float)slider.numberOfSteps - 1);
 		UpdatePrice();
-		UpdateMultifly();
+		UpdateLevelLabel();
 		SetMax();
 	}
 	

@@ -69,10 +69,10 @@ public class ChagoStatsUpgradeTire : MonoBehaviour
 		{
 			// Coin buying is started by sending OnClick to the object named CoinButton; if no such
 			// object exists, the click is dropped.
-			GameObject gameObject = GameObject.Find("CoinButton");
-			if (gameObject)
+			GameObject objectCoinButton = GameObject.Find("CoinButton");
+			if (objectCoinButton)
 			{
-				gameObject.SendMessage("OnClick");
+				objectCoinButton.SendMessage("OnClick");
 			}
 			return;
 		}
@@ -81,11 +81,11 @@ public class ChagoStatsUpgradeTire : MonoBehaviour
 		this.SendFlurryLog();
 	}
 
-	private void UpdateMultifly()
+	private void UpdateLevelLabel()
 	{
 		if (AppGlobal.self.GetCarLvTire() == this.slider.numberOfSteps - 1)
 		{
-			this.labelLevel.text = string.Format("Lv.5", new object[0]);
+			this.labelLevel.text = string.Format("Lv.5");
 		}
 		else
 		{
@@ -109,7 +109,7 @@ public class ChagoStatsUpgradeTire : MonoBehaviour
 			this.objectMax.SetActive(true);
 			this.objectPrice.SetActive(false);
 			// At max the button hides itself, which also hides the preview bar through OnDisable.
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else
 		{
@@ -123,7 +123,7 @@ public class ChagoStatsUpgradeTire : MonoBehaviour
 		// Maps the level onto 0..1; with 5 steps, level 4 gives 4 / 4 = 1.
 		this.slider.value = (float)AppGlobal.self.GetCarLvTire() / (float)(this.slider.numberOfSteps - 1);
 		this.UpdatePrice();
-		this.UpdateMultifly();
+		this.UpdateLevelLabel();
 		this.SetMax();
 	}
 

@@ -10,8 +10,8 @@ public class ChagoUpgradeCancelButtonLogic : MonoBehaviour
 
 	void OnClick()
 	{
-		GameObject o = GameObject.Find("UpgradePanel");
+		GameObject objectUpgradePanel = GameObject.Find("UpgradePanel");
 		// GameObject.Find only sees active objects, so this needs the panel to be active.
-		o.SetActive(false);
+		objectUpgradePanel.SetActive(false);
 	}
 }

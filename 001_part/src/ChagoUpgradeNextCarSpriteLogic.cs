@@ -19,10 +19,10 @@ public class ChagoUpgradeNextCarSpriteLogic : MonoBehaviour
 		if (this.index != AppGlobal.self.myCarTempID)
 		{
 			this.index = AppGlobal.self.myCarTempID;
-			int num = AppGlobal.self.GetCarGrade(this.index) + 1;
+			int nextGrade = AppGlobal.self.GetCarGrade(this.index) + 1;
 			// The id and grade are joined with no separator, so car 1 at grade 2 gives
 			// chago_car13.
-			base.GetComponent<UISprite>().spriteName = "chago_car" + this.index.ToString() + num.ToString();
+			GetComponent<UISprite>().spriteName = "chago_car" + this.index.ToString() + nextGrade.ToString();
 			this.objectMaxLevel.GetComponent<UILabel>().text = string.Format("Max Lv.{0}", AppGlobal.self.GetCarMaxLevelByNextGrade());
 		}
 	}

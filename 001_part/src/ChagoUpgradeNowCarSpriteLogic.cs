@@ -22,7 +22,7 @@ public class ChagoUpgradeNowCarSpriteLogic : MonoBehaviour
 			int carGrade = AppGlobal.self.GetCarGrade(this.index);
 			// The id and grade are joined with no separator, so car 1 at grade 2 gives
 			// chago_car12.
-			base.gameObject.GetComponent<UISprite>().spriteName = "chago_car" + this.index.ToString() + carGrade.ToString();
+			gameObject.GetComponent<UISprite>().spriteName = "chago_car" + this.index.ToString() + carGrade.ToString();
 			this.objectMaxLevel.GetComponent<UILabel>().text = string.Format("Max Lv.{0}", AppGlobal.self.GetCarMaxLevel());
 		}
 	}

@@ -51,7 +51,7 @@ public class ChagoWindowLogic : MonoBehaviour {
 			// The coins are added only after the label has been visible for 1.8 seconds, so the
 			// player sees the amount before it is paid.
 			AppGlobal.self.MyCoin += (500 * diffLevel);
-			SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOFX, 3 );
+			SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN );
 			
 			yield return new WaitForSeconds( 0.2f );
 			
