@@ -163,13 +163,13 @@ public class BatteryGuageWindowLogic : MonoBehaviour {
 
         // Boost lowers the hit multiplier. Example: boostStep 3 gives 1 − 0.5 = 0.5, so at level 5
         // a hit costs 20 × 0.5 = 10.
-        float   step    = 1.0f;
+        float   hitMultiplier    = 1.0f;
         if(RunMainLogic.self.boostStep > 0)
         {
-            step    -= (0.2f + (float)RunMainLogic.self.boostStep / 10.0f);
+            hitMultiplier    -= (0.2f + (float)RunMainLogic.self.boostStep / 10.0f);
         }
 
-        guageValue  -= (10.0f + (float)RunMainLogic.self.runLevel*2) * step;
+        guageValue  -= (10.0f + (float)RunMainLogic.self.runLevel*2) * hitMultiplier;
         if(guageValue <= 0)
         {
             guageValue      = 0;

@@ -24,14 +24,14 @@ public class CameraEffectLogic : MonoBehaviour
     /// <summary> 부스터 구름 효과 </summary>
     public void ActiveEruptionCloud()
     {
-       GameObject obj = (GameObject)Instantiate(this.prefabEruptionCloud);
-       obj.transform.parent = transformCameraEffect;
-       obj.transform.localPosition = Vector3.zero;
-       obj.transform.localRotation = Quaternion.identity;
+       GameObject objectCloud = Instantiate(this.prefabEruptionCloud);
+       objectCloud.transform.parent = transformCameraEffect;
+       objectCloud.transform.localPosition = Vector3.zero;
+       objectCloud.transform.localRotation = Quaternion.identity;
 
        // Cloud lifetime grows with run level: level 2 gives 3 + 2 × 1.5 = 6 seconds.
        float destroyTime = 3.0f + RunMainLogic.self.runLevel * 1.5f;
-       Destroy(obj, destroyTime);
+       Destroy(objectCloud, destroyTime);
     }
 
     public void ActiveWind(bool active)
@@ -42,7 +42,7 @@ public class CameraEffectLogic : MonoBehaviour
             // alive.
             if(objectWind == null)
             {
-                objectWind = (GameObject)Instantiate(this.prefabWind);
+                objectWind = Instantiate(this.prefabWind);
                 // The effect is parented to the camera and keeps the prefab's local offset and
                 // rotation.
                 objectWind.transform.parent = gameObject.transform;
@@ -85,7 +85,7 @@ public class CameraEffectLogic : MonoBehaviour
             // on deactivation.
             if (objectStars == null)
             {
-                objectStars = (GameObject)Instantiate(this.prefabStars);
+                objectStars = Instantiate(this.prefabStars);
                 objectStars.transform.parent = gameObject.transform;
                 objectStars.transform.localPosition = this.prefabStars.transform.localPosition;
                 objectStars.transform.localRotation = this.prefabStars.transform.localRotation;

@@ -21,10 +21,10 @@ public class DalligoBattleResultCameraLogic : MonoBehaviour {
         int my_carGrade = GoogleMultiManager.self.GetCarGrade(0);
         int friend_carGrade = GoogleMultiManager.self.GetCarGrade(1);
 
-        string carPath = "Dalligo/Car/car" + my_carIndex + my_carGrade;
-        GameObject objectMyCar = (GameObject)Instantiate(Resources.Load(carPath), Vector3.zero, Quaternion.identity);
-        string carPath2 = "Dalligo/Car/car" + friend_carIndex + friend_carGrade;
-        GameObject objectFriendCar = (GameObject)Instantiate(Resources.Load(carPath2), Vector3.zero, Quaternion.identity);
+        string myCarPath = "Dalligo/Car/car" + my_carIndex + my_carGrade;
+        GameObject objectMyCar = (GameObject)Instantiate(Resources.Load(myCarPath), Vector3.zero, Quaternion.identity);
+        string friendCarPath = "Dalligo/Car/car" + friend_carIndex + friend_carGrade;
+        GameObject objectFriendCar = (GameObject)Instantiate(Resources.Load(friendCarPath), Vector3.zero, Quaternion.identity);
 
         // The driving logic is removed so the cars stay as static models on the podium.
         Destroy(objectMyCar.GetComponent<CarLogic>());
