@@ -58,7 +58,7 @@ public class GoogleRankWindowLogic : MonoBehaviour {
 							break;	
 						}
 						
-						if(!objectFriendRank.GetComponent<GoogleFriendRankLogic>().SetPicture(i, (Texture) player.icon)){
+						if(!objectFriendRank.GetComponent<GoogleFriendRankLogic>().SetPicture(i, player.icon)){
 							break;	
 						}
 						

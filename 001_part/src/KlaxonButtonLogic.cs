@@ -74,12 +74,12 @@ public class KlaxonButtonLogic : MonoBehaviour
         // Cooldown in seconds shrinks as the klaxon grade rises, e.g. grade 3 gives a 7 second
         // refill. A grade of 10 or more makes the loop skip and the button re-enables on the next
         // frame.
-        float fElaspse = 10.0f - AppGlobal.self.KlaxonGrade;
+        float cooldown = 10.0f - AppGlobal.self.KlaxonGrade;
 
         float fStart = Time.time;
-        while (Time.time - fStart < fElaspse)
+        while (Time.time - fStart < cooldown)
         {
-            progressBar.value = (Time.time - fStart) / fElaspse;
+            progressBar.value = (Time.time - fStart) / cooldown;
             if (progressBar.value >= 1f)
                 break;
 

@@ -73,15 +73,15 @@ public class MaximumChallengeButtonLogic : MonoBehaviour
 
 		// The int Random.Range excludes the upper bound, so the results run from 0 to maxcar-1 and
 		// from 0 to MAX_GRADE-1. objectGradeList needs MAX_GRADE entries.
-		int carTop = Random.Range(0, AppGlobal.self.maxcar);
+		int carIndex = Random.Range(0, AppGlobal.self.maxcar);
 		int carGrade = Random.Range(0, AppGlobal.self.MAX_GRADE);
 	
-		RunCarLogic.self.SetCar(carTop,carGrade);
+		RunCarLogic.self.SetCar(carIndex,carGrade);
 		RunTrackLogic.self.ManualInit(RunMainLogic.RUSH_MODE.MAXIMUM);
 			
 		// The sprite name is the car index followed by the grade, for example car 3 at grade 2
 		// gives "chago_car32".
-		objectCar.GetComponent<UISprite>().spriteName = "chago_car" + carTop.ToString() + carGrade.ToString();
+		objectCar.GetComponent<UISprite>().spriteName = "chago_car" + carIndex.ToString() + carGrade.ToString();
 	
 		objectGradeList[carGrade].SetActive(true);
 		

@@ -52,8 +52,8 @@ public class ModeMaximumButtonLogic : MonoBehaviour {
 		bool bDraw = true;
 		// Any car with grade 1 or more unlocks the mode; with maxcar 0 the alert always shows.
 		for(int i =0; i< AppGlobal.self.maxcar; i++){
-			int oilStep =  AppGlobal.self.GetCarGrade(i);
-			if( oilStep >= 1){
+			int carGrade =  AppGlobal.self.GetCarGrade(i);
+			if( carGrade >= 1){
 				bDraw = false;
 				break;
 			}

@@ -28,8 +28,8 @@ public  class PitinReadyWindowDifficultLogic : MonoBehaviour
 			// Example: difficult 1 gives level 3 and x4; difficult 3 gives level 7, capped to 6,
 			// and x32.
 			RunMainLogic.self.runLevel = 1 + difficult*2;
-			int tempLevel = (RunMainLogic.self.runLevel>6)?6:RunMainLogic.self.runLevel;
-			RunMainLogic.self.scoreMultiple = (int)Mathf.Pow(2,tempLevel-1);
+			int cappedLevel = (RunMainLogic.self.runLevel>6)?6:RunMainLogic.self.runLevel;
+			RunMainLogic.self.scoreMultiple = (int)Mathf.Pow(2,cappedLevel-1);
 			RunTrackLogic.self.trackLevel = difficult*3;
 			RunTrackLogic.self.trackType = difficult;
 		}
@@ -95,8 +95,8 @@ public  class PitinReadyWindowDifficultLogic : MonoBehaviour
 	
 			// Keep this in step with the same calculation in Start.
 			RunMainLogic.self.runLevel = 1 + difficult*2;
-			int tempLevel = (RunMainLogic.self.runLevel>6)?6:RunMainLogic.self.runLevel;
-			RunMainLogic.self.scoreMultiple = (int)Mathf.Pow(2,tempLevel-1);
+			int cappedLevel = (RunMainLogic.self.runLevel>6)?6:RunMainLogic.self.runLevel;
+			RunMainLogic.self.scoreMultiple = (int)Mathf.Pow(2,cappedLevel-1);
 			RunTrackLogic.self.trackLevel = difficult*3;
 			RunTrackLogic.self.trackType = difficult;
 			

@@ -15,7 +15,7 @@ public class WarnningEdgeLogic : MonoBehaviour
     float   activeTime;
     bool    enable;
 
-    float   elapsedTime = 2f;
+    float   blinkDuration = 2f;
     float   alpha = 1f;
 
     bool    showUP = true;
@@ -62,7 +62,7 @@ public class WarnningEdgeLogic : MonoBehaviour
 
     IEnumerator TaskWarnning()
     {
-        while (Time.time - self.activeTime < self.elapsedTime)
+        while (Time.time - self.activeTime < self.blinkDuration)
         {
             if (showUP)
             {
