@@ -494,9 +494,9 @@ public class AppGlobal : MonoBehaviour {
 		BinaryFormatter bf = new BinaryFormatter();
 		MemoryStream ms = new MemoryStream(Convert.FromBase64String(data));
 		try {
-			var temp = bf.Deserialize(ms) as SaveData1;
-			if (temp.v == 1) {
-				_saveData = temp;
+			var loadedData = bf.Deserialize(ms) as SaveData1;
+			if (loadedData.v == 1) {
+				_saveData = loadedData;
 				GoogleManager.self.stateMessage2 = " OnParseDataFromCloud 0-1";
 			}
 			else
@@ -548,10 +548,10 @@ public class AppGlobal : MonoBehaviour {
 
 	public void CalcDalligoResult(RunMainLogic.RUSH_MODE mode, int runLevel) {
 		AccumulatedRun++;
-		if (resultTotalScore > 10000000 && mode == global::RunMainLogic.RUSH_MODE.PITIN && runLevel < 7) {
+		if (resultTotalScore > 10000000 && mode == RunMainLogic.RUSH_MODE.PITIN && runLevel < 7) {
 			resultTotalScore = 0;
 		}
-		else if (resultTotalScore > 5000000 && mode == global::RunMainLogic.RUSH_MODE.PITIN && runLevel < 5) {
+		else if (resultTotalScore > 5000000 && mode == RunMainLogic.RUSH_MODE.PITIN && runLevel < 5) {
 			resultTotalScore = 0;
 		}
 		
@@ -957,9 +957,9 @@ public class AppGlobal : MonoBehaviour {
 	public int CheckLevelup() {
 		if (myCarID < 0 || myCarID >= maxcar) return 0;
 		if (myCar[myCarID].level > myCar[myCarID].xlevel) {
-			var rlevel = myCar[myCarID].level - myCar[myCarID].xlevel;
+			var levelsGained = myCar[myCarID].level - myCar[myCarID].xlevel;
 			myCar[myCarID].xlevel = myCar[myCarID].level;
-			if (myCar[myCarID].level > 1) return rlevel;
+			if (myCar[myCarID].level > 1) return levelsGained;
 		}
 		return 0;
 	}

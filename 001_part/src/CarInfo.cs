@@ -28,10 +28,10 @@ public class CarInfo
 		// Index and grade are joined with no separator, e.g. 1 and 23 give "car123", the same as
 		// 12 and 3.
 		string strXml = "AppGlobal/Data/car" + index.ToString() + grade.ToString();
-		TextAsset o = Resources.Load(strXml) as TextAsset;
+		TextAsset textAsset = Resources.Load(strXml) as TextAsset;
 
-		// A missing asset leaves o null and throws here, outside the try block.
-		byte[] xmlBytes = o.bytes;
+		// A missing asset leaves textAsset null and throws here, outside the try block.
+		byte[] xmlBytes = textAsset.bytes;
 		MemoryStream ms = new MemoryStream(xmlBytes, 0, xmlBytes.Length);
 		XmlTextReader reader = new XmlTextReader(ms);
 		// Null resolver stops external entities from being fetched.

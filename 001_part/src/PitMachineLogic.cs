@@ -180,7 +180,7 @@ public class PitMachineLogic : MonoBehaviour
 
 		StartCoroutine("TaskSelectSound");
 		
-		GameObject newEffect = (GameObject)Instantiate(prefabRulletEffect);
+		GameObject newEffect = Instantiate(prefabRulletEffect);
 		newEffect.transform.parent = slotList[rulletIndex].transform.parent;
 		newEffect.transform.localPosition = prefabRulletEffect.transform.localPosition;
 		newEffect.transform.localRotation = prefabRulletEffect.transform.localRotation;

@@ -375,7 +375,7 @@ public class RunCarLogic : MonoBehaviour {
         }
         
         AppGlobal.self.resultDistance = (int)RunMainLogic.self.scoreDistance;
-        AppGlobal.self.resultTotalScore = (int)RunMainLogic.self.TotalScore;
+        AppGlobal.self.resultTotalScore = RunMainLogic.self.TotalScore;
         
         // Speed is set to a tiny positive value rather than zero, which keeps SpeedMax-based
         // ratios and the mover fed with a non-zero value.
@@ -491,15 +491,14 @@ public class RunCarLogic : MonoBehaviour {
         
         // Converts speed to the shown gauge value: 3600 / 1000 turns units per second into
         // thousands per hour, then it is doubled. Speed 20 shows 144.
-        float	speedTemp = 3600.0f * Speed / 1000.0f * 2.0f;
-        speedWindowLogic.Velocity = (int)speedTemp;
+        speedWindowLogic.Velocity = (int)(3600.0f * Speed / 1000.0f * 2.0f);
 
         if (RunMainLogic.self.mode != RunMainLogic.RUSH_MODE.BATTLE)
         {
             scoreWindowLogic.UpdateScore((int)RunMainLogic.self.scoreDistance,
-                                             (int)RunMainLogic.self.scoreBolt,
-                                             (int)RunMainLogic.self.scoreEvent,
-                                             (int)RunMainLogic.self.scoreBreak);
+                                             RunMainLogic.self.scoreBolt,
+                                             RunMainLogic.self.scoreEvent,
+                                             RunMainLogic.self.scoreBreak);
            
         }
     }
@@ -511,8 +510,8 @@ public class RunCarLogic : MonoBehaviour {
         int layerMask = (1 << 10);  // Target Spawn layer 추가
         // Ray length grows with speed so a fast car cannot step past a pickup between physics
         // ticks: 0.5 at standstill, 0.5 + 45/100*5.5 = 2.975 at speed 45.
-        float distance = 0.5f + Speed / 100.0f * 5.5f;
-        RaycastHit[] hits = Physics.RaycastAll(raycaster.position, raycaster.forward, distance, layerMask);
+        float rayLength = 0.5f + Speed / 100.0f * 5.5f;
+        RaycastHit[] hits = Physics.RaycastAll(raycaster.position, raycaster.forward, rayLength, layerMask);
 
         foreach (RaycastHit hit in hits)
         {
@@ -1071,10 +1070,9 @@ public class RunCarLogic : MonoBehaviour {
 
         controller.parent = pivotL;
 
-        float posXTemp = bouncLimit;
         bouncePos = -bouncTilt;
         
-        controller.localPosition = new Vector3(posXTemp, controller.localPosition.y, 0.0f);
+        controller.localPosition = new Vector3(bouncLimit, controller.localPosition.y, 0.0f);
         
         realCar.GetComponent<CarLogic>().CarMoveLeft();
         
@@ -1097,10 +1095,9 @@ public class RunCarLogic : MonoBehaviour {
 
         controller.parent = pivotR;
 
-        float posXTemp = -bouncLimit;
         bouncePos = bouncTilt;
 
-        controller.localPosition = new Vector3(posXTemp, controller.localPosition.y, 0.0f);
+        controller.localPosition = new Vector3(-bouncLimit, controller.localPosition.y, 0.0f);
         
         realCar.GetComponent<CarLogic>().CarMoveRight();
 
@@ -1124,7 +1121,7 @@ public class RunCarLogic : MonoBehaviour {
     {
         SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 1 );
 
-        GameObject    effectBrokenTrap = Instantiate(prefabTrapBreak) as GameObject;
+        GameObject    effectBrokenTrap = Instantiate(prefabTrapBreak);
         // The effect is parented to the car so it moves with it, and it is removed after 0.5 s.
         effectBrokenTrap.transform.parent = realCar.transform;
         effectBrokenTrap.transform.localPosition = prefabTrapBreak.transform.localPosition;
@@ -1139,7 +1136,7 @@ public class RunCarLogic : MonoBehaviour {
 
         SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 1);
 
-        GameObject effectBrokenTrap = Instantiate(prefabTrapBreak) as GameObject;
+        GameObject effectBrokenTrap = Instantiate(prefabTrapBreak);
         // Placed at the trap in world space rather than on the car, since the trap may be far
         // ahead.
         effectBrokenTrap.transform.position = trapTransform.position;
@@ -1152,32 +1149,32 @@ public class RunCarLogic : MonoBehaviour {
     {
         SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 7 );
 
-        GameObject    effectBrokenTrap = Instantiate(prefabEventBreak) as GameObject;
-        effectBrokenTrap.transform.parent = realCar.transform;
-        effectBrokenTrap.transform.localPosition = prefabEventBreak.transform.localPosition;
-        effectBrokenTrap.transform.localRotation = prefabEventBreak.transform.localRotation;
+        GameObject    effectEvent = Instantiate(prefabEventBreak);
+        effectEvent.transform.parent = realCar.transform;
+        effectEvent.transform.localPosition = prefabEventBreak.transform.localPosition;
+        effectEvent.transform.localRotation = prefabEventBreak.transform.localRotation;
 
-        Destroy(effectBrokenTrap, 0.5f);
+        Destroy(effectEvent, 0.5f);
     }
 
     void    EventEffect2()
     {
-        GameObject    effectBrokenTrap = Instantiate(prefabEventBreak2) as GameObject;
-        effectBrokenTrap.transform.parent = realCar.transform;
-        effectBrokenTrap.transform.localPosition = prefabEventBreak2.transform.localPosition;
-        effectBrokenTrap.transform.localRotation = prefabEventBreak2.transform.localRotation;
+        GameObject    effectEvent = Instantiate(prefabEventBreak2);
+        effectEvent.transform.parent = realCar.transform;
+        effectEvent.transform.localPosition = prefabEventBreak2.transform.localPosition;
+        effectEvent.transform.localRotation = prefabEventBreak2.transform.localRotation;
 
-        Destroy(effectBrokenTrap, 0.5f);
+        Destroy(effectEvent, 0.5f);
     }
 
     void    EventEffect3()
     {
-        GameObject    effectBrokenTrap = Instantiate(prefabEventBreak3) as GameObject;
-        effectBrokenTrap.transform.parent = realCar.transform;
-        effectBrokenTrap.transform.localPosition = prefabEventBreak3.transform.localPosition;
-        effectBrokenTrap.transform.localRotation = prefabEventBreak3.transform.localRotation;
+        GameObject    effectEvent = Instantiate(prefabEventBreak3);
+        effectEvent.transform.parent = realCar.transform;
+        effectEvent.transform.localPosition = prefabEventBreak3.transform.localPosition;
+        effectEvent.transform.localRotation = prefabEventBreak3.transform.localRotation;
 
-        Destroy(effectBrokenTrap, 0.5f);
+        Destroy(effectEvent, 0.5f);
     }
 
 }

@@ -33,7 +33,7 @@ public class TrapAILogic : MonoBehaviour {
 	{
 		// The wait matches the 0.2s tween, so the dust appears once the trap has landed.
 		yield return new WaitForSeconds(0.2f);
-		GameObject objectEffect = Instantiate(objectDust) as GameObject;
+		GameObject objectEffect = Instantiate(objectDust);
 		objectEffect.transform.parent =transform;
 		objectEffect.transform.localPosition = Vector3.zero;
 		

@@ -27,7 +27,7 @@ public class TrapDoorRAILogic : MonoBehaviour {
 	IEnumerator TaskTrapDust()
 	{
 		yield return new WaitForSeconds(0.2f);
-		GameObject objectEffect = Instantiate(objectDust) as GameObject;
+		GameObject objectEffect = Instantiate(objectDust);
 		objectEffect.transform.parent =transform;
 		objectEffect.transform.localPosition = Vector3.zero;
 		
