@@ -166,18 +166,18 @@ public class SoundLogic : MonoBehaviour {
 
         // Every channel is an AudioSource on this one GameObject, so each channel plays one clip
         // at a time.
-        audioSourceBGM = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceFX = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceRun = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceCarFX = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceCoin = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceBolt = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceItem = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourcePitin = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceVoice = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceMandlgo = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceMandlgoAttach = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
-        audioSourceTitle = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
+        audioSourceBGM = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceFX = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceRun = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceCarFX = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceCoin = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceBolt = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceItem = transform.gameObject.AddComponent<AudioSource>();
+        audioSourcePitin = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceVoice = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceMandlgo = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceMandlgoAttach = transform.gameObject.AddComponent<AudioSource>();
+        audioSourceTitle = transform.gameObject.AddComponent<AudioSource>();
 
         // A spatialBlend of 0 makes every channel fully 2D, so volume does not depend on listener
         // position.
@@ -416,8 +416,7 @@ public class SoundLogic : MonoBehaviour {
             // Random.Range with int bounds excludes the upper bound, so this picks dalligo_bgm0 or
             // dalligo_bgm1.
             int rand = Random.Range(0, 2);
-            string name = "Sound/dalligo_bgm" + rand;
-            clip = Resources.Load(name) as AudioClip;
+            clip = Resources.Load("Sound/dalligo_bgm" + rand) as AudioClip;
             // Both random variants get the same name, so code that checks the clip name cannot
             // tell them apart.
             clip.name = "dalligo_bgm";
@@ -771,7 +770,7 @@ public class SoundLogic : MonoBehaviour {
             url = soundpath + "dalligo_item_coin" + i + ".wav";
             www = new WWW("file://" + url);
             yield return www;
-            audioClipCoin[i] = www.audioClip as AudioClip;
+            audioClipCoin[i] = www.audioClip;
         }
 
         for (int i = 0; i < AUDIOBOLTMAX; i++)

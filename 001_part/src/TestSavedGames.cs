@@ -409,7 +409,7 @@ public class TestSavedGames : MonoBehaviour
         newSave.lastcar = 0;
         newSave.lastmodel = 0;
 
-        for (int i = 0; i < 15; ++i)
+        for (int i = 0; i < AppGlobal.MAX_SAVECAR; ++i)
         {
             newSave._car[i] = new Car();
         }
@@ -432,8 +432,7 @@ public class TestSavedGames : MonoBehaviour
         memStream = new MemoryStream();
         formatter.Serialize(memStream, newSave);
 
-        string saveData = System.Convert.ToBase64String(memStream.GetBuffer());
-        return saveData;
+        return System.Convert.ToBase64String(memStream.GetBuffer());
     }
 
     void PrintSaveData1(AppGlobal.SaveData1 saveData1)
@@ -448,7 +447,7 @@ public class TestSavedGames : MonoBehaviour
         sbBoard.Append(string.Format("boltGrade : {0}     boosterGrade : {1}     klaxonGrade : {2}\r\n", saveData1.boltGrade, saveData1.boosterGrade, saveData1.klaxonGrade));
         sbBoard.Append(string.Format("missionNumber : {0}\r\n", saveData1.missionNumber));
 
-        for (int i = 0; i < (int)saveData1._car.Length; ++i)
+        for (int i = 0; i < saveData1._car.Length; ++i)
         {
             sbBoard.Append("========================================================");
 
@@ -470,7 +469,7 @@ public class TestSavedGames : MonoBehaviour
         sbBoard.Append(string.Format("boltGrade : {0}     boosterGrade : {1}     klaxonGrade : {2}\r\n", saveData.boltGrade, saveData.boosterGrade, saveData.klaxonGrade));
         sbBoard.Append(string.Format("missionNumber : {0}\r\n", saveData.missionNumber));
 
-        for (int i = 0; i < (int)saveData._carInfo.Length; ++i)
+        for (int i = 0; i < saveData._carInfo.Length; ++i)
         {
             sbBoard.Append("==========================================================");
 

@@ -4,10 +4,10 @@ public class TestStart : MonoBehaviour {
 
     void OnClick()
     {
-        GameObject stop = GameObject.Find("StopWatch");
+        GameObject stopWatch = GameObject.Find("StopWatch");
         
-        if(stop)
-            stop.GetComponent<DalligoBattleStopWatchLogic>().SetStart();
+        if(stopWatch)
+            stopWatch.GetComponent<DalligoBattleStopWatchLogic>().SetStart();
 
         // Starts the stopwatch if a "StopWatch" object exists, then starts the test match.
         GoogleMultiManager.self.StartTest();

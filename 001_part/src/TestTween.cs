@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TestTween : MonoBehaviour {
 
-    float time0;
+    float lastToggleTime;
     float checkTime = 1.0f;
 
     bool isMove;
@@ -14,9 +14,9 @@ public class TestTween : MonoBehaviour {
     {
         // Every checkTime seconds the tween alternates between forward and reverse, moving back
         // and forth.
-        if(Time.time - time0 > checkTime)
+        if(Time.time - lastToggleTime > checkTime)
         {
-            time0 = Time.time;
+            lastToggleTime = Time.time;
             if(isMove)
             {
                 isMove = false;

@@ -40,7 +40,7 @@ public class Title : MonoBehaviour
 		SoundLogic.self.SetVolumeBGM (AppGlobal.self.SoundBGM);
 		
 	    objectPlane = GameObject.Find("Plane004-1");
-        FacebookManager.self.SetLoginDelegate((FacebookManager.DelegateLogin)OnFacebookLogin);
+        FacebookManager.self.SetLoginDelegate(OnFacebookLogin);
 		StartCoroutine("TaskTitle");
 		StartCoroutine("TaskPanelAlpha");
 	}
@@ -53,16 +53,16 @@ public class Title : MonoBehaviour
 
 	public void VersionCheckResult(float version)
 	{
-		GameObject obj = GameObject.Find("Version Label");
-		if(obj)
+		GameObject versionLabel = GameObject.Find("Version Label");
+		if(versionLabel)
 		{
 			objectCheckVersion.SetActive(false);
-			float v1 = System.Convert.ToSingle(obj.GetComponent<UILabel>().text);
-			float v2 = PlayerPrefs.GetFloat("Version", v1);
-			v2 = v2 > v1 ? v2 : v1;
-			PlayerPrefs.SetFloat("Version", v2);
-			obj.GetComponent<UILabel>().text = "Ver. " + v2.ToString();
-			if(v2 >= version)
+			float labelVersion = System.Convert.ToSingle(versionLabel.GetComponent<UILabel>().text);
+			float latestVersion = PlayerPrefs.GetFloat("Version", labelVersion);
+			latestVersion = latestVersion > labelVersion ? latestVersion : labelVersion;
+			PlayerPrefs.SetFloat("Version", latestVersion);
+			versionLabel.GetComponent<UILabel>().text = "Ver. " + latestVersion.ToString();
+			if(latestVersion >= version)
 			{
 				StartCoroutine("TaskTitle");
 	       		StartCoroutine("TaskPanelAlpha");
@@ -184,13 +184,13 @@ public class Title : MonoBehaviour
         // Title Anim
         GetComponent<Animation>().PlayQueued("title");
         yield return new WaitForSeconds(0.1f);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 0);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.DETACH);
 		yield return new WaitForSeconds(0.2f);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 1);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.DROP);
 		yield return new WaitForSeconds(0.2f);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 4);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.FINALASSEM);
 		yield return new WaitForSeconds(0.5f);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, 2);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, (int)SoundLogic.AUDIOTITLE.VOICE);
 
         yield return new WaitForSeconds(1.0f);
         objectWating.SetActive(true);

@@ -5,11 +5,11 @@ public class TitleGoogleLoginButtonLogic : MonoBehaviour
     void OnClick()
     {
         GoogleManager.self.Login();
-        GameObject obj = GameObject.Find("main");
-        if (obj)
+        GameObject titleObject = GameObject.Find("main");
+        if (titleObject)
         {
             gameObject.SetActive(false);
-            obj.GetComponent<Title>().objectWating.SetActive(true);
+            titleObject.GetComponent<Title>().objectWating.SetActive(true);
         }
     }
 }
