@@ -409,7 +409,7 @@ public class CarLogic : MonoBehaviour {
     GetComponent<Animation> ().Play ("pitin");
 
     objectShakeCamera.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
-    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 1);
+    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_TRAP);
     yield return new WaitForSeconds(0.1f);
     GameObject effect = Instantiate (prefabPitinBreak);
     effect.transform.parent = transformChassis;

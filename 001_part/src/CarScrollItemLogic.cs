@@ -26,7 +26,7 @@ public class CarScrollItemLogic : MonoBehaviour {
             // arrival, not on every physics step.
             if (index != AppGlobal.self.myCarTempID) {
                 AppGlobal.self.SetSelectedMyCar(index);
-                SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 2);
+                SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.CARSELECT);
             }
         } else {
             // Example: diff 96 gives scale 0.15, so the item is drawn at 0.85 size with glow alpha

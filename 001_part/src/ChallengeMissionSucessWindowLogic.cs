@@ -12,7 +12,7 @@ public class ChallengeMissionSucessWindowLogic : MonoBehaviour {
 
   IEnumerator TaskWindowActive () {
     GetComponent<TweenScale> ().PlayForward ();
-    SoundLogic.self.Play (SoundLogic.AUDIOKIND.AUDIOFX, 13);
+    SoundLogic.self.Play (SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.FANFARE);
     yield return new WaitForSeconds (2f);
     GetComponent<TweenScale> ().PlayReverse ();
     yield return new WaitForSeconds (0.3f);

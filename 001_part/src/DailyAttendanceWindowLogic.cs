@@ -65,7 +65,7 @@ public class DailyAttendanceWindowLogic : MonoBehaviour {
 				yield return new WaitForSeconds( 0.2f );
 			
 				objectCheckList[i].SetActive( true );
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, 0);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, (int)SoundLogic.AUDIOTITLE.TAP);
 			}
 		
 			StartCoroutine( "TaskActiveEffect" );
@@ -75,7 +75,7 @@ public class DailyAttendanceWindowLogic : MonoBehaviour {
 			// rewardCoins[5].
 			int rewardAttendance = AppGlobal.self.AttendanceCount;
 			AppGlobal.self.AttendanceTime = System.DateTime.Now;
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 			
 			if( AppGlobal.self.AttendanceCount >= 5 ){
 				AppGlobal.self.AddGem( 5 );
@@ -104,11 +104,11 @@ public class DailyAttendanceWindowLogic : MonoBehaviour {
 			
 			yield return new WaitForSeconds( 0.2f );
 			objectCheckList[0].SetActive( true );
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, 0);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, (int)SoundLogic.AUDIOTITLE.TAP);
 			
 			StartCoroutine( "TaskActiveEffect" );
 			yield return new WaitForSeconds( 2.0f );
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 			AppGlobal.self.MyCoin += rewardCoins[AppGlobal.self.AttendanceCount];
 			
 			yield return new WaitForSeconds( 0.3f );

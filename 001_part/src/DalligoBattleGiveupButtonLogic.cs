@@ -9,7 +9,7 @@ public class DalligoBattleGiveupButtonLogic : MonoBehaviour {
         GoogleMultiManager.self.LeaveRoom();
 
         SoundLogic.self.ResetAll();
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 8);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.CARREADY);
 
         gameObject.GetComponent<UIButton>().isEnabled = false;
         TransitionManager.Instance.enableTip = false;

@@ -14,12 +14,12 @@ public class DalligoBattleResultWindowLogic : MonoBehaviour {
 		if(GoogleMultiManager.self.IsWin())
         {
 			objectWin.SetActive(true);
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 13);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.FANFARE);
 		}
 		else
         {
 			objectLose.SetActive(true);
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, 2);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.SOCLOSE);
 		}
 
         // The totals are shown and then zeroed, so rewards are displayed once and do not carry

@@ -11,7 +11,7 @@ public class DalligoEventAccelButtonLogic : MonoBehaviour {
 		DalligoEventWindowLogic.self.IsPressedAccel = press;
 		if(press)
 		{
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 5);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.ACCEL);
 			DalligoEventWindowLogic.self.IsPressedBreak = false;
 			TweenScale tween = GetComponent<TweenScale>();
 			// A TweenScale exists only while the tutorial prompt is up, so the first press

@@ -10,7 +10,7 @@ public class DalligoEventBreakButtonLogic : MonoBehaviour {
 		DalligoEventWindowLogic.self.IsPressedBreak = press;
 		if(press)
 		{
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX , 6);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX , (int)SoundLogic.AUDIOCARFX.BREAK);
 			DalligoEventWindowLogic.self.IsPressedAccel = false;
 			TweenScale tween = GetComponent<TweenScale>();
 			

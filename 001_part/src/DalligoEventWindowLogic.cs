@@ -83,7 +83,7 @@ public class DalligoEventWindowLogic : MonoBehaviour {
 			lastTime = Time.time;	
 			IsCollisionRed = false;
 			IsCollisionBlue = false;
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 8);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_EVENTTILE);
 		   objectScore.transform.localScale = new Vector3(1.5f , 1.5f , 1.0f);
 		}
 	}
@@ -187,7 +187,7 @@ public class DalligoEventWindowLogic : MonoBehaviour {
 	
 	void ResetScoreByRedCollision()
 	{
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 9);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_EVENTTILE_FAIL);
 		objectCameraShake.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
 		
 		// Local tutorial runs skip gauge damage until the tutorial passes step 4.
@@ -205,7 +205,7 @@ public class DalligoEventWindowLogic : MonoBehaviour {
 	
 	void ResetScoreByBlueCollision()
 	{
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 9);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_EVENTTILE_FAIL);
 		objectCameraShake.GetComponent<ShakeCamera>().DoShake(0.15f, 0.01f);
 
 		if(RunMainLogic.self.mode == RunMainLogic.RUSH_MODE.BATTLE)

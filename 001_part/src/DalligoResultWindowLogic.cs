@@ -99,12 +99,12 @@ public class DalligoResultWindowLogic : MonoBehaviour {
         {
             StartCoroutine("TaskActiveBestTag");
 
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 13);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.FANFARE);
             yield return new WaitForSeconds(0.5f);
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, 1);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.HIGHSCORE);
         }
         else
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, 2);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.SOCLOSE);
 
         lableDistance.text      = string.Format("{0:N0}", AppGlobal.self.resultDistance);
         labelBolt.text          = string.Format("{0:N0}", AppGlobal.self.resultBolt);

@@ -62,55 +62,55 @@ public class GPaymnetManager : MonoBehaviour
 		{
 			case "coin0":
 				AppGlobal.self.MyCoin += 1000;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin0();
 				GoogleAnalytics.self.LogEventByPurchaseCoin0();
 				break;
 			case "coin1":
 				AppGlobal.self.MyCoin += 3300;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin1();
 				GoogleAnalytics.self.LogEventByPurchaseCoin1();
 				break;
 			case "coin2":
 				AppGlobal.self.MyCoin += 7000;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin2();
 				GoogleAnalytics.self.LogEventByPurchaseCoin2();
 				break;
 			case "coin3":
 				AppGlobal.self.MyCoin += 13000;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin3();
 				GoogleAnalytics.self.LogEventByPurchaseCoin3();
 				break;
 			case "coin4":
 				AppGlobal.self.MyCoin += 70000;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin4();
 				GoogleAnalytics.self.LogEventByPurchaseCoin4();
 				break;
 			case "coin5":
 				AppGlobal.self.MyCoin += 150000;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseCoin5();
 				GoogleAnalytics.self.LogEventByPurchaseCoin5();
 				break;
 			case "gem0":
 				AppGlobal.self.MyGem += 25;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem0();
 				GoogleAnalytics.self.LogEventByPurchaseGem0();
 				break;
 			case "gem1":
 				AppGlobal.self.MyGem += 50;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem1();
 				GoogleAnalytics.self.LogEventByPurchaseGem1();
 				break;
 			case "gem2":
 				AppGlobal.self.MyGem += 110;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem2();
 				GoogleAnalytics.self.LogEventByPurchaseGem2();
 				{
@@ -121,7 +121,7 @@ public class GPaymnetManager : MonoBehaviour
 				break;
 			case "gem3":
 				AppGlobal.self.MyGem += 250;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem3();
 				GoogleAnalytics.self.LogEventByPurchaseGem3();
 				{
@@ -132,7 +132,7 @@ public class GPaymnetManager : MonoBehaviour
 				break;
 			case "gem4":
 				AppGlobal.self.MyGem += 400;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem4();
 				GoogleAnalytics.self.LogEventByPurchaseGem4();
 				{
@@ -143,7 +143,7 @@ public class GPaymnetManager : MonoBehaviour
 				break;
 			case "gem5":
 				AppGlobal.self.MyGem += 600;
-				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 3);
+				SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COIN);
 				FlurryManager.self.LogEventByPurchaseGem5();
 				GoogleAnalytics.self.LogEventByPurchaseGem5();
 				{

@@ -45,7 +45,7 @@ public class KlaxonButtonLogic : MonoBehaviour
                     progressBar.value = 0f;
                     StartCoroutine("TaskProgressBar");
 
-                    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 7);
+                    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.KLAXON);
                 }
             }
         }

@@ -15,6 +15,6 @@ public class MandlgoBestScoreLogic : MonoBehaviour {
     {
         // The half-second delay lets the board appear before the title sound plays.
         yield return new WaitForSeconds(0.5f);
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, 0);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOTITLE, (int)SoundLogic.AUDIOTITLE.TAP);
     }
 }

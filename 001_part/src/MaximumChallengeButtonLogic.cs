@@ -92,7 +92,7 @@ public class MaximumChallengeButtonLogic : MonoBehaviour
 	
 	private IEnumerator TaskWaitGameStart()
 	{
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 5);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.ACCEL);
 		
 		// The wait lets the dissolve reveal play before the camera turns and the race starts.
 		yield return new WaitForSeconds(3f);

@@ -91,7 +91,7 @@ public class MaximumResultWindowLgoic : MonoBehaviour
 		
 		GetComponent<TweenPosition>().Play(true);
 		
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 13);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.FANFARE);
 		
 		yield return new WaitForSeconds(0.5f);		
 		

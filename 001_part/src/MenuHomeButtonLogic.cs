@@ -23,13 +23,13 @@ public class MenuHomeButtonLogic : MonoBehaviour
                 alertWindow.SetActive(false);
             }
 
-            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 0);
+            SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.TAP);
 
             return;
         }
 
         SoundLogic.self.ResetAll();
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, 8);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO, (int)SoundLogic.AUDIOMANDLGO.CARREADY);
         // Left from the pause menu, the next scene runs unpaused.
         Time.timeScale = 1f;
 

@@ -73,7 +73,7 @@ public class PitMachineLogic : MonoBehaviour
 		}
 		
 		objectBody.GetComponent<Animation>().Play("pit_Machine_start");
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,8);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,(int)SoundLogic.AUDIOFX.PITMACHINE_IN);
 		
 		yield return new WaitForSeconds(0.5f);
 		
@@ -93,7 +93,7 @@ public class PitMachineLogic : MonoBehaviour
 			slotList[i].GetComponent<Animation>().Play("pit_spin");
 	    }
 	    
-	    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO,10);
+	    SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOMANDLGO,(int)SoundLogic.AUDIOMANDLGO.PITMACHINE_SLOT);
 	}
 
 	IEnumerator TaskMachaineResult()
@@ -112,7 +112,7 @@ public class PitMachineLogic : MonoBehaviour
 		
 		if(countByResult[3] == 3)
 		{
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,13);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,(int)SoundLogic.AUDIOFX.FANFARE);
 			
 			objectJackpot.SetActive(true);
 			
@@ -230,11 +230,11 @@ public class PitMachineLogic : MonoBehaviour
 	
 	IEnumerator TaskSelectSound()
 	{
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,10);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,(int)SoundLogic.AUDIOFX.PITMACHINE_BTN);
 
 		yield return new WaitForSeconds(0.2f);
 
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,11);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,(int)SoundLogic.AUDIOFX.PITMACHINE_SELECT);
 	}
 	
 	IEnumerator TaskButtonActive()
@@ -257,7 +257,7 @@ public class PitMachineLogic : MonoBehaviour
 
 		objectBody.GetComponent<Animation>().Play("pit_Machine_back");
 						
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,9);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX,(int)SoundLogic.AUDIOFX.PITMACHINE_OUT);
 
 		yield return new WaitForSeconds(1.1f);
 		

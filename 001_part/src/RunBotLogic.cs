@@ -252,7 +252,7 @@ public class RunBotLogic : MonoBehaviour
 			// The car jumps to ±0.9 on the side it came from in its new pivot, then eases past
 			// centre to ∓0.2 and back to 0.
 			controller.localPosition = new Vector3(bouncePosStart,controller.localPosition.y,0);
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX,2);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX,(int)SoundLogic.AUDIOCARFX.LINEMOVE);
 			
 			realCar.GetComponent<CarLogic>().CarMoveLeft();
 			
@@ -279,7 +279,7 @@ public class RunBotLogic : MonoBehaviour
 			}
 			
 			controller.localPosition = new Vector3(bouncePosStart,controller.localPosition.y,0);
-			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX,2);
+			SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX,(int)SoundLogic.AUDIOCARFX.LINEMOVE);
 			
 			realCar.GetComponent<CarLogic>().CarMoveRight();	
 			

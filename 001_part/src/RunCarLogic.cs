@@ -309,7 +309,7 @@ public class RunCarLogic : MonoBehaviour {
 
     public void	GamePreStart()
     {
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, 2 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, (int)SoundLogic.AUDIOCAR.IDLE );
 
         batteryGuageWindowLogic.GameStart();
         motorGuageWindowLogic.GameStart();
@@ -344,7 +344,7 @@ public class RunCarLogic : MonoBehaviour {
 
         realCar.GetComponent<CarLogic>().CarStart();
 
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 0 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.START );
         StartCoroutine( "TaskPostStartEffectCall" );
     }
 
@@ -354,7 +354,7 @@ public class RunCarLogic : MonoBehaviour {
 
         realCar.GetComponent<CarLogic>().CarStart();
 
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 0);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.START);
         StartCoroutine("TaskPostStartEffectCall");
     }
 	
@@ -363,7 +363,7 @@ public class RunCarLogic : MonoBehaviour {
         // The run sound waits 1.9 s so it begins after the start effect sound.
         yield return new WaitForSeconds(1.9f);
 
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, 0 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, (int)SoundLogic.AUDIOCAR.RUN );
     }
 	
 	public void	GameOver()
@@ -411,13 +411,13 @@ public class RunCarLogic : MonoBehaviour {
         realCar.GetComponent<CarLogic>().CarSpin("left_spin");
         ActiveShield = false;
 
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 3 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.STOP );
     }
 	
 	public void	PreOverByEvent()
     {
         running = false;
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 3 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.STOP );
     }
 	
 	public void	UpadteRun()
@@ -555,7 +555,7 @@ public class RunCarLogic : MonoBehaviour {
                 case "Battery":
                     realCar.GetComponent<CarLogic>().ActiveItemEffect();
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 0 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM );
 
                     batteryGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.batteryCount++;
@@ -580,19 +580,19 @@ public class RunCarLogic : MonoBehaviour {
                         boosterGuageWindowLogic.ChargeGuage ();
                         realCar.GetComponent<CarLogic>().AtachBooster(true);
 
-                        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, 7);
+                        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.BOOSTER);
                     }
 
                     hudBoosterLogic.Add();
                     
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 3 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_BOOSTER );
                     break;
                 case "Bomb":
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 2 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_BOMB );
                     Camera.main.GetComponent<CameraEffectLogic>().ActiveEruptionCloud();
                     break;
                 case "Cloud":
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 4 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_CLOUD );
 
                     // A shield absorbs the cloud and is used up.
                     if (ActiveShield)
@@ -603,7 +603,7 @@ public class RunCarLogic : MonoBehaviour {
                 case "Tire":
                     realCar.GetComponent<CarLogic>().ActiveItemEffect();
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 0 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM );
 
                     tireGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.tireCount++;
@@ -617,7 +617,7 @@ public class RunCarLogic : MonoBehaviour {
                 case "Motor":
                     realCar.GetComponent<CarLogic>().ActiveItemEffect();
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 0 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM );
 
                     motorGuageWindowLogic.IncreaseGuage ();
                     RunMainLogic.self.motorCount++;
@@ -670,7 +670,7 @@ public class RunCarLogic : MonoBehaviour {
                     // Drift strength scales with speed; at 60 it is 1.0.
                     realCar.GetComponent<CarLogic>().CarDriftLeft(Speed / 60.0f);
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 1 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.DRIFT );
 
                     EventIn();
 
@@ -678,7 +678,7 @@ public class RunCarLogic : MonoBehaviour {
                 case "DriftRight":
                     realCar.GetComponent<CarLogic>().CarDriftRight(Speed / 60.0f);
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 1 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.DRIFT );
 
                     EventIn();
                     break;
@@ -693,8 +693,8 @@ public class RunCarLogic : MonoBehaviour {
                 case "HillOut":
                     realCar.GetComponent<Animation>().Play("run");
 
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 4 );
-                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOFX, 13 );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.BOOST );
+                    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.FANFARE );
 
                     RunMainLogic.self.EventOut();
                     RunMainLogic.self.eventPass = true;
@@ -820,7 +820,7 @@ public class RunCarLogic : MonoBehaviour {
         if (objectBalloon) objectBalloon.SetActive(false);
 
         SoundLogic.self.Stop( SoundLogic.AUDIOKIND.AUDIORUN );
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOVOICE, 4 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.PITIN );
     }
 	
 	public void		Pitout()
@@ -850,7 +850,7 @@ public class RunCarLogic : MonoBehaviour {
 	    running = true;
 
         Camera.main.transform.parent.transform.GetComponent<SmoothFollow>().StartPitout();
-	    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, 0 );
+	    SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIORUN, (int)SoundLogic.AUDIOCAR.RUN );
 	
 	    // A shield carried through the pit is shown again on exit since Pitin hid its visual.
 	    if (ActiveShield)
@@ -860,12 +860,12 @@ public class RunCarLogic : MonoBehaviour {
 
         yield return new WaitForSeconds(0.5f);
 
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 0 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.START );
         Camera.main.GetComponent<CameraEffectLogic>().ActiveStars(true);
 
         yield return new WaitForSeconds(0.5f);
 
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOVOICE, 0 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOVOICE, (int)SoundLogic.AUDIOVOICE.FEVER );
 
     }
 
@@ -1017,7 +1017,7 @@ public class RunCarLogic : MonoBehaviour {
             
             controller.localPosition = new Vector3(posXTemp, controller.localPosition.y, 0.0f);
 
-            SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 2 );
+            SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.LINEMOVE );
             realCar.GetComponent<CarLogic>().CarMoveLeft();
 
             SteeringWindowLogic.self.ToRotationZ = 0.1f;
@@ -1049,7 +1049,7 @@ public class RunCarLogic : MonoBehaviour {
             
             controller.localPosition = new Vector3(posXTemp, controller.localPosition.y, 0.0f);
 
-            SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 2 );
+            SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.LINEMOVE );
             realCar.GetComponent<CarLogic>().CarMoveRight();
             
 			SteeringWindowLogic.self.ToRotationZ = -0.1f;
@@ -1078,7 +1078,7 @@ public class RunCarLogic : MonoBehaviour {
         
         SteeringWindowLogic.self.ToRotationZ = 0.1f;
         
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 2 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.LINEMOVE );
     }
 	
 	/// <summary>
@@ -1103,7 +1103,7 @@ public class RunCarLogic : MonoBehaviour {
 
         SteeringWindowLogic.self.ToRotationZ = -0.1f;
         
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, 2 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.LINEMOVE );
     }
 
     void   EventIn()
@@ -1119,7 +1119,7 @@ public class RunCarLogic : MonoBehaviour {
 
     void    TrapBreakEffect()
     {
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 1 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_TRAP );
 
         GameObject    effectBrokenTrap = Instantiate(prefabTrapBreak);
         // The effect is parented to the car so it moves with it, and it is removed after 0.5 s.
@@ -1134,7 +1134,7 @@ public class RunCarLogic : MonoBehaviour {
     {
         yield return new WaitForSeconds(delay);
 
-        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, 1);
+        SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_TRAP);
 
         GameObject effectBrokenTrap = Instantiate(prefabTrapBreak);
         // Placed at the trap in world space rather than on the car, since the trap may be far
@@ -1147,7 +1147,7 @@ public class RunCarLogic : MonoBehaviour {
 
     void    EventEffect()
     {
-        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, 7 );
+        SoundLogic.self.Play( SoundLogic.AUDIOKIND.AUDIOITEM, (int)SoundLogic.AUDIOITEM.ITEM_EVENTDOOR );
 
         GameObject    effectEvent = Instantiate(prefabEventBreak);
         effectEvent.transform.parent = realCar.transform;

@@ -177,7 +177,7 @@ public class RunMainLogic : MonoBehaviour {
 		Destroy(count, 4);
 		
 		yield return new WaitForSeconds(1);		
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 1);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COUNT);
 
 		yield return new WaitForSeconds(2);
 
@@ -204,7 +204,7 @@ public class RunMainLogic : MonoBehaviour {
 		Destroy(count, 4);
 		
 		yield return new WaitForSeconds(1);		
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, 1);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.COUNT);
 		
 		yield return new WaitForSeconds(2);
 		
@@ -374,8 +374,8 @@ public class RunMainLogic : MonoBehaviour {
 		boostEffect = true;
 		carLogic.UseBooster();
 
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 4);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIORUN, 1);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.BOOST);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIORUN, (int)SoundLogic.AUDIOCAR.BOOST);
 	}
 
 	void StopBoostEffect() {
@@ -383,8 +383,8 @@ public class RunMainLogic : MonoBehaviour {
 
 		carLogic.StopBooster();
 
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, 4);
-		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIORUN, 0);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIOCARFX, (int)SoundLogic.AUDIOCARFX.BOOST);
+		SoundLogic.self.Play(SoundLogic.AUDIOKIND.AUDIORUN, (int)SoundLogic.AUDIOCAR.RUN);
 	}
 
 	float lastSpeed;

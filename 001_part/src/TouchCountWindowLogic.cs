@@ -38,7 +38,7 @@ public class TouchCountWindowLogic : MonoBehaviour
         AppGlobal.self.eventTouchCount++;
         labelCount.text = AppGlobal.self.eventTouchCount.ToString();
 
-        soundLogic.Play(SoundLogic.AUDIOKIND.AUDIOFX, 0);
+        soundLogic.Play(SoundLogic.AUDIOKIND.AUDIOFX, (int)SoundLogic.AUDIOFX.TAP);
 
         lastTime = Time.time;
     }
