@@ -12,7 +12,6 @@ public class AlertWindowLogic : MonoBehaviour {
 	public Transform transformAlertToySpring;
 	public Transform transformAlertWing;
 	
-	static Dictionary<string , int > rq;
 	/// <summary>
 	/// listTransform and listTime are parallel: index i of each is the same banner, so both must be
 	/// added to and removed from together.

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using UnityEngine;
@@ -20,8 +19,6 @@ public class CarInfo
 	public float incTire;
 	public float incMotor;
 	public int maxLevel;
-
-	static Dictionary<string, int> rk = null;
 
 	public CarInfo(int index, int grade)
 	{

@@ -1,11 +1,9 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 
 public class GPaymnetManager : MonoBehaviour 
 {
 	static bool _isInited = false;
-	static Dictionary<string, int> sz;
 	public static CodeStage.AntiCheat.ObscuredTypes.ObscuredString base64EncodedPublicKey = "YOUR_GOOGLE_PLAY_LICENSE_PUBLIC_KEY";
 	static string[] stateMessage = new string[] {"sku", "orderid", "payload"};
 	public static void init() 

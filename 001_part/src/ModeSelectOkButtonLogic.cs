@@ -1,11 +1,10 @@
 using UnityEngine;
-using System;
 
 public class ModeSelectOkButtonLogic : MonoBehaviour {
 
 	void OnClick(){
 		// Saved so the chosen mode survives a restart; read back under the key "GameMode".
-		PlayerPrefs.SetInt("GameMode", Convert.ToInt32( AppGlobal.self.gameMode ) );
+		PlayerPrefs.SetInt("GameMode", AppGlobal.self.gameMode );
 		switch (AppGlobal.self.gameMode)
 		{
 			case 0:
